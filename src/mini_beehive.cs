@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class mini_beehive : MonoBehaviour
+{
+    public GameObject beePrefab;
+    
+    public GameObject beesPoint;
+
+    public float bangScale;
+
+    private GameObject aliveBees;
+
+    void Start()
+    {
+        // Registration relies on the lists being created in mini_DuckDublicator.Awake first.
+        mini_DuckDublicator.beehives.Add(gameObject);
+    }
+
+    public void runBees()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+}

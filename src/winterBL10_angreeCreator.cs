@@ -1,0 +1,78 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Schedules delayed runs of the creature through winterBL05_main on the same GameObject.
+/// </summary>
+public class winterBL10_angreeCreator : MonoBehaviour {
+
+    public GameObject _prefab_Angry;
+    public List<winterBL05_unitStuct> _unitTypeList;
+
+    public List<GameObject> _angreePointList;
+    public List<GameObject> _angreePointTreeList;
+
+    List<GameObject> angryObjects;
+
+    int treeNum = -1;
+    bool isTreeCreate;
+
+    bool isGameOver;
+    bool isGamePause;
+
+    public void SetGameOver() {
+        isGameOver = true;
+        SetGamePause(true);
+    }
+
+    public void SetGamePause(bool flag) {
+        isGamePause = flag;
+    }
+
+    public void SetTreeNum(int num) {
+        isTreeCreate = false;
+        treeNum = num;
+    }
+
+
+    public void OnGunFire(Vector3 pos, GunProperties prop, Rect aimRect) {
+
+    }
+
+    public void AngryDestroy(GameObject obj) {
+        Destroy(obj);
+        angryObjects.Remove(obj);
+        //create tree
+        if (treeNum != -1 && isTreeCreate) {
+            treeNum = -1;
+            isTreeCreate = false;
+
+            float randTime = Random.Range(50, 90) / 10.0f;
+            // Zero-time iTween used as a 5.0 to 8.9 second timer.
+            iTween.ScaleBy(gameObject, iTween.Hash("time", 0, "delay", randTime, "islocal", true, "oncomplete", "CreateYetiRun"));
+        }
+
+        float randTime1 = Random.Range(20, 30) / 10.0f;
+        iTween.MoveBy(gameObject, iTween.Hash("time", 0, "delay", randTime1, "islocal", true, "oncomplete", "AngreeCreate"));
+    }
+
+
+    void CreateYetiRun() {
+        GetComponent<winterBL05_main>().CreateFlyObject();
+    }
+
+
+    public void AngreeCreate() {
+    }
+
+    // Use this for initialization
+    void Start() {
+        float randTime1 = Random.Range(40, 60) / 10.0f;
+        iTween.MoveBy(gameObject, iTween.Hash("time", 0, "delay", randTime1, "islocal", true, "oncomplete", "AngreeCreate"));
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+}
