@@ -165,6 +165,11 @@ public class Config
 
 	public static readonly float WIDTH = 960f;
 	public static float HEIGHT = 640f;	
+	public static float TIME_TO_SHOW_HIDE_GRAPHIC_ELEMENTS = 0.35f;	// время показа/скрытия интерфейса
+
+	// уровни-телепорты в зимний и космический мир
+	public static int WINTER_NUMBER = 8;
+	public static int SPACE_NUMBER = 16;
 
 #region Название сцен (всегда)	без расширения
 	public static string SCENE_SELECT_LOCATION					= "1_LocationSelect";	// начальная сцена - выбор уровня
@@ -285,13 +290,8 @@ public class Config
 				Config.SetInt("CoinsCount", val);
 				return _fullCoinsCount;
 			}
-			/// <summary>
-			/// This works on the cached value without reading it first. If nothing has loaded the
-			/// count yet, the cache still holds -1 and the sum is off by one. For example, adding
-			/// 10 gives 9.
-			/// </summary>
 			public static int increaseFullCoinsCount(int val) {
-				_fullCoinsCount = _fullCoinsCount + val;
+				_fullCoinsCount = Config.getFullCoinsCount() + val;
 				Config.SetInt("CoinsCount", _fullCoinsCount);
 				return _fullCoinsCount;
 			}
@@ -439,7 +439,7 @@ public class Config
 				// увеличение
 				public static int AddBonusToStorage(BonusType _bonusType, int _count=1) {
 					if(_count <= 0) return -1;
-					if(_bonusType == BonusType.NONE_BONUS) return -1;
+					if(_bonusType == BonusType.bonus_none) return -1;
 					// A missing stock key reads as 0 here, so this -1 check only catches a stored
 					// -1.
 					int currVal = Config.GetBonusCountInStorage(_bonusType);
@@ -456,7 +456,7 @@ public class Config
 				public static int RemoveBonusFromStorage(BonusType _bonusType, int _count=1) {
 					
 					if(_count <= 0) return -1;
-					if(_bonusType == BonusType.NONE_BONUS) return -1;
+					if(_bonusType == BonusType.bonus_none) return -1;
 					int currVal = Config.GetBonusCountInStorage(_bonusType);
 					if(currVal == -1) 
 						return -1;
@@ -475,7 +475,7 @@ public class Config
 				public static int SetBonusCountInStorage(BonusType _bonusType, int _count) {
 				
 					if(_count < 0) return -1;
-					if(_bonusType == BonusType.NONE_BONUS) return -1;
+					if(_bonusType == BonusType.bonus_none) return -1;
 					
 					Config.SetInt(string.Format("BonusCountInStorage_{0:00}", Convert.ToInt32(_bonusType)), _count);
 					return _count;
@@ -701,13 +701,13 @@ public class Config
 						Config.SetString("RobotInSlot", robot);
 				}
 				// статус оружия
-				public static int GetWeaponStatus(string weapon) {
+				public static WEAPON_STATUS GetWeaponStatus(string weapon) {
 					int val = Config.GetInt(string.Format("WeaponStatus_{0}", weapon));
 					
 					if(val < (int)WEAPON_STATUS.NONE_WEAPON_STATUS || val > (int)WEAPON_STATUS.AVAILABLE)
-						return (int)WEAPON_STATUS.NONE_WEAPON_STATUS;
+						return WEAPON_STATUS.NONE_WEAPON_STATUS;
 					
-					return val;
+					return (WEAPON_STATUS)val;
 				}
 				// статус оружия
 				public static void SetWeaponStatus(string weapon, WEAPON_STATUS status) {
@@ -1173,6 +1173,14 @@ public class Config
 
 	
 	//++ 2016-07-20 -- game tutorials methods
+	// Hint numbers of the level tutorials (the text is the Localization key TUTORIAL_NN).
+	public static int TUTORIAL_RIFLE_OPEN_RACHET = 100;
+	public static int TUTORIAL_RIFLE_LOOK_AT = 101;
+	public static int TUTORIAL_RIFLE_SHOT = 102;
+	public static int TUTORIAL_RIFLE_WEAPON = 104;
+	public static int TUTORIAL_USING_GIROSCOPE = 110;
+	public static int TUTORIAL_USING_GIROSCOPE_END = 111;
+
 	private static int _tuturialNumber = -1; // TUTORIAL LEVEL
 	/// <summary>
 	/// Read from storage once, with 0 as the default. Negative values are ignored. While _DEBUG is

@@ -212,7 +212,7 @@ public class GameCompleteController : MonoBehaviour {
         return null;
     }
 
-    public static void addAttack (GameObject prefab) {
+    public static void addAttack (GameObject prefab = null) {
 		if (isShieldAttackActive) return;
 
         // The plane is placed 10 units in front of the camera and flashes to signal the hit.
@@ -289,7 +289,7 @@ public class GameCompleteController : MonoBehaviour {
         }
     }
 
-    public static void DuckKilled(GameObject duckPrefab, GameObject weaponPrefab, bool isRobot = false) {
+    public static void DuckKilled(GameObject duckPrefab, GameObject weaponPrefab = null, bool isRobot = false) {
 		if (globalQuests.instance != null && duckPrefab != null) {
            globalQuests.instance.AddKill(duckPrefab.name, 1);
         }

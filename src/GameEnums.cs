@@ -97,13 +97,33 @@ public enum SLOT_ITEM_TYPE : int
 }
 
 /// <summary>
-/// Starts at 1, so 0 is not a valid status.
+/// Hint numbers of TutorialHelper.ShowTutorial (texts TUTORIAL_NN of the space bucket level).
+/// </summary>
+public enum TutorialMessageID : int
+{
+	MSG_SPACE_START = 300,
+	MSG_SPACE_NEXT_BUTTONS = 301,
+}
+
+/// <summary>
+/// NONE_WEAPON_STATUS (0) is no valid status; AVAILABLE is the highest stored value.
 /// </summary>
 public enum WEAPON_STATUS : int
 {
+	NONE_WEAPON_STATUS = 0,
 	LOCKED = 1,
 	NEED_BUY,
 	BUY,
+	UPGRADE,
+	AVAILABLE,
+}
+
+/// <summary>
+/// Exit result of winter_bonus_level_01.Exit: 0 is leaving by the home button, with no result.
+/// </summary>
+public enum WinterBonusLevelSelectedObject : int
+{
+	BONUS_LEVEL_OBJECT_HOME = 0,
 }
 
 /// <summary>

@@ -397,7 +397,7 @@ public class GameFerma : MonoBehaviour
     {
         if (props.additionatlFlyingGroups.isEnable)
         {
-            FlyingDackProperties[] newDacks = null;
+            LevelFlyingDucks[] newDacks = null;
 
             int i = 0;
 
@@ -406,7 +406,7 @@ public class GameFerma : MonoBehaviour
                 newDacks = ducksDupliicator.ducksGroup1;
 
                 ducksDupliicator.ducksGroup1 = null;
-                ducksDupliicator.ducksGroup1 = new FlyingDackProperties[newDacks.Length + props.additionatlFlyingGroups.ducksGroup1.Length];
+                ducksDupliicator.ducksGroup1 = new LevelFlyingDucks[newDacks.Length + props.additionatlFlyingGroups.ducksGroup1.Length];
                 for (i = 0; i < newDacks.Length; i++)
                 {
                     ducksDupliicator.ducksGroup1[i] = newDacks[i];
@@ -422,7 +422,7 @@ public class GameFerma : MonoBehaviour
                 newDacks = ducksDupliicator.ducksGroup2;
 
                 ducksDupliicator.ducksGroup2 = null;
-                ducksDupliicator.ducksGroup2 = new FlyingDackProperties[newDacks.Length + props.additionatlFlyingGroups.ducksGroup2.Length];
+                ducksDupliicator.ducksGroup2 = new LevelFlyingDucks[newDacks.Length + props.additionatlFlyingGroups.ducksGroup2.Length];
                 for (i = 0; i < newDacks.Length; i++)
                 {
                     ducksDupliicator.ducksGroup2[i] = newDacks[i];
@@ -438,7 +438,7 @@ public class GameFerma : MonoBehaviour
                 newDacks = ducksDupliicator.ducksGroup3;
 
                 ducksDupliicator.ducksGroup3 = null;
-                ducksDupliicator.ducksGroup3 = new FlyingDackProperties[newDacks.Length + props.additionatlFlyingGroups.ducksGroup3.Length];
+                ducksDupliicator.ducksGroup3 = new LevelFlyingDucks[newDacks.Length + props.additionatlFlyingGroups.ducksGroup3.Length];
                 for (i = 0; i < newDacks.Length; i++)
                 {
                     ducksDupliicator.ducksGroup3[i] = newDacks[i];
@@ -454,7 +454,7 @@ public class GameFerma : MonoBehaviour
                 newDacks = ducksDupliicator.ducksGroup4;
 
                 ducksDupliicator.ducksGroup4 = null;
-                ducksDupliicator.ducksGroup4 = new FlyingDackProperties[newDacks.Length + props.additionatlFlyingGroups.ducksGroup4.Length];
+                ducksDupliicator.ducksGroup4 = new LevelFlyingDucks[newDacks.Length + props.additionatlFlyingGroups.ducksGroup4.Length];
                 for (i = 0; i < newDacks.Length; i++)
                 {
                     ducksDupliicator.ducksGroup4[i] = newDacks[i];
@@ -470,7 +470,7 @@ public class GameFerma : MonoBehaviour
                 newDacks = ducksDupliicator.ducksGroup5;
 
                 ducksDupliicator.ducksGroup5 = null;
-                ducksDupliicator.ducksGroup5 = new FlyingDackProperties[newDacks.Length + props.additionatlFlyingGroups.ducksGroup5.Length];
+                ducksDupliicator.ducksGroup5 = new LevelFlyingDucks[newDacks.Length + props.additionatlFlyingGroups.ducksGroup5.Length];
                 for (i = 0; i < newDacks.Length; i++)
                 {
                     ducksDupliicator.ducksGroup5[i] = newDacks[i];
@@ -486,7 +486,7 @@ public class GameFerma : MonoBehaviour
                 newDacks = ducksDupliicator.ducksGroup6_vehicle;
 
                 ducksDupliicator.ducksGroup6_vehicle = null;
-                ducksDupliicator.ducksGroup6_vehicle = new FlyingDackProperties[newDacks.Length + props.additionatlFlyingGroups.ducksGroup6_vehicle.Length];
+                ducksDupliicator.ducksGroup6_vehicle = new LevelFlyingDucks[newDacks.Length + props.additionatlFlyingGroups.ducksGroup6_vehicle.Length];
                 for (i = 0; i < newDacks.Length; i++)
                 {
                     ducksDupliicator.ducksGroup6_vehicle[i] = newDacks[i];
@@ -502,7 +502,7 @@ public class GameFerma : MonoBehaviour
                 newDacks = ducksDupliicator.ducksGroup7_vehicle;
 
                 ducksDupliicator.ducksGroup7_vehicle = null;
-                ducksDupliicator.ducksGroup7_vehicle = new FlyingDackProperties[newDacks.Length + props.additionatlFlyingGroups.ducksGroup7_vehicle.Length];
+                ducksDupliicator.ducksGroup7_vehicle = new LevelFlyingDucks[newDacks.Length + props.additionatlFlyingGroups.ducksGroup7_vehicle.Length];
                 for (i = 0; i < newDacks.Length; i++)
                 {
                     ducksDupliicator.ducksGroup7_vehicle[i] = newDacks[i];
@@ -518,7 +518,7 @@ public class GameFerma : MonoBehaviour
     /// Each duck in the group stays disabled unless an enabled entry in props.flyings matches it. A
     /// null or empty group is left untouched.
     /// </summary>
-    private void AssignDuckGroup(LevelProps props, FlyingDackProperties[] ducksGroup)
+    private void AssignDuckGroup(LevelProps props, LevelFlyingDucks[] ducksGroup)
     {
         if (ducksGroup == null || ducksGroup.Length == 0)
         {

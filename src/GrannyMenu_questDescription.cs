@@ -100,7 +100,7 @@ public class GrannyMenu_questDescription : MonoBehaviour {
 		int ind3=-1;
 		
 		// Any type not matched here falls through to the space background.
-		if(questInfo.mainBg==OneGLobalQuest.BgType_.bonusFarm)
+		if(questInfo.mainBg==OneGLobalQuest.BgType_.bonus)
 		{
 			_questQuestBgSprite="BackGround_Bg_Bonus";
 		}
@@ -125,7 +125,7 @@ public class GrannyMenu_questDescription : MonoBehaviour {
 		}
 		
 		// Bonus farm, artifacts and robots share one picture background.
-		if (questInfo.photoBg == OneGLobalQuest.BgType_.bonusFarm
+		if (questInfo.photoBg == OneGLobalQuest.BgType_.bonus
 		    || questInfo.photoBg == OneGLobalQuest.BgType_.artifacts
 		    || questInfo.photoBg == OneGLobalQuest.BgType_.robots) {
 			_questPictureBgSprite ="Granny_QuestBG_Bonus";

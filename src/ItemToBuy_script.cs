@@ -110,12 +110,12 @@ public class ItemToBuy_script : MonoBehaviour {
 				return isEquipped;
 			}
 			set {
-				// Setting this also writes to Config. HAND items occupy weapon slot 0 and ROBOT
+				// Setting this also writes to Config. WEAPON items occupy weapon slot 0 and ROBOT
 				// items the robot slot, and an empty name clears the slot. Other item types only
 				// change the flag.
 				isEquipped = value;
 				
-				if(itemType == SHOP_ITEMTYPE.HAND)
+				if(itemType == SHOP_ITEMTYPE.WEAPON)
 				{
 					if (isEquipped)
 						Config.SetWeaponInSlot(0, itemName);
@@ -277,7 +277,7 @@ public class ItemToBuy_script : MonoBehaviour {
 			itemHeaderText = Localization.GetText("ITEM_NAME_"+itemName);
 			itemCaptionGO.GetComponent<exSpriteFont>().text = itemHeaderText;
 			
-			if(itemType == SHOP_ITEMTYPE.HAND)
+			if(itemType == SHOP_ITEMTYPE.WEAPON)
 			{
 				isEquipped = Config.GetWeaponInSlot(0) == itemName;
 			}else if (itemType == SHOP_ITEMTYPE.ROBOT)
@@ -363,7 +363,7 @@ public class ItemToBuy_script : MonoBehaviour {
 				{
 					weaponStatus = WEAPON_STATUS.NEED_BUY;
 				}
-			}else if(itemType != SHOP_ITEMTYPE.HAND && itemType != SHOP_ITEMTYPE.ROBOT)
+			}else if(itemType != SHOP_ITEMTYPE.WEAPON && itemType != SHOP_ITEMTYPE.ROBOT)
 			{
 				weaponStatus = WEAPON_STATUS.NEED_BUY;
 			}else{				
@@ -537,7 +537,7 @@ public class ItemToBuy_script : MonoBehaviour {
 				{
 					progressBarGO.SetActive(false);
 					starsGO.SetActive(false);
-					if(itemType == SHOP_ITEMTYPE.HAND)
+					if(itemType == SHOP_ITEMTYPE.WEAPON)
 						SetItemRecovery(Localization.GetText("SHOP_WEAPON_CANT_BREAK_WEAPON"));
 					else
 						SetItemRecovery(Localization.GetText("SHOP_WEAPON_CANT_BREAK_ROBOT"));
@@ -597,7 +597,7 @@ public class ItemToBuy_script : MonoBehaviour {
 				
 				starsToUnlockTextGO.GetComponent<exSpriteFont>().text = countStarsToUnlock.ToString();
 				buttonPayTextGO.GetComponent<exSpriteFont>().text = countMoneyToUnlock.ToString ();
-				if(itemType == SHOP_ITEMTYPE.HAND)
+				if(itemType == SHOP_ITEMTYPE.WEAPON)
 				{
 					SetItemDescription(Localization.GetText("ITEM_DESCRIPTION_WEAPON_LOCKED"));
 				}else if(itemType == SHOP_ITEMTYPE.ROBOT)
@@ -632,9 +632,9 @@ public class ItemToBuy_script : MonoBehaviour {
 				{
 					starsGO.SetActive(true);
 				}
-				// HAND and BONUS items show the unlock text inside the button in place of the coin
+				// WEAPON and BONUS items show the unlock text inside the button in place of the coin
 				// price.
-				if(itemType == SHOP_ITEMTYPE.HAND || itemType == SHOP_ITEMTYPE.BONUS
+				if(itemType == SHOP_ITEMTYPE.WEAPON || itemType == SHOP_ITEMTYPE.BONUS
 					)
 				{
 					unlockNowTextGo.SetActive(false);
@@ -652,7 +652,7 @@ public class ItemToBuy_script : MonoBehaviour {
 				buttonPayTextGO.SetActive(true);
 				buttonPayGO.transform.FindChild("Ico").gameObject.SetActive(true);
 				
-				// A free item is marked as owned and the card is rebuilt. For HAND and ROBOT items
+				// A free item is marked as owned and the card is rebuilt. For WEAPON and ROBOT items
 				// the rebuild reads the new BUY status back from Config, so the break stops this
 				// pass from drawing the buy state over it.
 				if(countMoneyToBuy <= 0)
@@ -671,11 +671,11 @@ public class ItemToBuy_script : MonoBehaviour {
 				
 				itemStatusIcoGO.SetActive(true);
 				
-				if(itemType == SHOP_ITEMTYPE.HAND || itemType == SHOP_ITEMTYPE.ROBOT)
+				if(itemType == SHOP_ITEMTYPE.WEAPON || itemType == SHOP_ITEMTYPE.ROBOT)
 				{
 					itemStatusIcoSprite.SetSprite(itemStatusIcoSprite.atlas, itemStatusIcoSprite.atlas.GetIndexByName("ShopMenu_Item_NeedBuy"),false);
 					
-					if(itemType == SHOP_ITEMTYPE.HAND)
+					if(itemType == SHOP_ITEMTYPE.WEAPON)
 					{
 						SetItemDescription(Localization.GetText("ITEM_DESCRIPTION_NEEDBUY"));
 					}else{

@@ -100,13 +100,13 @@ public class LevelProps
 public class AdditionatlPathes
 {
     public bool isEnable;
-    public FlyingDackProperties[] ducksGroup1;
-    public FlyingDackProperties[] ducksGroup2;
-    public FlyingDackProperties[] ducksGroup3;
-    public FlyingDackProperties[] ducksGroup4;
-    public FlyingDackProperties[] ducksGroup5;
-    public FlyingDackProperties[] ducksGroup6_vehicle;
-    public FlyingDackProperties[] ducksGroup7_vehicle;
+    public LevelFlyingDucks[] ducksGroup1;
+    public LevelFlyingDucks[] ducksGroup2;
+    public LevelFlyingDucks[] ducksGroup3;
+    public LevelFlyingDucks[] ducksGroup4;
+    public LevelFlyingDucks[] ducksGroup5;
+    public LevelFlyingDucks[] ducksGroup6_vehicle;
+    public LevelFlyingDucks[] ducksGroup7_vehicle;
 }
 
 [System.Serializable]

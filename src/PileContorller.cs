@@ -239,7 +239,7 @@ public class PileContorller
 		return result;
 	}
 	
-	public int CollectAllBonusses(BonusType withType = BonusType.BT_None) //collects all bonusses
+	public int CollectAllBonusses(BonusType withType = BonusType.bonus_none) //collects all bonusses
 	{
 		if(pilesInLevel == null || pilesInLevel.Count == 0)
 			return 0;
@@ -247,7 +247,7 @@ public class PileContorller
 		int result = 0;
 		
 		List<BonusPile> neededPiles = null;
-		if(withType != BonusType.BT_None)
+		if(withType != BonusType.bonus_none)
 			neededPiles = pilesInLevel.FindAll(delegate(BonusPile bp) { return bp.bonusType == withType; });
 		else
 			neededPiles = pilesInLevel;

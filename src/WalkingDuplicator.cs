@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class WalkingDuplicator : MonoBehaviour {
 
 
-	public WalkingDuck[] ducksProps;
+	public AngryDuckProperties[] ducksProps;
     public WalkingPathes[] pathesProps;
 	public GameObject bangSprite;
 
@@ -50,7 +50,7 @@ public class WalkingDuplicator : MonoBehaviour {
 		}
 	}
 
-    private void addDuck (WalkingDuck walkingConfig, WalkingPathes pathPops)
+    private void addDuck (AngryDuckProperties walkingConfig, WalkingPathes pathPops)
     {
         var d = Instantiate(walkingConfig.duck) as GameObject;
         var ds = d.GetComponent<WalkingDuckScript>();

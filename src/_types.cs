@@ -12,6 +12,27 @@ public enum cardType{
 	typeClubs=3
 }
 
+/// <summary>
+/// Card values 2..14 (ace high) as in the texture names "BonusLevelWestern_Card_TT_VV"; 15 is the
+/// two extra cards.
+/// </summary>
+public enum cardValue{
+	type2=2,
+	type3,
+	type4,
+	type5,
+	type6,
+	type7,
+	type8,
+	type9,
+	type10,
+	typeJ,
+	typeQ,
+	typeK,
+	typeA,
+	typeJoker
+}
+
 public enum itemTypes{
 	typeAny,
 	typeCoin,

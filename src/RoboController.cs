@@ -1,8 +1,0 @@
-using UnityEngine;
-
-/// <summary>
-/// Empty component.
-/// </summary>
-public class RoboController : MonoBehaviour
-{
-}
