@@ -71,12 +71,9 @@ namespace Game.Tests
 			return go;
 		}
 
-		static string FindRoot()
+		static string FindRoot([CallerFilePath] string here = "")
 		{
-			string dir = AppContext.BaseDirectory;
-			while (dir != null && !Directory.Exists(Path.Combine(dir, "Assets")))
-				dir = Path.GetDirectoryName(dir);
-			return dir;
+			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
 		}
 	}
 }
