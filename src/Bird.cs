@@ -128,9 +128,10 @@ public class Bird : MonoBehaviour {
 			if (deathPath != null) deathPath.prefab = duckPrefab;
 		}
 
+		// Destroy waits for the end of the frame, so the bird is still whole for the bonus drop.
+		Destroy(gameObject);
 		TopPanel.addScore(TopPanel.scoreForFlying);
 		GameCompleteController.DuckKilled(duckPrefab, weaponPrefab, isRobot);
-		Destroy(gameObject);
 		BonusDuplicator.giveBonusForKill(gameObject);
 	}
 
