@@ -164,7 +164,7 @@ public class BonusRoller : MonoBehaviour
     {
         Dictionary<string, string> lableMap = new Dictionary<string, string>();
         lableMap.Add("Dynamite", Config.ITEM_BONUS_DINAMITE);
-        lableMap.Add("Dynamite_pack", Config.ITEM_BONUS_DINAMITE_TIMER_GREEN);
+        lableMap.Add("Dynamite_pack", Config.ITEM_BONUS_DINAMITE_TIMER_RED);
         lableMap.Add("Limonka", Config.ITEM_BONUS_GRENADE);
         lableMap.Add("Magnit", Config.ITEM_BONUS_MAGNET);
         lableMap.Add("SlowDownB", Config.ITEM_BONUS_SLOW_BLUE);

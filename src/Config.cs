@@ -374,12 +374,11 @@ public class Config
 		#region Работа с текущей локацией 
 
 			/// <summary>
-			/// Both a stored 0 and a missing key are read as location 1. A missing key only gets
-			/// there because -1 is not 0, so it is returned as -1.
+			/// Both a stored 0 and a missing key (read as -1) are read as location 1.
 			/// </summary>
 			public static int getCurrentLocation() {
 				_iCurrentLocation = Config.GetInt("CurrentLocation");
-				if(_iCurrentLocation == 0) _iCurrentLocation = 1;
+				if(_iCurrentLocation <= 0) _iCurrentLocation = 1;
 				return _iCurrentLocation;
 			}
 			public static void setCurrenLocation(int iNewLocation) {
@@ -702,7 +701,7 @@ public class Config
 				}
 				// статус оружия
 				public static WEAPON_STATUS GetWeaponStatus(string weapon) {
-					int val = Config.GetInt(string.Format("WeaponStatus_{0}", weapon));
+					int val = Config.GetInt(string.Format("WeaponStatus_{0}", weapon), (int)WEAPON_STATUS.LOCKED);
 					
 					if(val < (int)WEAPON_STATUS.NONE_WEAPON_STATUS || val > (int)WEAPON_STATUS.AVAILABLE)
 						return WEAPON_STATUS.NONE_WEAPON_STATUS;
@@ -1334,11 +1333,10 @@ public class Config
 			
 			return _globalQuestsAwardsCount;
 		}
-		// The guard tests the cached field, not the new value. Negative values are accepted, and a
-		// later set is skipped while the cache is still negative.
+		// Negative values are ignored.
 		set {
 			
-			if(_globalQuestsAwardsCount < 0) return;
+			if(value < 0) return;
 			
 			_globalQuestsAwardsCount = value;
 			Config.SetInt("GlobalQuestsAwardsCount", _globalQuestsAwardsCount);
@@ -1358,7 +1356,7 @@ public class Config
 		}
 		set {
 			
-			if(_teleportPlayCountWinter < 0) return;
+			if(value < 0) return;
 			
 			_teleportPlayCountWinter = value;
 			Config.SetInt("TeleportPlayCountWinter", _teleportPlayCountWinter);
@@ -1379,7 +1377,7 @@ public class Config
 		}
 		set {
 			
-			if(_teleportPlayCountSpace < 0) return;
+			if(value < 0) return;
 			
 			_teleportPlayCountSpace = value;
 			Config.SetInt("TeleportPlayCountSpace", _teleportPlayCountSpace);
@@ -1398,7 +1396,7 @@ public class Config
 		}
 		set {
 			
-			if(_awardsTW < 0) return;
+			if(value < 0) return;
 			
 			_awardsTW = value;
 			Config.SetInt("AwardsTW", _awardsTW);
@@ -1417,7 +1415,7 @@ public class Config
 		}
 		set {
 			
-			if(_awardsFB < 0) return;
+			if(value < 0) return;
 			
 			_awardsFB = value;
 			Config.SetInt("AwardsFB", _awardsFB);

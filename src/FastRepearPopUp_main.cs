@@ -135,6 +135,7 @@ public class FastRepearPopUp_main : PopUp_SuperClass {
 			plane = null;
 		}
 		// Callbacks run after the slide-out, so the caller sees the popup as gone.
+		isPopUpDisplayedNow = false;
 		if (isPayTap) 
 		{	
 			if (OnPay != null)

@@ -1441,6 +1441,34 @@ public class Localization
 													"Acheter",
 													"Kaufen",
 													"Comprar"));
+		
+		hash.Add("SHOP_SELL", new Text("Sell", 	
+													"Продать",
+													"Продати",
+													"Vendre",
+													"Verkaufen",
+													"Vender"));
+		
+		hash.Add("TROFEY_YOU_HAVE", new Text("You have: ", 	
+													"У вас: ",
+													"У вас: ",
+													"Vous avez : ",
+													"Ihr habt: ",
+													"Tienes: "));
+		
+		hash.Add("TROFEY_SELL", new Text("Sell the set?", 	
+													"Продать набор?",
+													"Продати набір?",
+													"Vendre le lot ?",
+													"Den Satz verkaufen?",
+													"¿Vender el lote?"));
+		
+		hash.Add("TROFEY_NEED", new Text("Still needed: ", 	
+													"Ещё нужно: ",
+													"Ще потрібно: ",
+													"Il en faut encore : ",
+													"Noch nötig: ",
+													"Faltan: "));
 				
 		hash.Add("SHOP_WEAPON_STRENGTH", new Text("Strength", 
 														"Износ",
@@ -1527,6 +1555,20 @@ public class Localization
 																"Réparer et jouer?",
 																"Reparieren und spielen?",
 																"¿Reparar y jugar?"));
+		
+		hash.Add("POPUP_FAST_REPEAR_COMPLETE", new Text("Repaired!", 	
+																"Отремонтировано!",
+																"Відремонтовано!",
+																"Réparé!",
+																"Repariert!",
+																"¡Reparado!"));
+		
+		hash.Add("POPUP_FAST_REPEAR_COMPLETE_DESRIPTION", new Text("Your weapon and robot are ready. Let's play!", 	
+																"Ваше оружие и робот готовы. Играем!",
+																"Ваша зброя і робот готові. Граймо!",
+																"Votre arme et votre robot sont prêts. Jouons!",
+																"Ihre Waffe und Ihr Roboter sind bereit. Los geht's!",
+																"Su arma y su robot están listos. ¡A jugar!"));
 																												
 		hash.Add("POPUP_SOCIAL_CONNECT", new Text("Connect",
 																"Подключиться",
@@ -1612,6 +1654,13 @@ public class Localization
 															"Vous n’avez pas assez d’étoiles pour utiliser cette arme. Voulez-vous acheter toutes les armes maintenant?",
 															"Sie haben nicht genug Sterne, um diese Waffe zu verwenden. Sie wollen alle Waffen jetzt kaufen?",
 															"Le faltan estrellas para usar esta arma. ¿Quiere usted comprar todas las armas ahora?"));
+
+		hash.Add("POPUP_UNLOCK_WEAPON2", new Text("You don’t have enough stars to use this weapon. Would you like to buy all the other weapons now?", 
+															"У вас недостаточно звезд для использования этого оружия. Вы хотите купить все остальное оружие сейчас?",
+															"У вас недостатньо зірок для використання цієї зброї. Ви хочете купити всю іншу зброю зараз?",
+															"Vous n’avez pas assez d’étoiles pour utiliser cette arme. Voulez-vous acheter toutes les autres armes maintenant?",
+															"Sie haben nicht genug Sterne, um diese Waffe zu verwenden. Sie wollen alle anderen Waffen jetzt kaufen?",
+															"Le faltan estrellas para usar esta arma. ¿Quiere usted comprar todas las demás armas ahora?"));
 
 		
 		hash.Add("POPUP_UNLOCK_BONUS_CAPTION", new Text("Unlock the bonus",

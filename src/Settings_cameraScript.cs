@@ -507,7 +507,7 @@ public class Settings_cameraScript : MonoBehaviour
         Config.saveNow = true;		
 		Config.SaveSettings();
 
-        ResourceMenu_Main.FullCoinsCount = -1;
+        ResourceMenu_Main.UpdateCoinsCount();
         ResourceMenu_Main.FullStarCount = -1;
 
         if (ResourceMenu_Main.instantiate != null)

@@ -27,8 +27,8 @@ public class Stars : MonoBehaviour {
 		GameObject numberBack1 = star1.transform.parent.FindChild("back_for_numbers").transform.FindChild("coins-disabled").gameObject;
 		GameObject numberBack2 = star1.transform.parent.FindChild("back_for_numbers").transform.FindChild("coins-enabled").gameObject;
 
-		// Sub-quest indices 0, 1 and 2 map to star1, star2 and star3 in that order.
-		if (!Config.getLevelSubQuestStatus(0, levelNumber))
+		// Sub-quests 1, 2 and 3 map to star1, star2 and star3 in that order.
+		if (!Config.getLevelSubQuestStatus(1, levelNumber))
 		{
 			star1.renderer.enabled = false;
 			numberBack1.SetActive(true);		
@@ -43,7 +43,7 @@ public class Stars : MonoBehaviour {
 		numberBack1 = star2.transform.parent.FindChild("back_for_numbers").transform.FindChild("coins-disabled").gameObject;
 		numberBack2 = star2.transform.parent.FindChild("back_for_numbers").transform.FindChild("coins-enabled").gameObject;
 
-		if (!Config.getLevelSubQuestStatus(1, levelNumber))
+		if (!Config.getLevelSubQuestStatus(2, levelNumber))
 		{
 			star2.renderer.enabled = false;
 			numberBack1.SetActive(true);		
@@ -58,7 +58,7 @@ public class Stars : MonoBehaviour {
 		numberBack1 = star3.transform.parent.FindChild("back_for_numbers").transform.FindChild("coins-disabled").gameObject;
 		numberBack2 = star3.transform.parent.FindChild("back_for_numbers").transform.FindChild("coins-enabled").gameObject;
 
-		if (!Config.getLevelSubQuestStatus(2, levelNumber))
+		if (!Config.getLevelSubQuestStatus(3, levelNumber))
 		{
 			star3.renderer.enabled = false;
 			numberBack1.SetActive(true);		

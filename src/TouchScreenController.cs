@@ -132,10 +132,6 @@ public class TouchScreenController : MonoBehaviour
         scrolling(Vector2.zero);
 
         isInitiated = true;
-
-        // This runs after ChangeJoySensitivity, so the final sensitivity is default * 0.5 * level
-        // * 2 * additional. With level 2 and additional 1, x = 6 * 1 * 2 = 12.
-        joySensitivity *= 2 * additionalJoistickSensetivityAndroid;
     }
 
     void initGun()
@@ -156,8 +152,8 @@ public class TouchScreenController : MonoBehaviour
 
     void ChangeJoySensitivity(int _joyScale)
     {
-        // Example: level 3 gives (6,4) * 1.5 = (9,6).
-        joySensitivity = joyDefaultSensitivity * (0.5f * _joyScale);
+        // Example: level 3 with additional 1 gives (6,4) * 1.5 * 2 = (18,12).
+        joySensitivity = joyDefaultSensitivity * (0.5f * _joyScale) * 2 * additionalJoistickSensetivityAndroid;
         Config.SetGameControlsSensitivity(Config.CONTROLS_JOYSTICK, _joyScale);
     }
 

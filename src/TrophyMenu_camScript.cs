@@ -34,7 +34,7 @@ public class TrophyMenu_camScript : MonoBehaviour
         iTween.MoveTo(_buttonBackGO, iTween.Hash("time", 0.4f, "delay", 0.0f, "islocal", true, "x", _buttonBackGO.transform.position.x, "y", _buttonBackGO.transform.position.y - 149.8f, "EaseType", "easeInBack" ));
     }
     
-    MapString coinsCount;
+    public MapString coinsCount;
     int iCCount = 0;
     /// <summary>
     /// Only the local counter changes unless isSave is true. The startup call in Start passes

@@ -365,8 +365,7 @@ public class VideoScene_camScript : MonoBehaviour
     
     
     /// <summary>
-    /// Unlocks every movie of the active tile's location and marks those tiles unlocked. Each
-    /// teleport movie is unlocked together with the group listed beside it.
+    /// Unlocks every movie of the active tile's location and marks those tiles unlocked.
     /// </summary>
     void UnlockCurrentLocation() {
         string sLoc = ((VideoScene_videoPrefab)(arrayVideo[activePage].GetComponent("VideoScene_videoPrefab"))).GetVideoLocation();
@@ -380,13 +379,13 @@ public class VideoScene_camScript : MonoBehaviour
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_FERM_MUDAK, false);
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_FERM_WELL, false);
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_FERM_TELEPORT_WINTER, false);
+            Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_FERM_TELEPORT_SPACE, false);
         }  else if (sLoc == "WINTER") {
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_WINTER_MAIN, false);
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_WINTER_ELECTRO, false);
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_WINTER_GIFT, false);
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_WINTER_SNOWGUN, false);
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_WINTER_SNOWMAN, false);
-            Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_FERM_TELEPORT_SPACE, false);
         }  else if (sLoc == "SPACE") {
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_SPACE_MAIN, false);
             Config.SetVideoMonvieLocked(Config.VIDEO_MOVIE_SPACE_PROFESOR, false);

@@ -55,13 +55,13 @@ public class OneGLobalQuest
 	}
 	
 	//id<-->имя варианты квестов. Элемент квеста
-	public int id {get; private set;}
-    public Type_ type {get; private set;}
-    public string item {get; private set;}
+	public int id {get; set;}
+    public Type_ type {get; set;}
+    public string item {get; set;}
     
     /// <summary>
-    /// Public fields and properties with private setters are all written by XmlSerializer, which
-    /// needs the private parameterless constructor.
+    /// Public fields and properties (XmlSerializer needs their public setters) are all written by
+    /// XmlSerializer, which needs the private parameterless constructor.
     /// </summary>
     public string description_en = string.Empty;
     public string description_ru = string.Empty;
@@ -81,8 +81,8 @@ public class OneGLobalQuest
     [System.NonSerialized]
     [XmlIgnore]
     public Texture2D photo;
-    public BgType_ mainBg {get; private set;}
-    public BgType_ photoBg {get; private set;}
+    public BgType_ mainBg {get; set;}
+    public BgType_ photoBg {get; set;}
 
     [XmlIgnore] 
     public string title {
@@ -125,15 +125,15 @@ public class OneGLobalQuest
 		}
 	}  
 
-	public int avaliableFrom {get; private set;}
+	public int avaliableFrom {get; set;}
 
-	public int[] task {get; private set;}
-    public int[] award {get; private set;}
+	public int[] task {get; set;}
+    public int[] award {get; set;}
 
-    public AwardType_[] awardType {get; private set;}
-    public string[] awardItem {get; private set;}
+    public AwardType_[] awardType {get; set;}
+    public string[] awardItem {get; set;}
 	
-	public int itemCount {get; private set;}
+	public int itemCount {get; set;}
 	/// <summary>
 	/// Текущий уровень ачивки
 	/// 0 - не выполненны
@@ -141,9 +141,9 @@ public class OneGLobalQuest
     /// 2 - получено серебро
     /// 3 - получено золото
 	/// </summary>
-    public int currLevel {get; private set;}
+    public int currLevel {get; set;}
 
-    public string pictName {get; private set;}
+    public string pictName {get; set;}
     
 	/// <summary>
 	/// Перевод строковых значений данных атрибутов в значения из перечислений.

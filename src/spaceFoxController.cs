@@ -236,8 +236,8 @@ public class spaceFoxController : MonoBehaviour
 	
 	void FinalProcessing()
 	{
-		// Only win and loss run the counter; a returned stake leaves straight away without calling
-		// Exit, so the deducted stake is not added back here.
+		// Only win and loss run the counter; a returned stake leaves straight away through Exit,
+		// which adds the stake back.
 		if(iRandRes == 0 || iRandRes == 1)
 	    {
 			// 1.5 s spread over 20 ticks gives one tick every 0.075 s.
@@ -246,7 +246,7 @@ public class spaceFoxController : MonoBehaviour
 			iCounter = iStartCoins;
 		}
 		else if(iRandRes == 2)
-			gotoNextLevel();
+			Exit();
 	}
 	
 	void count()

@@ -208,10 +208,10 @@ public class winterBL15_main:MonoBehaviour {
 
     void Start () {
         // The creature list is static, so it is cleared here to drop objects left over from an
-        // earlier run of the scene.
+        // earlier run of the scene, or made here when no level before has made it.
         if(AngryDuplicator._angryDucksInGame!=null){
             AngryDuplicator._angryDucksInGame.Clear();
-        }
+        }else AngryDuplicator._angryDucksInGame = new List<GameObject>();
         _timeTextString    = _textTimeGO.GetComponent<MapString>();
         _scoreTextString   = _textScoreGO.GetComponent<MapString>();
 

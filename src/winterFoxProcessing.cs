@@ -181,6 +181,6 @@ public class winterFoxProcessing : MonoBehaviour
 	
 	void OnFinishAllAnimations()
 	{
-		mainScript.OnFinishAllAnimations(uResult == 1 ? true : false);
+		mainScript.OnFinishAllAnimations(uResult == 2 ? true : false);
 	}
 }

@@ -45,7 +45,10 @@ namespace UnityEngine
 				foreach (Component c in go.comps)
 					if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
 			}
-			return found.ToArray();
+			// As Unity, an array of the asked type (so "as MapButton[]" works).
+			Object[] typed = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, found.Count) : new Object[found.Count];
+			found.CopyTo(typed);
+			return typed;
 		}
 		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
 		public static Object[] FindSceneObjectsOfType(Type type) { return FindObjectsOfType(type); }

@@ -1,0 +1,569 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The main level (J8-J15): one farm level scene as its scene file would set it up, built in Level().</summary>
+	public class LevelTests : World
+	{
+		const int LevelNum = 3;
+
+		// ---- the scene ----
+
+		sealed class Scene
+		{
+			public GameObject main, cam, rear, pauseMenu, continueBtn, mainMenuBtn, roller, bonusRoller, duckPrefab, angryPrefab, coinPrefab;
+			public GameFerma ferma;
+			public GunController guns;
+			public LevelProps props;
+			public QuestInfo[] quests;
+			public BonusProperties clock, shield, pack, coin;
+		}
+
+		static GameObject Prefab(string name, params Type[] comps)
+		{
+			GameObject go = (GameObject)Resources.Load("t8prefabs/" + name);
+			foreach (Type c in comps) go.AddComponent(c);
+			return go;
+		}
+
+		static GameObject Child(GameObject parent, string name, params Type[] comps)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			foreach (Type c in comps) go.AddComponent(c);
+			return go;
+		}
+
+		static exAtlas Atlas(params string[] names)
+		{
+			exAtlas atlas = new exAtlas();
+			atlas.elements = names.Select(n => new exAtlas.Element { name = n, originalWidth = 100, originalHeight = 100, trimRect = new Rect(0, 0, 100, 100) }).ToArray();
+			return atlas;
+		}
+
+		static exSprite Sprite(GameObject go, string element)
+		{
+			exSprite s = go.AddComponent<exSprite>();
+			s.SetSprite(Atlas(element), 0, true);
+			return s;
+		}
+
+		static GameObject letter;
+		static MapString Text(GameObject parent, string name)
+		{
+			if (letter == null) { letter = Prefab("letter", typeof(exSprite)); letter.GetComponent<exSprite>().atlas = Atlas("0"); }
+			MapString m = Child(parent, name, typeof(MapString)).GetComponent<MapString>();
+			m.spritePrefab = letter;
+			m._text = "";
+			return m;
+		}
+
+		static GameObject Points(string name, params Vector3[] at)
+		{
+			GameObject c = new GameObject(name);
+			foreach (Vector3 p in at) { GameObject pt = Child(c, name + "_pt"); pt.transform.position = p; pt.tag = "coinsPos-grass"; }
+			return c;
+		}
+
+		static BonusProperties Bonus(string name, BonusType type, GameObject prefab)
+		{
+			return new BonusProperties { name = name, bonusType = type, bonus = prefab, isEnabled = true };
+		}
+
+		static GameObject BonusPrefab(string name)
+		{
+			GameObject p = Prefab(name, typeof(MeshRenderer), typeof(Animation), typeof(Bonus));
+			Sprite(p, name.Substring(6));
+			return p;
+		}
+
+		/// <summary>Builds the level scene for level <paramref name="level"/> and runs frames until GameFerma has initialised it.</summary>
+		static Scene Level(int level = LevelNum, int tutorialStep = 200, float seconds = 60, Action<Scene> tune = null)
+		{
+			Scene s = new Scene();
+			Config.setCurrenLevel(level);
+			Config.tuturialNumber = tutorialStep;
+			Config.SetWeaponInSlot(0, Config.ITEM_WEAPON_ROGATKA);
+			Config.SetRobotInSlot(Config.ITEM_ROBOT_WOOD);
+
+			s.cam = new GameObject("Main Camera");
+			s.cam.tag = "MainCamera";
+			s.cam.AddComponent<Camera>();
+			Make("globalQuestsHelper", typeof(globalQuests));
+			GameObject music = new GameObject("bgMusicController");
+			music.SetActive(false);
+			music.AddComponent<AudioSource>();
+			bgMusicController bg = music.AddComponent<bgMusicController>();
+			bg.farmMiniLevelsBGthemes = new AudioClip[3]; bg.winterMiniLevelsBGthemes = new AudioClip[3]; bg.spaceMiniLevelsBGthemes = new AudioClip[3];
+			bg.audioEffects = new List<AudioEffectPairs>(); bg.audioEffectsArray = new List<AudioEffectPairsArray>();
+			music.SetActive(true);
+			((GameObject)Resources.Load("bonus/bonusPile")).AddComponent<BonusPile>();
+
+			// prefabs
+			s.duckPrefab = Prefab("Duck-Simple", typeof(Bird), typeof(PrefabPath), typeof(exSpriteAnimation));
+			Sprite(s.duckPrefab, "duck");
+			s.angryPrefab = Prefab("Duck-Angry", typeof(MeshRenderer), typeof(TextureFromBundle), typeof(exSpriteAnimation), typeof(AngryDuck), typeof(PrefabPath));
+			s.angryPrefab.GetComponent<TextureFromBundle>().enabled = false;
+			Sprite(s.angryPrefab, "angry");
+			s.coinPrefab = BonusPrefab("Bonus_coin");
+			s.coin = Bonus("Coin", BonusType.bonus_coin, s.coinPrefab);
+			s.coin.isDefault = true; s.coin.defaultBonusRate = 100; s.coin.isGiveCoins = true; s.coin.coinsAmount = 1;
+			s.clock = Bonus("Clock10", BonusType.bonus_clock_blue, BonusPrefab("Bonus_clock"));
+			s.clock.isActivationFromSlot = true; s.clock.isGiveSeconds = true; s.clock.giveSecondsAmount = 10;
+			s.shield = Bonus("Shield", BonusType.bonus_shield, BonusPrefab("Bonus_shield"));
+			s.shield.isActivationFromSlot = true; s.shield.isProtection = true; s.shield.bonusActiveDuringSeconds = 20;
+			s.pack = Bonus("Dynamite_pack", BonusType.bonus_dynamitePackRed, BonusPrefab("Bonus_dynamitePack"));
+			s.pack.isActivationFromSlot = true;
+
+			GameObject gunPrefab = Prefab("ROGATKA", typeof(Animation), typeof(Gun));
+			Gun gun = gunPrefab.GetComponent<Gun>();
+			gun.gunTypeEnum = Gun.GunType.ROGATKA;
+			gun.mainAnimation = gunPrefab.GetComponent<Animation>();
+			gun.reloadDelay = 0.5f;
+			gun.fistChild = Child(gunPrefab, "fist");
+			GameObject robotPrefab = Prefab("Robot", typeof(RobotController));
+			RobotController robot = robotPrefab.GetComponent<RobotController>();
+			robot.workTime = 3; robot.reloadTime = 2; robot.fireDelay = 0.5f;
+			GameObject circle = Prefab("circle", typeof(Circle));
+			GameObject slot = Prefab("slot", typeof(Slot));
+			slot.GetComponent<Slot>().shadow = Child(slot, "shadow");
+
+			// the scene's objects
+			GameObject topPanel = Make("TopPanel", typeof(TopPanel));
+			topPanel.transform.parent = s.cam.transform;
+			TopPanel tp = topPanel.GetComponent<TopPanel>();
+			tp.panelElements = Child(topPanel, "PanelElements");
+			tp.scoreTf = Text(tp.panelElements, "score").gameObject;
+			tp.timeTf = Text(tp.panelElements, "time").gameObject;
+			tp.coinsTf = Text(tp.panelElements, "coins").gameObject;
+			tp.miniMapIndicator = Child(tp.panelElements, "minimap");
+			Sprite(tp.miniMapIndicator, "minimap");
+			tp.additonalContols = new[] { Child(tp.panelElements, "controls") };
+			tp.lifeHeards = Enumerable.Range(0, 3).Select(i => Sprite(Child(tp.panelElements, "heart" + i), "heart")).ToArray();
+
+			s.pauseMenu = Child(s.cam, "PauseMenu");
+			s.pauseMenu.SetActive(false);
+			PauseMenu pm = s.pauseMenu.AddComponent<PauseMenu>();
+			s.continueBtn = pm.continueBtn = Child(s.pauseMenu, "continue");
+			pm.retryBtn = Child(s.pauseMenu, "retry");
+			s.mainMenuBtn = pm.mainMenuBtn = Child(s.pauseMenu, "mainMenu");
+			Sprite(pm.continueBtn, "btn"); Sprite(pm.retryBtn, "btn"); Sprite(pm.mainMenuBtn, "btn");
+			pm.continueBtn.transform.localPosition = new Vector3(-200, 0, 0);
+			pm.mainMenuBtn.transform.localPosition = new Vector3(200, 0, 0);
+			pm.darkPlane = Prefab("darkPlane", typeof(DarkPlane));
+			s.pauseMenu.SetActive(true);
+
+			s.roller = Child(s.cam, "iconsRoller", typeof(WeaponRoller));
+			s.roller.transform.localPosition = new Vector3(600, 100, 10);
+			s.roller.GetComponent<WeaponRoller>().circlePrefab = circle;
+			s.bonusRoller = Child(s.cam, "bonusRoller", typeof(BonusRoller));
+			s.bonusRoller.transform.localPosition = new Vector3(400, -330, 10);
+			s.bonusRoller.GetComponent<BonusRoller>().slotPrefab = slot;
+			s.rear = new GameObject("RearSightConteiner");
+			GameObject activeSlots = Points("activatedBonuses", new Vector3(-300, 300, 0), new Vector3(-200, 300, 0));
+			foreach (Transform t in activeSlots.GetComponentsInChildren<Transform>()) if (t != activeSlots.transform) { t.gameObject.AddComponent<ActivetedBonusSlots>(); t.GetComponent<ActivetedBonusSlots>().isFree = true; }
+
+			QuestInfo[] quests = new QuestInfo[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject q = Child(s.cam, "quest" + (i + 1));
+				q.SetActive(false);
+				QuestInfo qi = quests[i] = q.AddComponent<QuestInfo>();
+				qi.number = i + 1;
+				qi.photo = Sprite(Child(q, "photo", typeof(MeshRenderer)), "photo");
+				qi.count = Text(q, "count");
+				qi.okState = Child(q, "ok"); qi.failState = Child(q, "fail");
+				qi.progressContent = Child(q, "progress"); qi.progressStart = Child(q, "pstart"); qi.progressEnd = Child(q, "pend");
+				q.SetActive(true);
+			}
+			s.quests = quests;
+
+			// the level object, its inspector fields set before it wakes
+			GameObject main = s.main = new GameObject("Main");
+			main.SetActive(false);
+			foreach (Type t in new[] { typeof(LevelsConfig), typeof(GameCompleteController), typeof(FlyingDuplicator), typeof(BackgroundConfigurator), typeof(LoadXmlData),
+				typeof(AngryDuplicator), typeof(BonusDuplicator), typeof(GunController), typeof(Paralax), typeof(TouchScreenController), typeof(StatusBar), typeof(PopupsInGame), typeof(GameFerma) })
+				main.AddComponent(t);
+
+			LevelFlyingDucks[] Group() { return new[] { new LevelFlyingDucks { name = "duck", duck = s.duckPrefab } }; }
+			s.props = new LevelProps
+			{
+				levelIndex = level, timeSecunds = seconds, flyingInterval = 1, angryInterval = 1000,
+				additionatlFlyingGroups = new AdditionatlPathes(),
+				bonuses = new List<LevelBonuses> { new LevelBonuses { strongName = "Clock10" }, new LevelBonuses { strongName = "Shield" }, new LevelBonuses { strongName = "Dynamite_pack" } },
+				bonusesForKills = new List<LevelBonusesForKill> { new LevelBonusesForKill { bonusIcoPrefab = s.coinPrefab, defaultBonusRate = 100 } },
+				flyings = new List<LevelFlyingDucks> { new LevelFlyingDucks { duck = s.duckPrefab } },
+				angryes = new List<LevelFlyingDucks> { new LevelFlyingDucks { duck = s.angryPrefab } },
+				needKill = new List<LevelKillUnitsProps> { new LevelKillUnitsProps { name = "kill", amount = 2, duck = new[] { s.duckPrefab }, andDontKill = new GameObject[0] } },
+				needCollect = new List<LevelCollectTask> { new LevelCollectTask { name = "collect", amount = 1, item = s.coinPrefab } },
+				needActivate = new List<LevelCollectTask>(),
+				needOpenBox = new List<OpenBoxes> { new OpenBoxes { name = "box", needCount = 1 } },
+				isQuestsComplete = new List<QuestCompletion> { new QuestCompletion { startName = "kill" }, new QuestCompletion { startName = "collect" }, new QuestCompletion { startName = "box" } },
+			};
+			main.GetComponent<LevelsConfig>().levels = new List<LevelProps> { s.props };
+			main.GetComponent<GameCompleteController>().questInfos = quests;
+			FlyingDuplicator fd = main.GetComponent<FlyingDuplicator>();
+			fd.ducksGroup1 = Group(); fd.ducksGroup2 = Group(); fd.ducksGroup3 = Group(); fd.ducksGroup4 = Group();
+			fd.ducksGroup5 = Group(); fd.ducksGroup6_vehicle = Group(); fd.ducksGroup7_vehicle = Group();
+			fd.polygons = new polygonDrawer[0];
+			main.GetComponent<BackgroundConfigurator>().objects = new BgProperty[0];
+			main.GetComponent<LoadXmlData>().GameAsset = Data("Data/levelPaths.xml");
+			AngryDuplicator ad = main.GetComponent<AngryDuplicator>();
+			ad.droppingDucks = new[] { new AngryDuckProperties { duck = s.angryPrefab } };
+			ad.pointsConteiner = Points("angryPoints", new Vector3(0, -100, 200));
+			ad.pointsConteineFirstLayer = Points("angryPoints1", new Vector3(0, -150, 100));
+			BonusDuplicator bd = main.GetComponent<BonusDuplicator>();
+			bd.interval = 1000;
+			bd.pointsConteiner = Points("boxPoints", new Vector3(300, -350, 100));
+			bd.groundPointsConteiner = Points("groundPoints", Enumerable.Range(-6, 13).Select(i => new Vector3(i * 150, -400, 100)).ToArray());
+			bd.activatedBonusesPointsConteiner = activeSlots;
+			bd.flyingBonuses = new GameObject[0];
+			bd.slots = s.bonusRoller.GetComponent<BonusRoller>();
+			bd.bonusesProps = new[] { s.clock, s.shield, s.pack };
+			bd.bonusesForKillsProps = new[] { s.coin };
+			bd.duckGroundPathes = new DuckGroundPathes[0];
+			GunController gc = s.guns = main.GetComponent<GunController>();
+			gc.roller = s.roller.GetComponent<WeaponRoller>();
+			gc.rearConteiner = s.rear;
+			gc.gunsPropsList = new List<GunProperties>
+			{
+				new GunProperties { name = "ROGATKA", gunPrefab = gunPrefab, iconPrefab = Prefab("icon_rogatka"), rearSightPrefab = Prefab("sight"), maxShoots = 3, fireDelayTime = 0.3f, switchIndex = 0 },
+				new GunProperties { name = "ROBOT_BURREL", isRobot = true, gunPrefab = robotPrefab, iconPrefab = Prefab("icon_robot"), maxShoots = 4, switchIndex = 1 },
+			};
+			main.GetComponent<Paralax>().paralaxObjects = new ParalaxObjProperty[0];
+			TouchScreenController touch = main.GetComponent<TouchScreenController>();
+			GameObject joy = Child(s.cam, "joystick", typeof(Joystick));
+			joy.GetComponent<Joystick>().center = Child(joy, "center").transform;
+			joy.GetComponent<Joystick>().bg = Child(joy, "bg").transform;
+			touch.joystick = joy.GetComponent<Joystick>();
+			TopPanelAdditionalControls Controls(string n)
+			{
+				GameObject c = Child(topPanel, n);
+				c.SetActive(false);
+				TopPanelAdditionalControls ctl = c.AddComponent<TopPanelAdditionalControls>();
+				ctl.items = new[] { Child(c, "i1"), Child(c, "i2"), Child(c, "i3") };
+				ctl.textObj = Text(c, "caption");
+				ctl.keyName = "SECONDS";
+				c.SetActive(true);
+				return ctl;
+			}
+			touch.leftPanelButton = Controls("left"); touch.rightPanelButton = Controls("right"); touch.excahgeButton = Controls("exchange");
+			main.GetComponent<StatusBar>().statusBarText = Child(main, "statusText", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			PopupsInGame popups = main.GetComponent<PopupsInGame>();
+			popups.centerText = Child(s.cam, "centerText", typeof(Animation), typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			GameFerma f = s.ferma = main.GetComponent<GameFerma>();
+			f.borderLeft = new GameObject("borderLeft"); f.borderLeft.transform.position = new Vector3(-1000, 0, 0);
+			f.borderRight = new GameObject("borderRight"); f.borderRight.transform.position = new Vector3(1000, 0, 0);
+			f.borderTop = new GameObject("borderTop"); f.borderTop.transform.position = new Vector3(0, 600, 0);
+			f.borderBottom = new GameObject("borderBottom"); f.borderBottom.transform.position = new Vector3(0, -500, 0);
+			f.topPanael = tp;
+			f.pauseMenu = s.pauseMenu;
+			if (tune != null) tune(s);
+			main.SetActive(true);
+
+			for (int i = 0; i < 5; i++) Host.Frame();
+			return s;
+		}
+
+		static Vector2 Screen(Vector3 world) { Vector3 p = Camera.main.WorldToScreenPoint(world); return new Vector2(p.x, p.y); }
+
+		static void Touch(Vector2 at, TouchPhase phase, Vector2 delta = default(Vector2))
+		{
+			Touch t = new Touch(at, phase);
+			t.deltaPosition = delta;
+			Host.SetTouches(t);
+			Host.Frame();
+		}
+
+		/// <summary>Waits for a spawned bird, puts it under the sight, presses fire and gives the gun the "fire" clip's event.</summary>
+		static Bird ShootABird(Scene s)
+		{
+			for (int i = 0; i < 300 && FlyingDuplicator.ducksInGame.Count == 0; i++) Host.Frame();
+			Bird bird = FlyingDuplicator.ducksInGame[0];
+			Vector3 sight = s.guns.rearSight.transform.position;
+			bird.transform.position = new Vector3(sight.x, sight.y, bird.transform.position.z);
+			Touch(new Vector2(UnityEngine.Screen.width - 20, 20), TouchPhase.Began);
+			GunController._curentGun.SendMessage("OnFire");
+			GunController._curentGun.SendMessage("OnCircleFire");
+			Touch(new Vector2(UnityEngine.Screen.width - 20, 20), TouchPhase.Ended);
+			Host.Run(0.4f);
+			return bird;
+		}
+
+		static void NoExceptions()
+		{
+			string bad = string.Join("\n", Host.Log.Where(l => l.StartsWith("Exception")));
+			Assert.True(bad == "", bad);
+		}
+
+		// ---- the jobs ----
+
+		[Fact]
+		public void J8_TheSightMovesAndAHitBirdFallsCountingScoreAndKill()
+		{
+			Scene s = Level();
+			Vector3 before = s.rear.transform.position;
+			Touch(new Vector2(400, 300), TouchPhase.Began, new Vector2(1, 1));
+			Touch(new Vector2(410, 305), TouchPhase.Moved, new Vector2(10, 5));
+			Touch(new Vector2(420, 310), TouchPhase.Moved, new Vector2(10, 5));
+			Assert.True(s.rear.transform.position.x > before.x && s.rear.transform.position.y > before.y);
+
+			Bird bird = ShootABird(s);
+
+			Assert.True(bird == null);
+			Assert.Equal(TopPanel.scoreForFlying, TopPanel.score);
+			Assert.Equal(1, s.quests[0].questValue);
+			NoExceptions();
+		}
+		[Fact]
+		public void J9_ReselectingTheGunReloadsItAndTheRobotWorksThenRecharges()
+		{
+			Scene s = Level();
+			Circle ammo = WeaponRoller.currectCircle.GetComponent<Circle>();
+			Assert.Equal(3, ammo.patrons);
+			Touch(new Vector2(UnityEngine.Screen.width - 20, 20), TouchPhase.Began);
+			GunController._curentGun.SendMessage("OnCircleFire");
+			Touch(new Vector2(UnityEngine.Screen.width - 20, 20), TouchPhase.Ended);
+			Host.Run(0.4f);
+			Assert.Equal(2, ammo.patrons);
+
+			WeaponSwitchTouch(s, "icon_rogatka(Clone)");         // the current gun again: a manual reload
+			Host.Run(0.6f);
+			GunController._curentGun.SendMessage("OnReloaded");   // the event at the end of the "reload" clip
+			Assert.Equal(3, ammo.patrons);
+			Assert.Equal(0, GunController._curentGun.GetComponent<Gun>().curentShoots);
+
+			WeaponSwitchTouch(s, "icon_robot(Clone)");
+			Assert.True(RobotController.instance != null);
+			Circle charge = s.roller.transform.FindChild("icon_robot(Clone)").gameObject.GetComponentsInChildren<Circle>()[0];
+			Host.Run(3.2f);
+			Assert.True(RobotController.instance == null);
+			Assert.True(charge.patrons < 4);
+			WeaponSwitchTouch(s, "icon_robot(Clone)");          // not charged yet: no robot
+			Assert.True(RobotController.instance == null);
+			Host.Run(2.2f);
+			Assert.Equal(4, charge.patrons);
+			NoExceptions();
+		}
+
+		static void WeaponSwitchTouch(Scene s, string icon)
+		{
+			Vector2 at = Screen(s.roller.transform.FindChild(icon).position);
+			Touch(new Vector2(UnityEngine.Screen.width - 20, at.y), TouchPhase.Began);
+			Touch(new Vector2(UnityEngine.Screen.width - 20, at.y), TouchPhase.Ended);
+		}
+
+		static void BonusTouch(Scene s, int slot)
+		{
+			float x = Screen(s.bonusRoller.transform.FindChild(slot.ToString()).position).x;
+			Touch(new Vector2(x, 30), TouchPhase.Began);
+			Touch(new Vector2(x, 30), TouchPhase.Ended);
+		}
+
+		[Fact]
+		public void J10_APickedUpCoinAndAnActivatedClockGiveTheirEffects()
+		{
+			Config.SetItemInSlot(0, Config.ITEM_BONUS_CLOCK_BLUE);
+			Scene s = Level();
+			Host.Run(1f);                                      // the start items settle in the roller
+			ShootABird(s);
+			Host.Run(2f);                                      // the coin falls onto its ground point's pile
+			BonusPile pile = PileContorller.instance.pilesInLevel.Single();
+			pile.gameObject.SendMessage("touchDown");                    // the pile's own touch handler, on a tap
+			Host.Run(0.5f);
+			Assert.Equal(1f, TopPanel.coins);
+			Assert.True(s.quests[1].isDone);
+
+			float time = TopPanel.GetLastTime();
+			BonusTouch(s, 0);
+			Assert.True(TopPanel.GetLastTime() >= time + 9);
+			NoExceptions();
+		}
+
+		[Fact]
+		public void ADynamitePackLeftInASlotComesBackNextLevel()
+		{
+			Config.SetItemInSlot(0, Config.ITEM_BONUS_DINAMITE_TIMER_RED);
+			Scene s = Level();
+			Host.Run(1f);
+			Assert.Equal("Dynamite_pack", s.bonusRoller.transform.FindChild("0").gameObject.GetComponentsInChildren<Bonus>()[0].props.name);
+			s.ferma.GameOver(true);
+			Assert.Equal(Config.ITEM_BONUS_DINAMITE_TIMER_RED, Config.GetItemInSlot(0));
+		}
+
+		[Fact]
+		public void J11_TheKillQuestCountsUpAndTurnsGreenAtItsGoal()
+		{
+			Scene s = Level();
+			ShootABird(s);
+			Assert.Equal(1, s.quests[0].questValue);
+			Assert.False(s.quests[0].isDone);
+			Bird second = ShootABird(s);
+			Assert.True(second == null);
+			Assert.True(s.quests[0].isDone, s.quests[0].questValue.ToString());
+			Assert.True(s.quests[0].okState.activeSelf);
+			Assert.True(s.props.isQuestsComplete[0].isComplete);
+			Assert.False(s.props.isQuestsComplete[2].isComplete);
+			NoExceptions();
+		}
+
+		/// <summary>Waits for the next angry duck and gives it its clip's attack event.</summary>
+		static void Attack()
+		{
+			List<GameObject> old = AngryDuplicator._angryDucksInGame.ToList();
+			GameObject duck = null;
+			for (int i = 0; i < 300 && duck == null; i++) { Host.Frame(); duck = AngryDuplicator._angryDucksInGame.FirstOrDefault(d => !old.Contains(d)); }
+			Host.Run(0.3f);
+			duck.SendMessage("OnWeaponStart");
+		}
+
+		[Fact]
+		public void J12_AnAttackTakesALifeAShieldBlocksItAndTheLastLifeEndsTheLevel()
+		{
+			Config.SetItemInSlot(0, Config.ITEM_BONUS_SHIELD);
+			Scene s = Level(tune: sc => sc.props.angryInterval = 0.5f);
+			Host.Run(1f);
+			Attack();
+			Assert.Equal(2, TopPanel.foxLifes);
+
+			BonusTouch(s, 0);
+			Attack();
+			Assert.Equal(2, TopPanel.foxLifes);
+
+			Host.Run(s.shield.bonusActiveDuringSeconds + 1);
+			Attack();
+			Assert.Equal(1, TopPanel.foxLifes);
+			Attack();
+			Assert.Equal(0, TopPanel.foxLifes);
+			Assert.True(GameFerma.isPaused);
+			Assert.True(LevelComplite.TimeIsOut);
+			NoExceptions();
+		}
+
+		[Fact]
+		public void J13_PauseResumesFromTheMenuAndQuitsToTheMainMenu()
+		{
+			Scene s = Level();
+			Touch(new Vector2(UnityEngine.Screen.width / 2 - 20, UnityEngine.Screen.height - 10), TouchPhase.Began);
+			Assert.True(GameFerma.isPaused);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(s.pauseMenu.activeSelf);
+
+			Host.Frame();
+			Host.Click(Camera.main.WorldToScreenPoint(s.continueBtn.transform.position));
+			Host.RunFrames(2);
+			Assert.False(GameFerma.isPaused);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(s.pauseMenu.activeSelf);
+
+			Touch(new Vector2(UnityEngine.Screen.width / 2 - 20, UnityEngine.Screen.height - 10), TouchPhase.Began);
+			Host.Frame();
+			Host.Click(Camera.main.WorldToScreenPoint(s.mainMenuBtn.transform.position));
+			Host.Run(1.5f);
+			Assert.Contains("SceneLoader", Host.ScenesAsked);
+			Assert.Equal("MenusAll", SceneLoader.sceneNameToLoad);
+			Assert.Equal(_MenuScenes.mainMenu, Config.CURRENT_MENU_SCENE);
+			NoExceptions();
+		}
+
+		static GameObject CompletePopup()
+		{
+			GameObject p = Prefab("LevelComplete", typeof(CaptionTextController), typeof(LevelComplite), typeof(LevelAwards));
+			LevelComplite lc = p.GetComponent<LevelComplite>();
+			lc.buttonTwitter = Child(p, "tw", typeof(buttons3)).GetComponent<buttons3>();
+			lc.buttonFaceBook = Child(p, "fb", typeof(buttons3)).GetComponent<buttons3>();
+			lc.buttonGranny = Child(p, "granny", typeof(buttons3)).GetComponent<buttons3>();
+			lc.nextButton = Child(p, "next");
+			exSprite next = lc.nextButton.AddComponent<exSprite>();
+			next.atlas = Atlas("right", "replay");
+			lc.leftCenter = Child(p, "left"); lc.rightCenter = Child(p, "right");
+			lc.questImages = new GameObject[0]; lc.questText = new GameObject[0]; lc.star = new GameObject[0];
+			CaptionTextController cap = p.GetComponent<CaptionTextController>();
+			exAtlas captions = Atlas("Green_3", "PopUp_LevelComplete1_en", "PopUp_LevelComplete2_en");
+			cap.leftTextGo = Sprite(Child(p, "capL"), "c"); cap.rightTextGo = Sprite(Child(p, "capR"), "c");
+			cap.leftDigGo = Sprite(Child(p, "digL"), "c"); cap.rightDigGo = Sprite(Child(p, "digR"), "c");
+			cap.leftTextGo.atlas = cap.rightTextGo.atlas = cap.leftDigGo.atlas = cap.rightDigGo.atlas = captions;
+			LevelAwards la = p.GetComponent<LevelAwards>();
+			la.resourceMenu = Prefab("resourceMenu", typeof(ResourceMenu_Position));
+			GameObject counters = Child(la.resourceMenu, "counters");
+			la.resourceMenu.GetComponent<ResourceMenu_Position>().CoinsContainerGO = Child(counters, "coins");
+			la.resourceMenu.GetComponent<ResourceMenu_Position>().StarContainerGO = Child(counters, "stars");
+			lc._prefab_RateApp = Prefab("rateApp");
+			la.xmlLevelAwards_description = Data("Data/levelAwards.xml");
+			la.questsStars = Enumerable.Range(0, 3).Select(i => { GameObject st = Child(p, "star" + i); Child(st, "StarGold"); return st; }).ToArray();
+			la.questTextComplete = Enumerable.Range(0, 3).Select(i => Child(p, "done" + i)).ToArray();
+			la.coinsTextGO = Child(p, "coins", typeof(exSpriteFont), typeof(IncreaseNumerical));
+			la.scoreTextGO = Child(p, "score", typeof(exSpriteFont), typeof(IncreaseNumerical));
+			la.levelScoreAwardsGO = Child(p, "awards", typeof(exSpriteFont), typeof(IncreaseNumerical));
+			la.needScoreToWinGO = Child(p, "needScore", typeof(exSpriteFont));
+			la.text1GO = Child(p, "text1", typeof(exSpriteFont)); la.text2GO = Child(p, "text2", typeof(exSpriteFont));
+			la.borderGO = Child(p, "border"); la.borderGO.AddComponent<exSprite>().atlas = Atlas("PopUp_Plashka_green");
+			la.goldenBagGO = Child(p, "bag"); la.grandMaHeadGO = Child(p, "head");
+			la.exSAGrannyHead = la.grandMaHeadGO.AddComponent<exSpriteAnimation>();
+			return p;
+		}
+
+		[Fact]
+		public void J14_AWonLevelSavesCoinsStarAndHighScoreAndOpensTheNextLevel()
+		{
+			Config.setFullCoinsCount(100);
+			Scene s = Level(seconds: 4, tune: sc => sc.main.GetComponent<PopupsInGame>().levelCompletePrefab = CompletePopup());
+			ShootABird(s);
+			ShootABird(s);
+			Assert.False(Config.getLevelIsOpen(LevelNum + 1));
+			Host.Run(8f);
+
+			Assert.True(GameFerma.isPaused);
+			Assert.False(LevelComplite.TimeIsOut);
+			Assert.Equal(20, Config.GetCurrentScorePlay());
+			Assert.Equal(20, Config.getLevelHightScore2(LevelNum));
+			Assert.True(Config.getLevelSubQuestStatus(1, LevelNum));
+			Assert.False(Config.getLevelSubQuestStatus(3, LevelNum));
+			Assert.True(Config.getLevelIsOpen(LevelNum + 1));
+			Assert.True(Config.getFullCoinsCount() > 100);
+			NoExceptions();
+		}
+
+		static GameObject TutorialPrefab()
+		{
+			GameObject p = Prefab("tutorial", typeof(Tutorial));
+			Tutorial t = p.GetComponent<Tutorial>();
+			t.board = Child(p, "board");
+			Child(p, "arrowContainer");
+			t.textObj = Child(p, "text", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			t.text_tmp = Child(p, "tmp", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			return p;
+		}
+
+		[Fact]
+		public void J15_TheFirstTutorialHintIsShownOnceAndChainsToTheNext()
+		{
+			GameObject helper = new GameObject("tutorialHelper");
+			helper.SetActive(false);
+			TutorialHelper th = helper.AddComponent<TutorialHelper>();
+			th.tutorial_prefab = TutorialPrefab();
+			th.tutorialObjects = new[] { new TutorialObjectContent { num = 100 }, new TutorialObjectContent { num = 101 } };
+			helper.SetActive(true);
+			Level(level: 1, tutorialStep: 0);
+
+			Host.Run(1.2f);
+			Assert.True(Config.IsTotorialWasShown(Config.TUTORIAL_RIFLE_OPEN_RACHET));
+			Assert.True(Tutorial.isShowing);
+			Assert.True(GameFerma.isPaused);
+			Host.Run(0.7f);
+			Host.Click(new Vector3(500, 300, 0));
+			Host.Run(1f);
+			Assert.False(GameFerma.isPaused);
+			Host.Run(3.5f);
+			Assert.True(Config.IsTotorialWasShown(Config.TUTORIAL_RIFLE_LOOK_AT));
+			Assert.True(Tutorial.isShowing);
+			Assert.True(GunController._curentGun != null);      // the gun came with the chain
+			Assert.False(th.ShowTutorial(Config.TUTORIAL_RIFLE_OPEN_RACHET));
+			NoExceptions();
+		}
+	}
+}
