@@ -1442,6 +1442,34 @@ public class Localization
 													"Kaufen",
 													"Comprar"));
 		
+		hash.Add("SHOP_DESCRIPTION_NO_ITEMS_HEADER", new Text("No bonuses", 	
+													"Нет бонусов",
+													"Немає бонусів",
+													"Aucun bonus",
+													"Keine Boni",
+													"Sin bonos"));
+		
+		hash.Add("SHOP_DESCRIPTION_NO_ITEMS_TEXT", new Text("Buy this bonus in the shop", 	
+													"Купи этот бонус в магазине",
+													"Купи цей бонус у магазині",
+													"Achète ce bonus à la boutique",
+													"Kaufe diesen Bonus im Laden",
+													"Compra este bono en la tienda"));
+		
+		hash.Add("SHOP_DESCRIPTION_NO_SLOTS_HEADER", new Text("No free slots", 	
+													"Нет свободных ячеек",
+													"Немає вільних комірок",
+													"Aucun emplacement libre",
+													"Keine freien Plätze",
+													"Sin huecos libres"));
+		
+		hash.Add("SHOP_DESCRIPTION_NO_SLOTS_TEXT", new Text("Tap a bonus in a slot to take it out", 	
+													"Нажми на бонус в ячейке, чтобы убрать его",
+													"Натисни на бонус у комірці, щоб прибрати його",
+													"Touche un bonus dans un emplacement pour le retirer",
+													"Tippe auf einen Bonus in einem Platz, um ihn herauszunehmen",
+													"Toca un bono en un hueco para quitarlo"));
+		
 		hash.Add("SHOP_SELL", new Text("Sell", 	
 													"Продать",
 													"Продати",
