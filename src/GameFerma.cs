@@ -827,8 +827,6 @@ public class GameFerma : MonoBehaviour
     {
         BundleStreemLoader.doNotUnloadResources = true;
 
-        Config.CURRENT_MENU_SCENE = _MenuScenes.mainMenu;
-
         SceneLoader.sceneNameToLoad = "MenusAll";
         SceneLoader.isShowTutorial = false;
 

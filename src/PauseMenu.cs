@@ -71,6 +71,7 @@ public class PauseMenu : MonoBehaviour
             }
             else if (GlobalStatick.isTouched(mainMenuBtn, pos))
             {
+                Config.CURRENT_MENU_SCENE = _MenuScenes.mainMenu;
                 GameFerma.instance.gotoMainMenu("openMainMenu");
             }
         }

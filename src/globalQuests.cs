@@ -75,11 +75,7 @@ public class globalQuests : MonoBehaviour {
 		// Reassigning by id keeps the stored entry equal to the returned quest even when it was
 		// newly added.
 		storage2[q.id] = q;
-		
-		// Kill saves run on a new thread while storage2 may still change on the main thread; use
-		// and collect save synchronously.
-		Thread t = new Thread(new ThreadStart(SaveStorage));
-		t.Start ();
+		SaveStorage ();
 	}
 	
 	public void AddUsage ( BonusType bonus , int count = 1 ) {

@@ -470,6 +470,21 @@ namespace Game.Tests
 			NoExceptions();
 		}
 
+		[Fact]
+		public void TheInGameBriefingsShopButtonLeadsToTheShopAndNotTheMainMenu()
+		{
+			Level();
+			GameObject popup = new GameObject("LevelDescription");
+			popup.SetActive(false);
+			LevelDescriptionInGame briefing = popup.AddComponent<LevelDescriptionInGame>();
+			// what PopUp.Update calls when the right-centre button is released
+			typeof(LevelDescriptionInGame).GetMethod("RightCenterButtonClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(briefing, null);
+			Host.Run(1.5f);
+			Assert.Contains("SceneLoader", Host.ScenesAsked);
+			Assert.Equal("MenusAll", SceneLoader.sceneNameToLoad);
+			Assert.Equal(_MenuScenes.shopMenu, Config.CURRENT_MENU_SCENE);
+		}
+
 		static GameObject CompletePopup()
 		{
 			GameObject p = Prefab("LevelComplete", typeof(CaptionTextController), typeof(LevelComplite), typeof(LevelAwards));

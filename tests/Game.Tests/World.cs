@@ -53,6 +53,15 @@ namespace Game.Tests
 					((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
 				}
 			}
+			// the plug-ins' events: a new start of the program has no subscribers from an earlier one
+			foreach (Type t in typeof(PurchasePlugin).Assembly.GetTypes())
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly)
+						f.SetValue(null, null);
+				}
+			}
 		}
 
 		/// <summary>Reads a data file of Assets/ as the TextAsset a scene would assign.</summary>
