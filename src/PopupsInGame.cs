@@ -45,6 +45,7 @@ public class PopupsInGame : MonoBehaviour {
         else if (Application.loadedLevelName == "winter_bonus-level-10")
         {
             GameObject.Find("Main").GetComponent<winterBL05_main>().SetGameOver();
+            GameObject.Find("Main").GetComponent<winterBL10_angreeCreator>().SetGameOver();
         }
         else if (Application.loadedLevelName == "space-bonus-level-10")
         {

@@ -18,6 +18,9 @@ public class mini_beehive : MonoBehaviour
 
     public void runBees()
     {
+        if (aliveBees) return;
+        aliveBees = Instantiate(beePrefab) as GameObject;
+        aliveBees.transform.position = beesPoint.transform.position;
     }
 
     void Update()

@@ -104,6 +104,7 @@ public class winterBL05_main : MonoBehaviour {
         }
         else
             if (_levelNum == LEVEL_NUM.SCENE_LEVEL_WINTER_MINI_10) {
+                GetComponent<winterBL10_angreeCreator>().OnGunFire(pos, prop, aimRect);
                 winterBL05_Objects scrpt;
                 for (int i = 0; i < listObject.Count; i++) {
                     scrpt = listObject[i].transform.GetComponent<winterBL05_Objects>();
