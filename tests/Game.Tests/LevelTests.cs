@@ -23,28 +23,6 @@ namespace Game.Tests
 			public BonusProperties clock, shield, pack, coin;
 		}
 
-		static GameObject Prefab(string name, params Type[] comps)
-		{
-			GameObject go = (GameObject)Resources.Load("t8prefabs/" + name);
-			foreach (Type c in comps) go.AddComponent(c);
-			return go;
-		}
-
-		static GameObject Child(GameObject parent, string name, params Type[] comps)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = parent.transform;
-			foreach (Type c in comps) go.AddComponent(c);
-			return go;
-		}
-
-		static exAtlas Atlas(params string[] names)
-		{
-			exAtlas atlas = new exAtlas();
-			atlas.elements = names.Select(n => new exAtlas.Element { name = n, originalWidth = 100, originalHeight = 100, trimRect = new Rect(0, 0, 100, 100) }).ToArray();
-			return atlas;
-		}
-
 		static exSprite Sprite(GameObject go, string element)
 		{
 			exSprite s = go.AddComponent<exSprite>();
@@ -56,7 +34,7 @@ namespace Game.Tests
 		static MapString Text(GameObject parent, string name)
 		{
 			if (letter == null) { letter = Prefab("letter", typeof(exSprite)); letter.GetComponent<exSprite>().atlas = Atlas("0"); }
-			MapString m = Child(parent, name, typeof(MapString)).GetComponent<MapString>();
+			MapString m = Placed(parent, name, typeof(MapString)).GetComponent<MapString>();
 			m.spritePrefab = letter;
 			m._text = "";
 			return m;
@@ -65,7 +43,7 @@ namespace Game.Tests
 		static GameObject Points(string name, params Vector3[] at)
 		{
 			GameObject c = new GameObject(name);
-			foreach (Vector3 p in at) { GameObject pt = Child(c, name + "_pt"); pt.transform.position = p; pt.tag = "coinsPos-grass"; }
+			foreach (Vector3 p in at) { GameObject pt = Placed(c, name + "_pt"); pt.transform.position = p; pt.tag = "coinsPos-grass"; }
 			return c;
 		}
 
@@ -124,43 +102,43 @@ namespace Game.Tests
 			gun.gunTypeEnum = Gun.GunType.ROGATKA;
 			gun.mainAnimation = gunPrefab.GetComponent<Animation>();
 			gun.reloadDelay = 0.5f;
-			gun.fistChild = Child(gunPrefab, "fist");
+			gun.fistChild = Placed(gunPrefab, "fist");
 			GameObject robotPrefab = Prefab("Robot", typeof(RobotController));
 			RobotController robot = robotPrefab.GetComponent<RobotController>();
 			robot.workTime = 3; robot.reloadTime = 2; robot.fireDelay = 0.5f;
 			GameObject circle = Prefab("circle", typeof(Circle));
 			GameObject slot = Prefab("slot", typeof(Slot));
-			slot.GetComponent<Slot>().shadow = Child(slot, "shadow");
+			slot.GetComponent<Slot>().shadow = Placed(slot, "shadow");
 
 			// the scene's objects
 			GameObject topPanel = Make("TopPanel", typeof(TopPanel));
 			topPanel.transform.parent = s.cam.transform;
 			TopPanel tp = topPanel.GetComponent<TopPanel>();
-			tp.panelElements = Child(topPanel, "PanelElements");
+			tp.panelElements = Placed(topPanel, "PanelElements");
 			tp.scoreTf = Text(tp.panelElements, "score").gameObject;
 			tp.timeTf = Text(tp.panelElements, "time").gameObject;
 			tp.coinsTf = Text(tp.panelElements, "coins").gameObject;
-			tp.miniMapIndicator = Child(tp.panelElements, "minimap");
+			tp.miniMapIndicator = Placed(tp.panelElements, "minimap");
 			Sprite(tp.miniMapIndicator, "minimap");
-			tp.additonalContols = new[] { Child(tp.panelElements, "controls") };
-			tp.lifeHeards = Enumerable.Range(0, 3).Select(i => Sprite(Child(tp.panelElements, "heart" + i), "heart")).ToArray();
+			tp.additonalContols = new[] { Placed(tp.panelElements, "controls") };
+			tp.lifeHeards = Enumerable.Range(0, 3).Select(i => Sprite(Placed(tp.panelElements, "heart" + i), "heart")).ToArray();
 
-			s.pauseMenu = Child(s.cam, "PauseMenu");
+			s.pauseMenu = Placed(s.cam, "PauseMenu");
 			s.pauseMenu.SetActive(false);
 			PauseMenu pm = s.pauseMenu.AddComponent<PauseMenu>();
-			s.continueBtn = pm.continueBtn = Child(s.pauseMenu, "continue");
-			pm.retryBtn = Child(s.pauseMenu, "retry");
-			s.mainMenuBtn = pm.mainMenuBtn = Child(s.pauseMenu, "mainMenu");
+			s.continueBtn = pm.continueBtn = Placed(s.pauseMenu, "continue");
+			pm.retryBtn = Placed(s.pauseMenu, "retry");
+			s.mainMenuBtn = pm.mainMenuBtn = Placed(s.pauseMenu, "mainMenu");
 			Sprite(pm.continueBtn, "btn"); Sprite(pm.retryBtn, "btn"); Sprite(pm.mainMenuBtn, "btn");
 			pm.continueBtn.transform.localPosition = new Vector3(-200, 0, 0);
 			pm.mainMenuBtn.transform.localPosition = new Vector3(200, 0, 0);
 			pm.darkPlane = Prefab("darkPlane", typeof(DarkPlane));
 			s.pauseMenu.SetActive(true);
 
-			s.roller = Child(s.cam, "iconsRoller", typeof(WeaponRoller));
+			s.roller = Placed(s.cam, "iconsRoller", typeof(WeaponRoller));
 			s.roller.transform.localPosition = new Vector3(600, 100, 10);
 			s.roller.GetComponent<WeaponRoller>().circlePrefab = circle;
-			s.bonusRoller = Child(s.cam, "bonusRoller", typeof(BonusRoller));
+			s.bonusRoller = Placed(s.cam, "bonusRoller", typeof(BonusRoller));
 			s.bonusRoller.transform.localPosition = new Vector3(400, -330, 10);
 			s.bonusRoller.GetComponent<BonusRoller>().slotPrefab = slot;
 			s.rear = new GameObject("RearSightConteiner");
@@ -170,14 +148,14 @@ namespace Game.Tests
 			QuestInfo[] quests = new QuestInfo[3];
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject q = Child(s.cam, "quest" + (i + 1));
+				GameObject q = Placed(s.cam, "quest" + (i + 1));
 				q.SetActive(false);
 				QuestInfo qi = quests[i] = q.AddComponent<QuestInfo>();
 				qi.number = i + 1;
-				qi.photo = Sprite(Child(q, "photo", typeof(MeshRenderer)), "photo");
+				qi.photo = Sprite(Placed(q, "photo", typeof(MeshRenderer)), "photo");
 				qi.count = Text(q, "count");
-				qi.okState = Child(q, "ok"); qi.failState = Child(q, "fail");
-				qi.progressContent = Child(q, "progress"); qi.progressStart = Child(q, "pstart"); qi.progressEnd = Child(q, "pend");
+				qi.okState = Placed(q, "ok"); qi.failState = Placed(q, "fail");
+				qi.progressContent = Placed(q, "progress"); qi.progressStart = Placed(q, "pstart"); qi.progressEnd = Placed(q, "pend");
 				q.SetActive(true);
 			}
 			s.quests = quests;
@@ -236,25 +214,25 @@ namespace Game.Tests
 			};
 			main.GetComponent<Paralax>().paralaxObjects = new ParalaxObjProperty[0];
 			TouchScreenController touch = main.GetComponent<TouchScreenController>();
-			GameObject joy = Child(s.cam, "joystick", typeof(Joystick));
-			joy.GetComponent<Joystick>().center = Child(joy, "center").transform;
-			joy.GetComponent<Joystick>().bg = Child(joy, "bg").transform;
+			GameObject joy = Placed(s.cam, "joystick", typeof(Joystick));
+			joy.GetComponent<Joystick>().center = Placed(joy, "center").transform;
+			joy.GetComponent<Joystick>().bg = Placed(joy, "bg").transform;
 			touch.joystick = joy.GetComponent<Joystick>();
 			TopPanelAdditionalControls Controls(string n)
 			{
-				GameObject c = Child(topPanel, n);
+				GameObject c = Placed(topPanel, n);
 				c.SetActive(false);
 				TopPanelAdditionalControls ctl = c.AddComponent<TopPanelAdditionalControls>();
-				ctl.items = new[] { Child(c, "i1"), Child(c, "i2"), Child(c, "i3") };
+				ctl.items = new[] { Placed(c, "i1"), Placed(c, "i2"), Placed(c, "i3") };
 				ctl.textObj = Text(c, "caption");
 				ctl.keyName = "SECONDS";
 				c.SetActive(true);
 				return ctl;
 			}
 			touch.leftPanelButton = Controls("left"); touch.rightPanelButton = Controls("right"); touch.excahgeButton = Controls("exchange");
-			main.GetComponent<StatusBar>().statusBarText = Child(main, "statusText", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			main.GetComponent<StatusBar>().statusBarText = Placed(main, "statusText", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
 			PopupsInGame popups = main.GetComponent<PopupsInGame>();
-			popups.centerText = Child(s.cam, "centerText", typeof(Animation), typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			popups.centerText = Placed(s.cam, "centerText", typeof(Animation), typeof(exSpriteFont)).GetComponent<exSpriteFont>();
 			GameFerma f = s.ferma = main.GetComponent<GameFerma>();
 			f.borderLeft = new GameObject("borderLeft"); f.borderLeft.transform.position = new Vector3(-1000, 0, 0);
 			f.borderRight = new GameObject("borderRight"); f.borderRight.transform.position = new Vector3(1000, 0, 0);
@@ -292,12 +270,6 @@ namespace Game.Tests
 			Touch(new Vector2(UnityEngine.Screen.width - 20, 20), TouchPhase.Ended);
 			Host.Run(0.4f);
 			return bird;
-		}
-
-		static void NoExceptions()
-		{
-			string bad = string.Join("\n", Host.Log.Where(l => l.StartsWith("Exception")));
-			Assert.True(bad == "", bad);
 		}
 
 		// ---- the jobs ----
@@ -489,35 +461,35 @@ namespace Game.Tests
 		{
 			GameObject p = Prefab("LevelComplete", typeof(CaptionTextController), typeof(LevelComplite), typeof(LevelAwards));
 			LevelComplite lc = p.GetComponent<LevelComplite>();
-			lc.buttonTwitter = Child(p, "tw", typeof(buttons3)).GetComponent<buttons3>();
-			lc.buttonFaceBook = Child(p, "fb", typeof(buttons3)).GetComponent<buttons3>();
-			lc.buttonGranny = Child(p, "granny", typeof(buttons3)).GetComponent<buttons3>();
-			lc.nextButton = Child(p, "next");
+			lc.buttonTwitter = Placed(p, "tw", typeof(buttons3)).GetComponent<buttons3>();
+			lc.buttonFaceBook = Placed(p, "fb", typeof(buttons3)).GetComponent<buttons3>();
+			lc.buttonGranny = Placed(p, "granny", typeof(buttons3)).GetComponent<buttons3>();
+			lc.nextButton = Placed(p, "next");
 			exSprite next = lc.nextButton.AddComponent<exSprite>();
 			next.atlas = Atlas("right", "replay");
-			lc.leftCenter = Child(p, "left"); lc.rightCenter = Child(p, "right");
+			lc.leftCenter = Placed(p, "left"); lc.rightCenter = Placed(p, "right");
 			lc.questImages = new GameObject[0]; lc.questText = new GameObject[0]; lc.star = new GameObject[0];
 			CaptionTextController cap = p.GetComponent<CaptionTextController>();
 			exAtlas captions = Atlas("Green_3", "PopUp_LevelComplete1_en", "PopUp_LevelComplete2_en");
-			cap.leftTextGo = Sprite(Child(p, "capL"), "c"); cap.rightTextGo = Sprite(Child(p, "capR"), "c");
-			cap.leftDigGo = Sprite(Child(p, "digL"), "c"); cap.rightDigGo = Sprite(Child(p, "digR"), "c");
+			cap.leftTextGo = Sprite(Placed(p, "capL"), "c"); cap.rightTextGo = Sprite(Placed(p, "capR"), "c");
+			cap.leftDigGo = Sprite(Placed(p, "digL"), "c"); cap.rightDigGo = Sprite(Placed(p, "digR"), "c");
 			cap.leftTextGo.atlas = cap.rightTextGo.atlas = cap.leftDigGo.atlas = cap.rightDigGo.atlas = captions;
 			LevelAwards la = p.GetComponent<LevelAwards>();
 			la.resourceMenu = Prefab("resourceMenu", typeof(ResourceMenu_Position));
-			GameObject counters = Child(la.resourceMenu, "counters");
-			la.resourceMenu.GetComponent<ResourceMenu_Position>().CoinsContainerGO = Child(counters, "coins");
-			la.resourceMenu.GetComponent<ResourceMenu_Position>().StarContainerGO = Child(counters, "stars");
+			GameObject counters = Placed(la.resourceMenu, "counters");
+			la.resourceMenu.GetComponent<ResourceMenu_Position>().CoinsContainerGO = Placed(counters, "coins");
+			la.resourceMenu.GetComponent<ResourceMenu_Position>().StarContainerGO = Placed(counters, "stars");
 			lc._prefab_RateApp = Prefab("rateApp");
 			la.xmlLevelAwards_description = Data("Data/levelAwards.xml");
-			la.questsStars = Enumerable.Range(0, 3).Select(i => { GameObject st = Child(p, "star" + i); Child(st, "StarGold"); return st; }).ToArray();
-			la.questTextComplete = Enumerable.Range(0, 3).Select(i => Child(p, "done" + i)).ToArray();
-			la.coinsTextGO = Child(p, "coins", typeof(exSpriteFont), typeof(IncreaseNumerical));
-			la.scoreTextGO = Child(p, "score", typeof(exSpriteFont), typeof(IncreaseNumerical));
-			la.levelScoreAwardsGO = Child(p, "awards", typeof(exSpriteFont), typeof(IncreaseNumerical));
-			la.needScoreToWinGO = Child(p, "needScore", typeof(exSpriteFont));
-			la.text1GO = Child(p, "text1", typeof(exSpriteFont)); la.text2GO = Child(p, "text2", typeof(exSpriteFont));
-			la.borderGO = Child(p, "border"); la.borderGO.AddComponent<exSprite>().atlas = Atlas("PopUp_Plashka_green");
-			la.goldenBagGO = Child(p, "bag"); la.grandMaHeadGO = Child(p, "head");
+			la.questsStars = Enumerable.Range(0, 3).Select(i => { GameObject st = Placed(p, "star" + i); Placed(st, "StarGold"); return st; }).ToArray();
+			la.questTextComplete = Enumerable.Range(0, 3).Select(i => Placed(p, "done" + i)).ToArray();
+			la.coinsTextGO = Placed(p, "coins", typeof(exSpriteFont), typeof(IncreaseNumerical));
+			la.scoreTextGO = Placed(p, "score", typeof(exSpriteFont), typeof(IncreaseNumerical));
+			la.levelScoreAwardsGO = Placed(p, "awards", typeof(exSpriteFont), typeof(IncreaseNumerical));
+			la.needScoreToWinGO = Placed(p, "needScore", typeof(exSpriteFont));
+			la.text1GO = Placed(p, "text1", typeof(exSpriteFont)); la.text2GO = Placed(p, "text2", typeof(exSpriteFont));
+			la.borderGO = Placed(p, "border"); la.borderGO.AddComponent<exSprite>().atlas = Atlas("PopUp_Plashka_green");
+			la.goldenBagGO = Placed(p, "bag"); la.grandMaHeadGO = Placed(p, "head");
 			la.exSAGrannyHead = la.grandMaHeadGO.AddComponent<exSpriteAnimation>();
 			return p;
 		}
@@ -547,10 +519,10 @@ namespace Game.Tests
 		{
 			GameObject p = Prefab("tutorial", typeof(Tutorial));
 			Tutorial t = p.GetComponent<Tutorial>();
-			t.board = Child(p, "board");
-			Child(p, "arrowContainer");
-			t.textObj = Child(p, "text", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
-			t.text_tmp = Child(p, "tmp", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			t.board = Placed(p, "board");
+			Placed(p, "arrowContainer");
+			t.textObj = Placed(p, "text", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
+			t.text_tmp = Placed(p, "tmp", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
 			return p;
 		}
 

@@ -10,32 +10,6 @@ namespace Game.Tests
 	{
 		// ---- shared set-up: objects as the scenes and prefabs would give them ----
 
-		static int prefabCount;
-
-		// A template outside the scene, as a prefab is: Instantiate puts its clones into the world.
-		static GameObject Prefab(string name, params Type[] components)
-		{
-			GameObject p = (GameObject)Resources.Load("t5-prefab-" + name + "-" + (prefabCount++));
-			p.name = name;
-			foreach (Type c in components)
-				p.AddComponent(c);
-			return p;
-		}
-
-		static GameObject Child(string name, GameObject parent, params Type[] components)
-		{
-			GameObject go = Make(name, components);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
-		static exAtlas Atlas(params string[] names)
-		{
-			exAtlas atlas = new exAtlas();
-			atlas.elements = names.Select(n => new exAtlas.Element { name = n, trimRect = new Rect(0, 0, 100, 100) }).ToArray();
-			return atlas;
-		}
-
 		static GameObject letterPrefab;
 
 		static MapString Label(string name, GameObject parent)
@@ -45,20 +19,10 @@ namespace Game.Tests
 				letterPrefab = Prefab("letter", typeof(MeshRenderer), typeof(exSprite));
 				letterPrefab.GetComponent<exSprite>().atlas = Atlas();
 			}
-			MapString label = Child(name, parent).AddComponent<MapString>();
+			MapString label = Child(parent, name).AddComponent<MapString>();
 			label.spritePrefab = letterPrefab;
 			label._text = "";                                   // a serialized string field comes as "" from the scene
 			return label;
-		}
-
-		static GameObject MainCamera(params Type[] components)
-		{
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			foreach (Type c in components)
-				cam.AddComponent(c);
-			return cam;
 		}
 
 		/// <summary>The music object of the boot scene, which every popup plays its effects through.</summary>
@@ -79,12 +43,6 @@ namespace Game.Tests
 			return Camera.main.WorldToScreenPoint(go.transform.position);
 		}
 
-		static void NoScriptErrors()
-		{
-			foreach (string l in Host.Log.Where(l => l.StartsWith("Exception:"))) Console.WriteLine(l);
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception:"));
-		}
-
 		static void NoMissingTexts()
 		{
 			Assert.DoesNotContain(Host.Log, l => l.Contains("key not found"));
@@ -102,7 +60,7 @@ namespace Game.Tests
 			foreach (string b in new[] { "SpriteButtonYes", "SpriteButtonYesDisable", "SpriteButtonNo", "SpriteButtonOk", "SpriteItemIco",
 				"SpriteIcoBox", "SpriteCostBox", "SpriteCoins", "SpriteClose" })
 			{
-				GameObject part = Child(b, box, typeof(MeshRenderer), typeof(exSprite), typeof(BoxCollider));
+				GameObject part = Child(box, b, typeof(MeshRenderer), typeof(exSprite), typeof(BoxCollider));
 				part.GetComponent<BoxCollider>().size = new Vector3(100, 60, 1);
 			}
 			box.transform.FindChild("SpriteButtonYes").localPosition = new Vector3(-150, -150, -1);
@@ -114,7 +72,7 @@ namespace Game.Tests
 		static TrophyMenu_camScript TrophyMenu(int iVal, int countMax)
 		{
 			GameObject cam = MainCamera();
-			Child("buttonBack", cam);
+			Child(cam, "buttonBack");
 			GameObject button = Make("Buttons_WhiteDuck", typeof(BoxCollider));
 			button.GetComponent<BoxCollider>().size = new Vector3(200, 200, 1);
 			Label("UpText_New", button);
@@ -158,7 +116,7 @@ namespace Game.Tests
 			Host.RunFrames(2);
 			Host.Run(0.6f);                                                            // the box slides out and reports the sale
 
-			NoScriptErrors();
+			NoExceptions("Exception:");
 			NoMissingTexts();
 			Assert.Null((MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox)));
 			Assert.Equal(250, Config.getFullCoinsCount());
@@ -182,7 +140,7 @@ namespace Game.Tests
 			Host.RunFrames(2);
 			Host.Run(0.6f);
 
-			NoScriptErrors();
+			NoExceptions("Exception:");
 			NoMissingTexts();
 			Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(MessageBox)));
 			Assert.Equal(200, Config.getFullCoinsCount());
@@ -203,7 +161,7 @@ namespace Game.Tests
 		static buttons3 LabelledButton(string name, GameObject parent)
 		{
 			buttons3 b = Button(name, parent);
-			Child("Text", b.gameObject, typeof(exSpriteFont)).AddComponent<buttonLang>();
+			Child(b.gameObject, "Text", typeof(exSpriteFont)).AddComponent<buttonLang>();
 			return b;
 		}
 
@@ -222,12 +180,12 @@ namespace Game.Tests
 			s._buttonSocialGO = Button("social", p);
 			s._buttonSocialGO.gameObject.AddComponent<exSprite>().atlas = Atlas("PopUp_buttonFB", "PopUp_buttonTW");
 			s._buttonOurPageGO = Button("ourPage", p);
-			s._buttonSocialTextGO = Child("socialText", p).AddComponent<exSpriteFont>();
-			s._buttonOurPageTextGO = Child("ourPageText", p).AddComponent<exSpriteFont>();
-			s._awardsGO = Child("awards", p);
-			s._awardsTextCountGO = Child("awardsCount", p).AddComponent<exSpriteFont>();
-			s._textDescriptionGO = Child("description", p).AddComponent<exSpriteFont>();
-			s._textHeader = Child("header", p).AddComponent<exSpriteFont>();
+			s._buttonSocialTextGO = Child(p, "socialText").AddComponent<exSpriteFont>();
+			s._buttonOurPageTextGO = Child(p, "ourPageText").AddComponent<exSpriteFont>();
+			s._awardsGO = Child(p, "awards");
+			s._awardsTextCountGO = Child(p, "awardsCount").AddComponent<exSpriteFont>();
+			s._textDescriptionGO = Child(p, "description").AddComponent<exSpriteFont>();
+			s._textHeader = Child(p, "header").AddComponent<exSpriteFont>();
 			s._textDescriptionGO.gameObject.AddComponent<buttonLang>().KEY = "POPUP_SOCIAL_FACEBOOK";
 			s._textHeader.gameObject.AddComponent<buttonLang>().KEY = "POPUP_SOCIAL_FACEBOOK_CAPTION";
 			return p;
@@ -277,7 +235,7 @@ namespace Game.Tests
 			Tap(popup._buttonSocialGO);                          // connect: the sign-in answers "failed" on a later frame
 			Host.Run(0.8f);                                      // the popup hides and reports back
 
-			NoScriptErrors();
+			NoExceptions("Exception:");
 			NoMissingTexts();
 			Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(SocialNet_Main)));
 			Assert.False(PopUp_SuperClass.isPopUpDisplayedNow);
@@ -294,7 +252,7 @@ namespace Game.Tests
 		/// <summary>A popup button that buttons2 clicks through its collider.</summary>
 		static GameObject ClickButton(string name, GameObject parent, float x, float y)
 		{
-			GameObject b = Child(name, parent, typeof(BoxCollider), typeof(buttons2));
+			GameObject b = Child(parent, name, typeof(BoxCollider), typeof(buttons2));
 			b.GetComponent<BoxCollider>().size = new Vector3(80, 40, 1);
 			b.transform.localPosition = new Vector3(x, y, 0);
 			return b;
@@ -336,7 +294,7 @@ namespace Game.Tests
 			Host.RunFrames(2);
 			Host.Run(0.6f);                                      // it slides out
 
-			NoScriptErrors();
+			NoExceptions("Exception:");
 			Assert.Contains(Host.Log, l => l.StartsWith("RatePlugin.Rate2"));
 			Assert.True(Config.isAlradyRate);
 			Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(RateApp_Main)));
@@ -354,8 +312,8 @@ namespace Game.Tests
 			u.blackPlane = BlackPlanePrefab();
 			u._buttonCloseGO = ClickButton("close", p, 250, 150);
 			u._buttonBuyGO = ClickButton("buy", p, 0, -100);
-			u._awardsTextCountGO = Child("cost", p).AddComponent<exSpriteFont>();
-			u._descriptionText = Child("description", p).AddComponent<exSpriteFont>();
+			u._awardsTextCountGO = Child(p, "cost").AddComponent<exSpriteFont>();
+			u._descriptionText = Child(p, "description").AddComponent<exSpriteFont>();
 			return p;
 		}
 
@@ -370,22 +328,22 @@ namespace Game.Tests
 		static VideoScene_camScript VideoScene()
 		{
 			GameObject cam = MainCamera();
-			Child("ContainerVideo", cam);
-			Child("SpriteText", cam);
-			Child("SpriteRope", cam);
-			Child("buttonBack", cam);
+			Child(cam, "ContainerVideo");
+			Child(cam, "SpriteText");
+			Child(cam, "SpriteRope");
+			Child(cam, "buttonBack");
 
 			GameObject dot = Prefab("pageDot", typeof(VideoScene_pageSelectorPrefab));
 			exAtlas dots = Atlas("VideoMenu_CurSelectShadow", "VideoMenu_CurSelect", "VideoMenu_CurShadow", "VideoMenu_Cur");
-			Child("SpriteShadow", dot, typeof(MeshRenderer)).AddComponent<exSprite>().atlas = dots;
-			Child("SpriteCur", dot, typeof(MeshRenderer)).AddComponent<exSprite>().atlas = dots;
+			Child(dot, "SpriteShadow", typeof(MeshRenderer)).AddComponent<exSprite>().atlas = dots;
+			Child(dot, "SpriteCur", typeof(MeshRenderer)).AddComponent<exSprite>().atlas = dots;
 
 			GameObject tile = Prefab("videoTile", typeof(MeshRenderer), typeof(exSprite), typeof(VideoScene_videoPrefab));
 			exSprite tileSprite = tile.GetComponent<exSprite>();
 			tileSprite.atlas = Atlas(Movies.Select(m => "VideoMenu_" + m).Concat(new[] { "VideoMenu_VideoCloseBig", "VideoMenu_VideoCloseSmall" }).ToArray());
 			tileSprite.width = 400;
 			tileSprite.height = 300;
-			Child("Play", tile, typeof(MeshRenderer)).AddComponent<exSprite>().atlas = tileSprite.atlas;
+			Child(tile, "Play", typeof(MeshRenderer)).AddComponent<exSprite>().atlas = tileSprite.atlas;
 
 			VideoScene_camScript scene = cam.AddComponent<VideoScene_camScript>();
 			scene.curPageGOorign = dot.GetComponent<VideoScene_pageSelectorPrefab>();
@@ -424,7 +382,7 @@ namespace Game.Tests
 
 			Host.Click(Centre);                                  // now it plays
 			Host.RunFrames(2);
-			NoScriptErrors();
+			NoExceptions("Exception:");
 			NoMissingTexts();
 			Assert.Contains("PlayFullScreenMovie: " + Config.VIDEO_MOVIE_FARM_MAIN + ".mp4", Host.Log);
 			Assert.Contains(Host.Log, l => l.Contains("Unlock_video_FARM"));
@@ -454,7 +412,7 @@ namespace Game.Tests
 			video.gameObject.SendMessage("VideoPlaybackEnded");   // the plug-in's end of playback
 			Host.Run(0.6f);
 
-			NoScriptErrors();
+			NoExceptions("Exception:");
 			Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(VideoPlayer_Controller)));
 			Assert.False(PopUp_SuperClass.isPopUpDisplayedNow);
 			Assert.Equal(0, Config.getFullCoinsCount());

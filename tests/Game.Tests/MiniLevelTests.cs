@@ -8,31 +8,6 @@ namespace Game.Tests
 {
 	public class MiniLevelTests : World
 	{
-		static int prefabCount;
-
-		// A template outside the scene, as a prefab is: Instantiate puts its clones into the world.
-		static GameObject Prefab(string name, params Type[] components)
-		{
-			GameObject p = (GameObject)Resources.Load("t7-prefab-" + name + "-" + (prefabCount++));
-			p.name = name;
-			foreach (Type c in components)
-				p.AddComponent(c);
-			return p;
-		}
-
-		static Camera MainCamera()
-		{
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			Camera c = cam.AddComponent<Camera>();
-			return c;
-		}
-
-		static void NoExceptions()
-		{
-			Assert.False(Host.Log.Any(l => l.StartsWith("Exception")), string.Join("\n", Host.Log));
-		}
-
 		static exSpriteAnimClip Clip(string name, int frames)
 		{
 			exSpriteAnimClip clip = new exSpriteAnimClip();
@@ -388,7 +363,7 @@ namespace Game.Tests
 			Config.setFullCoinsCount(200);
 			Music();
 			Tutorials(150);
-			Camera cam = MainCamera();
+			Camera cam = MainCamera().GetComponent<Camera>();
 			ferma_bonus_level_01 well = cam.gameObject.AddComponent<ferma_bonus_level_01>();
 			well.txtCoinsCount = Label("coins");
 			well.txtWinCoinsCount = Label("win");
@@ -416,7 +391,7 @@ namespace Game.Tests
 			Config.setFullCoinsCount(200);
 			Music();
 			Tutorials(250, 251);
-			Camera cam = MainCamera();
+			Camera cam = MainCamera().GetComponent<Camera>();
 			cam.gameObject.AddComponent<winter_bonus_level_01>();
 			TextMesh winCoins = Make("winCoins").AddComponent<TextMesh>();
 			Make("rebBox").AddComponent<BoxCollider>().size = new Vector3(200, 200, 1);

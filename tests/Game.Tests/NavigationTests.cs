@@ -10,21 +10,12 @@ namespace Game.Tests
 	{
 		// ---- set-up a scene would give ----
 
-		/// <summary>A template outside the scene, as a prefab is.</summary>
-		static GameObject Prefab(string name, params Type[] comps)
+		/// <summary>A template outside the scene, as a prefab is: one object a name in a test, however often asked.</summary>
+		new static GameObject Prefab(string name, params Type[] comps)
 		{
 			GameObject p = (GameObject)Resources.Load("t1-prefabs/" + name);
 			foreach (Type c in comps) p.AddComponent(c);
 			return p;
-		}
-
-		/// <summary>A child placed under its parent before its scripts are added (so a prefab's child is not woken).</summary>
-		static GameObject Child(GameObject parent, string name, params Type[] comps)
-		{
-			GameObject c = new GameObject(name);
-			c.transform.parent = parent.transform;
-			foreach (Type t in comps) c.AddComponent(t);
-			return c;
 		}
 
 		/// <summary>The music object the boot scene leaves alive (DontDestroyOnLoad).</summary>
@@ -42,14 +33,6 @@ namespace Game.Tests
 			return m;
 		}
 
-		static Camera MainCamera()
-		{
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.transform.position = new Vector3(0, 0, -10);
-			return cam.AddComponent<Camera>();
-		}
-
 		static GameObject BlackLayers() { return Prefab("BlackLayers", typeof(Animation)); }
 
 		/// <summary>Touch down on the object's place on screen, lift the next frame.</summary>
@@ -62,16 +45,11 @@ namespace Game.Tests
 			Host.Frame();
 		}
 
-		static void NoExceptions()
-		{
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
-		}
-
 		// ---- J2 ----
 
 		static buttons_prefab MenuButton(GameObject parent, string name, _ButtonTypes type, float x)
 		{
-			GameObject b = Child(parent, name, typeof(BoxCollider), typeof(buttons_prefab));
+			GameObject b = Placed(parent, name, typeof(BoxCollider), typeof(buttons_prefab));
 			b.transform.localPosition = new Vector3(x, 0, 0);
 			b.GetComponent<BoxCollider>().size = new Vector3(80, 80, 1);
 			buttons_prefab button = b.GetComponent<buttons_prefab>();
@@ -83,16 +61,16 @@ namespace Game.Tests
 		static MenuAll_cameraScript MenusAllScene()
 		{
 			GameObject bg = Prefab("BackGround", typeof(BackGrounds_script));
-			foreach (string n in new[] { "SpriteRoads", "SpriteField", "SpriteGrass", "Duck", "Ray" }) Child(bg, n);
-			Child(bg, "Sky", typeof(BackGroundsClouds_script)).GetComponent<BackGroundsClouds_script>()._goSky = new GameObject[0];
-			GameObject fox = Child(bg, "SpriteFox");
-			Child(fox, "SpriteFoxEyesTwink");
-			Child(fox, "SpriteLegAnim");
+			foreach (string n in new[] { "SpriteRoads", "SpriteField", "SpriteGrass", "Duck", "Ray" }) Placed(bg, n);
+			Placed(bg, "Sky", typeof(BackGroundsClouds_script)).GetComponent<BackGroundsClouds_script>()._goSky = new GameObject[0];
+			GameObject fox = Placed(bg, "SpriteFox");
+			Placed(fox, "SpriteFoxEyesTwink");
+			Placed(fox, "SpriteLegAnim");
 			foreach (string h in new[] { "Help1", "Help2" })
 			{
-				GameObject help = Child(fox, h);
-				Child(help, "HelpArrow");
-				Child(help, "HelpString");
+				GameObject help = Placed(fox, h);
+				Placed(help, "HelpArrow");
+				Placed(help, "HelpString");
 			}
 
 			GameObject main = Prefab("MainMenu", typeof(mainmenu_camScript));
@@ -100,12 +78,12 @@ namespace Game.Tests
 			_ButtonTypes[] types = { _ButtonTypes.buttonCampain, _ButtonTypes.buttonSettings, _ButtonTypes.buttonVideo, _ButtonTypes.buttonShop, _ButtonTypes.buttonTrophy };
 			for (int i = 0; i < names.Length; i++)
 			{
-				GameObject container = Child(main, "Container_Button" + names[i]);
+				GameObject container = Placed(main, "Container_Button" + names[i]);
 				container.transform.localPosition = new Vector3(-400 + 200 * i, -100, 0);
 				MenuButton(container, "button_" + names[i].ToLowerInvariant(), types[i], 0);
 			}
 			mainmenu_camScript menu = main.GetComponent<mainmenu_camScript>();
-			GameObject social = Child(main, "SocialBoards");
+			GameObject social = Placed(main, "SocialBoards");
 			menu.SocialBoardsContainer = social;
 			menu.buttonFB = MenuButton(social, "button_fb", _ButtonTypes.buttonFB, -100);
 			menu.buttonTW = MenuButton(social, "button_tw", _ButtonTypes.buttonTW, 0);
@@ -115,10 +93,10 @@ namespace Game.Tests
 
 			GameObject resources = Prefab("ResourceMenu", typeof(ResourceMenu_Position));
 			ResourceMenu_Position position = resources.GetComponent<ResourceMenu_Position>();
-			position.CoinsContainerGO = Child(resources, "Coins");
-			position.StarContainerGO = Child(resources, "Stars");
+			position.CoinsContainerGO = Placed(resources, "Coins");
+			position.StarContainerGO = Placed(resources, "Stars");
 
-			MenuAll_cameraScript script = MainCamera().gameObject.AddComponent<MenuAll_cameraScript>();
+			MenuAll_cameraScript script = MainCamera(-10).AddComponent<MenuAll_cameraScript>();
 			script._prefab_BackGround = bg;
 			script._prefab_MainMenu = main;
 			script._prefab_BlackLayers = BlackLayers();
@@ -142,7 +120,7 @@ namespace Game.Tests
 
 		static GrannyMenu_SceneScript GrannyRoomScene()
 		{
-			MainCamera();
+			MainCamera(-10);
 			GameObject back = new GameObject("button_back");
 			back.AddComponent<BoxCollider>();
 			back.AddComponent<startJumper>();
@@ -175,14 +153,14 @@ namespace Game.Tests
 			Assert.Equal("SceneLoader", Host.ScenesAsked.Last());
 			Assert.Equal("MenusAll", SceneLoader.sceneNameToLoad);
 			Assert.Equal(_MenuScenes.mainMenu, Config.CURRENT_MENU_SCENE);
-			NoExceptions();
+			NoExceptions(errors: true);
 		}
 
 		// ---- J4 ----
 
 		static SceneLoader LoaderScene()
 		{
-			MainCamera();
+			MainCamera(-10);
 			GameObject go = new GameObject("SceneLoader");
 			go.SetActive(false);                              // the scene's fields are there before Awake
 			SceneLoader loader = go.AddComponent<SceneLoader>();
@@ -219,7 +197,7 @@ namespace Game.Tests
 			Host.Run(3f);
 			Assert.Equal("Level_Ferma", Application.loadedLevelName);
 			Assert.Null(SceneLoader.sceneNameToLoad);
-			NoExceptions();
+			NoExceptions(errors: true);
 		}
 
 		// ---- J41 ----
@@ -246,7 +224,7 @@ namespace Game.Tests
 				new GameObject("downloader").AddComponent<ExpansionDownloader>();
 				Host.Frame();
 				Assert.Equal(new[] { "Boot" }, Host.ScenesAsked);
-				NoExceptions();
+				NoExceptions(errors: true);
 			}
 			finally { Host.SceneNames = names; }
 		}
@@ -259,7 +237,7 @@ namespace Game.Tests
 			new GameObject("GameCenter").AddComponent<GameCenter>();
 			Host.Frame();
 			Assert.Contains("Authentication failed", Host.Log);
-			NoExceptions();
+			NoExceptions(errors: true);
 		}
 	}
 }

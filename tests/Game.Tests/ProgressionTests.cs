@@ -8,25 +8,9 @@ namespace Game.Tests
 	{
 		// ---- shared set-up: objects as the scenes and prefabs would give them ----
 
-		static exAtlas Atlas(params string[] names)
-		{
-			exAtlas atlas = new exAtlas();
-			atlas.elements = names.Select(n => new exAtlas.Element { name = n, trimRect = new Rect(0, 0, 20, 20) }).ToArray();
-			return atlas;
-		}
-
-		/// <summary>An object under parent (inactive roots stay inactive until the test wakes them).</summary>
-		static GameObject Child(string name, GameObject parent, params System.Type[] components)
-		{
-			GameObject go = Make(name, components);
-			if (parent != null)
-				go.transform.parent = parent.transform;
-			return go;
-		}
-
 		static GameObject Sprite(string name, GameObject parent, exAtlas atlas)
 		{
-			GameObject go = Child(name, parent, typeof(MeshRenderer));
+			GameObject go = Child(parent, name, typeof(MeshRenderer));
 			go.AddComponent<exSprite>().atlas = atlas;
 			return go;
 		}
@@ -40,30 +24,17 @@ namespace Game.Tests
 			return go;
 		}
 
-		static GameObject MainCamera()
-		{
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
-			return cam;
-		}
-
 		static void QuestsDone(int level, params int[] quests)
 		{
 			foreach (int q in quests)
 				Config.setLevelSubQuestStatus(q, level, true);
 		}
 
-		static void NoScriptErrors()
-		{
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception:"));
-		}
-
 		// ---- J6 level briefing popup ----
 
 		static exSpriteFont Font(string name, GameObject parent)
 		{
-			return Child(name, parent).AddComponent<exSpriteFont>();
+			return Child(parent, name).AddComponent<exSpriteFont>();
 		}
 
 		/// <summary>The briefing prefab with what its inspector holds: quest texts, stars, best score, awards, caption.</summary>
@@ -78,21 +49,21 @@ namespace Game.Tests
 			for (int i = 0; i < 3; i++)
 			{
 				popup.text[i] = Font("quest" + (i + 1), root).gameObject;
-				popup.star[i] = Child("star" + (i + 1), root);
-				Child("StarGold", popup.star[i]).SetActive(false);
+				popup.star[i] = Child(root, "star" + (i + 1));
+				Child(popup.star[i], "StarGold").SetActive(false);
 				popup.awardsTextQuest[i] = Font("award" + (i + 1), root);
 			}
 			popup.text_test = Font("measure", root);
-			GameObject score = Child("score", root);
-			Child("back_for_numbers", score);
-			Child("text", score);
+			GameObject score = Child(root, "score");
+			Child(score, "back_for_numbers");
+			Child(score, "text");
 			popup.pointsString = Font("points", score);
 			popup.dialogPhotos = new GameObject[0];
 			popup.LocationsAtlases = new exAtlas[0];
 			popup.xmlLevelAwards_description = Data("Data/levelAwards.xml");
-			popup.grandHead = Child("grandHead", root);
-			popup.grandBag = Child("grandBag", root);
-			popup.grandBg = Sprite("grandBg", root, Atlas("PopUp_Plashka", "PopUp_Plashka_green"));
+			popup.grandHead = Child(root, "grandHead");
+			popup.grandBag = Child(root, "grandBag");
+			popup.grandBg = Sprite("grandBg", root, Atlas(20, "PopUp_Plashka", "PopUp_Plashka_green"));
 			popup.grandQuestText1 = Font("grand1", root);
 			popup.grandQuestText2 = Font("grand2", root);
 			popup.grandQuestText3 = Font("grand3", root);
@@ -108,14 +79,14 @@ namespace Game.Tests
 			popup.leftCenter.transform.localPosition = new Vector3(-200, -150, 0);
 			popup.rightCenter.transform.localPosition = new Vector3(0, -150, 0);
 
-			LevelDescription_captionSetter caption = Child("caption", root).AddComponent<LevelDescription_captionSetter>();
-			caption.levelSprite = Sprite("levelWord", caption.gameObject, Atlas("BriefingMenu_LevelText_en")).GetComponent<exSprite>();
-			caption.numberSprite = Sprite("levelNumber", caption.gameObject, Atlas("1", "2", "3", "4")).GetComponent<exSprite>();
-			caption.additionalSprite = Sprite("extra", caption.gameObject, Atlas("x")).GetComponent<exSprite>();
+			LevelDescription_captionSetter caption = Child(root, "caption").AddComponent<LevelDescription_captionSetter>();
+			caption.levelSprite = Sprite("levelWord", caption.gameObject, Atlas(20, "BriefingMenu_LevelText_en")).GetComponent<exSprite>();
+			caption.numberSprite = Sprite("levelNumber", caption.gameObject, Atlas(20, "1", "2", "3", "4")).GetComponent<exSprite>();
+			caption.additionalSprite = Sprite("extra", caption.gameObject, Atlas(20, "x")).GetComponent<exSprite>();
 
-			coinsCounter coins = Child("coinsCounter", root).AddComponent<coinsCounter>();
-			MapString digits = Child("digits", coins.gameObject).AddComponent<MapString>();
-			digits.spritePrefab = Prefab(Sprite("digit", null, Atlas("0", "1", "2", "3", "4", "5", "6", "7", "8", "9")));
+			coinsCounter coins = Child(root, "coinsCounter").AddComponent<coinsCounter>();
+			MapString digits = Child(coins.gameObject, "digits").AddComponent<MapString>();
+			digits.spritePrefab = Prefab(Sprite("digit", null, Atlas(20, "0", "1", "2", "3", "4", "5", "6", "7", "8", "9")));
 			digits._text = "";
 			coins.countString = digits;
 			popup.coinsCounter = coins.gameObject;
@@ -159,7 +130,7 @@ namespace Game.Tests
 			Assert.True(popup == null);
 			Assert.True(popup.coinsCounter == null);
 			Assert.False(PopUp.shown);
-			NoScriptErrors();
+			NoExceptions("Exception:");
 		}
 
 		// ---- J7 loadout and start ----
@@ -178,9 +149,9 @@ namespace Game.Tests
 			root.SetActive(false);
 			FastRepearPopUp_main popup = root.AddComponent<FastRepearPopUp_main>();
 			popup.blackPlane = DarkPlanePrefab();
-			popup.buttonCloseGO = Child("ButtonClose", root, typeof(buttons2));
-			popup.buttonPayGO = Child("ButtonPay", root, typeof(buttons2));
-			Child("Dollar", popup.buttonPayGO);
+			popup.buttonCloseGO = Child(root, "ButtonClose", typeof(buttons2));
+			popup.buttonPayGO = Child(root, "ButtonPay", typeof(buttons2));
+			Child(popup.buttonPayGO, "Dollar");
 			popup.coinsCountGO = Font("Coins", root);
 			popup.mainCaptionGO = Font("Caption", root);
 			popup.descriptionGO = Font("Description", root);
@@ -202,7 +173,7 @@ namespace Game.Tests
 
 		SlotItem_Script ShopSlot(string name, GameObject parent, SLOT_ITEM_TYPE type, exAtlas atlas)
 		{
-			SlotItem_Script slot = Child(name, parent, typeof(SlotItem_Script)).GetComponent<SlotItem_Script>();
+			SlotItem_Script slot = Child(parent, name, typeof(SlotItem_Script)).GetComponent<SlotItem_Script>();
 			slot.slotType = type;
 			slot.itemGO = Sprite("Item", slot.gameObject, atlas).GetComponent<exSprite>();
 			slot.itemGO.gameObject.AddComponent<SpriteFadeInOut>().isAutomaticlyPlayLoop = false;
@@ -221,10 +192,10 @@ namespace Game.Tests
 			root.SetActive(false);
 			MainScript shop = root.AddComponent<MainScript>();
 			shop.xmlFileitemDescription = Data("Data/itemDescription.xml");
-			MapString coins = Child("TextCoinCounter_New", Child("coinsRect", root)).AddComponent<MapString>();
-			coins.spritePrefab = Prefab(Sprite("digit", null, Atlas("0", "1", "2", "3", "4", "5", "6", "7", "8", "9")));
+			MapString coins = Child(Child(root, "coinsRect"), "TextCoinCounter_New").AddComponent<MapString>();
+			coins.spritePrefab = Prefab(Sprite("digit", null, Atlas(20, "0", "1", "2", "3", "4", "5", "6", "7", "8", "9")));
 			coins._text = "";
-			exAtlas tabs = Atlas("tab");
+			exAtlas tabs = Atlas(20, "tab");
 			shop.button_Bonus = Sprite("Bonus", root, tabs);
 			shop.button_Weapon = Sprite("Weapon", root, tabs);
 			shop.button_Robot = Sprite("Robot", root, tabs);
@@ -232,10 +203,10 @@ namespace Game.Tests
 			shop.button_Money = Sprite("Money", root, tabs);
 			foreach (GameObject tab in new[] { shop.button_Bonus, shop.button_Weapon, shop.button_Robot, shop.button_Update, shop.button_Money })
 				tab.AddComponent<BoxCollider>();
-			shop._buttonBackGO = Child("ButtonBack", root, typeof(buttons_prefab));
-			shop._buttonNextGO = Child("ButtonNext", root, typeof(buttons_prefab));
-			shop.containerShelf = Child("Shelf", root);
-			exAtlas items = Atlas("ShopMenu_Item_" + Pistols, "ShopMenu_Item_Weapon_Rogatka");
+			shop._buttonBackGO = Child(root, "ButtonBack", typeof(buttons_prefab));
+			shop._buttonNextGO = Child(root, "ButtonNext", typeof(buttons_prefab));
+			shop.containerShelf = Child(root, "Shelf");
+			exAtlas items = Atlas(20, "ShopMenu_Item_" + Pistols, "ShopMenu_Item_Weapon_Rogatka");
 			shop.slotWeapon = ShopSlot("WeaponSlot", root, SLOT_ITEM_TYPE.weapon, items);
 			shop.slotRobot = ShopSlot("RobotSlot", root, SLOT_ITEM_TYPE.robot, items);
 			shop._prefab_CanRepear = RepairPopupPrefab();
@@ -279,7 +250,7 @@ namespace Game.Tests
 			Assert.Equal(Config.SCENE_LEVEL_FERM, SceneLoader.sceneNameToLoad);
 			Assert.Equal(1, Config.getCurrenLevel());
 			Assert.Equal(2, Config.GetWeaponUsesCount(Pistols));
-			NoScriptErrors();
+			NoExceptions("Exception:");
 		}
 
 		[Fact]
@@ -315,7 +286,7 @@ namespace Game.Tests
 			Assert.Equal(3, Config.getCurrenLevel());
 			Assert.Equal(1, Config.GetWeaponUsesCount(Pistols));
 			Assert.Equal(500, Config.getFullCoinsCount());
-			NoScriptErrors();
+			NoExceptions("Exception:");
 		}
 
 		// ---- J40 legacy linear menus ----
@@ -326,13 +297,13 @@ namespace Game.Tests
 			root.SetActive(false);
 			root.AddComponent(script);
 			foreach (string b in buttons)
-				Child(b, root);
+				Child(root, b);
 			return root;
 		}
 
 		static GameObject Texts(string name, GameObject parent)
 		{
-			return Child(name, parent, typeof(MeshRenderer), typeof(TextMesh));
+			return Child(parent, name, typeof(MeshRenderer), typeof(TextMesh));
 		}
 
 		/// <summary>The menu scene's camera with the legacy screens' prefabs, opening on location select.</summary>
@@ -346,23 +317,23 @@ namespace Game.Tests
 			GameObject bg = new GameObject("BackGround");
 			bg.SetActive(false);
 			foreach (string n in new[] { "SpriteRoads", "SpriteField", "SpriteGrass", "Duck", "Ray", "Sky" })
-				Child(n, bg);
-			GameObject fox = Child("SpriteFox", bg);
-			Child("SpriteFoxEyesTwink", fox);
-			Child("SpriteLegAnim", fox);
+				Child(bg, n);
+			GameObject fox = Child(bg, "SpriteFox");
+			Child(fox, "SpriteFoxEyesTwink");
+			Child(fox, "SpriteLegAnim");
 			bg.AddComponent<BackGrounds_script>();
 			bg.SetActive(true);
 			menu._prefab_BackGround = Prefab(bg);
 
 			// location select: five boards in a scrolling row
 			GameObject location = MenuScreen("LocationSelect", typeof(locationselect_camscript), "container", "button_back", "button_shop");
-			Sprite("board", location, Atlas("caption")).GetComponent<exSprite>().atlas.name = "LocationSelectMenu";
+			Sprite("board", location, Atlas(20, "caption")).GetComponent<exSprite>().atlas.name = "LocationSelectMenu";
 			GameObject board = new GameObject("LocationBoard");
 			board.SetActive(false);
 			board.AddComponent<exSprite>();
 			board.AddComponent<BoxCollider>().size = new Vector3(400, 300, 1);
 			board.AddComponent<LocationBoard_prefab>();
-			Sprite("duck", board, Atlas("LocationSelectMenu_Duck_01_active", "LocationSelectMenu_Duck_04_not-active"));
+			Sprite("duck", board, Atlas(20, "LocationSelectMenu_Duck_01_active", "LocationSelectMenu_Duck_04_not-active"));
 			board.SetActive(true);
 			location.GetComponent<locationselect_camscript>().prefab = Prefab(board);
 			location.SetActive(true);
@@ -371,9 +342,9 @@ namespace Game.Tests
 			// level select: fifteen tiles
 			GameObject levels = MenuScreen("SelectLevel", typeof(levelselect_camscript), "button_back", "button_shop");
 			levelselect_camscript levelsScript = levels.GetComponent<levelselect_camscript>();
-			levelsScript.goTextCaption = Sprite("top_title", levels, Atlas("SelectLevelMenu_LevelSelect_en"));
-			levelsScript.goBoard = Child("board", levels);
-			exAtlas tiles = Atlas("SelectLevelMenu_LevelSimple", "SelectLevelMenu_LockSimple", "SelectLevelMenu_Boss_01_01", "SelectLevelMenu_BossDisable_01_01");
+			levelsScript.goTextCaption = Sprite("top_title", levels, Atlas(20, "SelectLevelMenu_LevelSelect_en"));
+			levelsScript.goBoard = Child(levels, "board");
+			exAtlas tiles = Atlas(20, "SelectLevelMenu_LevelSimple", "SelectLevelMenu_LockSimple", "SelectLevelMenu_Boss_01_01", "SelectLevelMenu_BossDisable_01_01");
 			GameObject tile = Sprite("Level", null, tiles);
 			tile.SetActive(false);
 			tile.AddComponent<BoxCollider>().size = new Vector3(120, 120, 1);
@@ -392,11 +363,11 @@ namespace Game.Tests
 			GameObject brief = MenuScreen("Briefing", typeof(briefingmenu_camscript), "button_back", "button_shop", "button_forward");
 			briefingmenu_camscript briefScript = brief.GetComponent<briefingmenu_camscript>();
 			briefScript.goHightscoreValue = Texts("hight-score_value", brief);
-			exAtlas briefAtlas = Atlas("BriefingMenu_LevelText_en", "BriefingMenu_02Text", "BriefingMenu_StarActive", "BriefingMenu_StarNotActive");
+			exAtlas briefAtlas = Atlas(20, "BriefingMenu_LevelText_en", "BriefingMenu_02Text", "BriefingMenu_StarActive", "BriefingMenu_StarNotActive");
 			briefScript.exLanguagesAtlas = new[] { briefAtlas };
 			Sprite("level_text", brief, briefAtlas);
 			Sprite("level_number", brief, briefAtlas);
-			briefScript.exQuestAtlas = Enumerable.Range(1, 15).Select(l => Atlas("QuestPhoto_Location_01_Level_" + l.ToString("00") + "_Photo_01Color")).ToArray();
+			briefScript.exQuestAtlas = Enumerable.Range(1, 15).Select(l => Atlas(20, "QuestPhoto_Location_01_Level_" + l.ToString("00") + "_Photo_01Color")).ToArray();
 			briefScript.xmlLocationDescription = new[] { Data("Data/locationQuests01.xml") };
 			briefScript.goSubquestPhoto = Enumerable.Range(1, 3).Select(i => Sprite("photo" + i, brief, null)).ToArray();
 			briefScript.goSubquestMission = Enumerable.Range(1, 3).Select(i => Texts("mission" + i, brief)).ToArray();
@@ -447,7 +418,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "BriefingMenu_StarNotActive", "BriefingMenu_StarActive", "BriefingMenu_StarNotActive" },
 				stars.Select(st => st.atlas.elements[st.index].name));
 			Assert.Equal(new[] { _MenuScenes.locationSelectMenu, _MenuScenes.selectLevelMenu, _MenuScenes.briefingMenu }, menu.arrayMenuHistory);
-			NoScriptErrors();
+			NoExceptions("Exception:");
 		}
 
 		[Fact]
@@ -464,21 +435,21 @@ namespace Game.Tests
 			MainCamera();
 			GameObject screen = MenuScreen("LevelComplete", typeof(locationComplete_camscript), "button_back", "button_shop", "button_forward", "button_replay");
 			locationComplete_camscript complete = screen.GetComponent<locationComplete_camscript>();
-			Sprite("level_number", screen, Atlas("LevelCompleteMenu_02Text"));
-			GameObject board = Child("board", screen);
-			GameObject result = Child("level_result", board, typeof(MeshRenderer));
+			Sprite("level_number", screen, Atlas(20, "LevelCompleteMenu_02Text"));
+			GameObject board = Child(screen, "board");
+			GameObject result = Child(board, "level_result", typeof(MeshRenderer));
 			Texts("points_count", result);
 			Texts("coins_count", result);
 			for (int i = 1; i <= 3; i++)
 			{
-				Child("level" + i + "_descript", board, typeof(MeshRenderer));
+				Child(board, "level" + i + "_descript", typeof(MeshRenderer));
 				GameObject photo = Sprite("photo_0" + i, screen, null);
 				photo.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 				photo.transform.localPosition = new Vector3(-200 + 200 * (i - 1), 150, 0);
-				Sprite("star_01", photo, Atlas("LevelCompleteMenu_Star_active"));
+				Sprite("star_01", photo, Atlas(20, "LevelCompleteMenu_Star_active"));
 			}
 			Texts("LevelDescriptionText", board);
-			complete.exQuestAtlas = Enumerable.Range(1, 15).Select(l => Atlas("QuestPhoto")).ToArray();
+			complete.exQuestAtlas = Enumerable.Range(1, 15).Select(l => Atlas(20, "QuestPhoto")).ToArray();
 			complete.xmlLocationDescription = new[] { Data("Data/locationQuests01.xml") };
 			screen.SetActive(true);
 			Host.Run(6f);
@@ -495,7 +466,7 @@ namespace Game.Tests
 			Host.RunFrames(3);
 			Assert.Equal("Quest 1 of level 2", GameObject.Find("LevelDescriptionText").GetComponent<TextMesh>().text);
 			Assert.False(result.renderer.enabled);
-			NoScriptErrors();
+			NoExceptions("Exception:");
 		}
 
 		// ---- J5 campaign map ----
@@ -506,15 +477,15 @@ namespace Game.Tests
 			root.SetActive(false);
 			root.tag = "button";
 			root.transform.position = new Vector3(x, 0, 0);
-			MapString label = Child("String", root).AddComponent<MapString>();
+			MapString label = Child(root, "String").AddComponent<MapString>();
 			label.spritePrefab = letter;
 			MapButton node = root.AddComponent<MapButton>();
 			node.number = number;
 			node.mapString = label;
 			node.redButton = Sprite("red", root, nodeAtlas);
-			node.star1 = Child("star1", root, typeof(MeshRenderer));
-			node.star2 = Child("star2", root, typeof(MeshRenderer));
-			node.star3 = Child("star3", root, typeof(MeshRenderer));
+			node.star1 = Child(root, "star1", typeof(MeshRenderer));
+			node.star2 = Child(root, "star2", typeof(MeshRenderer));
+			node.star3 = Child(root, "star3", typeof(MeshRenderer));
 			root.SetActive(true);
 			return node;
 		}
@@ -528,11 +499,11 @@ namespace Game.Tests
 			GameObject[] s = new GameObject[3];
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject slot = Child("quest" + (i + 1), root);
-				s[i] = Child("star", slot, typeof(MeshRenderer));
-				GameObject back = Child("back_for_numbers", slot);
-				Child("coins-disabled", back);
-				Child("coins-enabled", back);
+				GameObject slot = Child(root, "quest" + (i + 1));
+				s[i] = Child(slot, "star", typeof(MeshRenderer));
+				GameObject back = Child(slot, "back_for_numbers");
+				Child(back, "coins-disabled");
+				Child(back, "coins-enabled");
 			}
 			stars.star1 = s[0]; stars.star2 = s[1]; stars.star3 = s[2];
 			root.SetActive(true);
@@ -546,8 +517,8 @@ namespace Game.Tests
 			Config.setCurrenLevel(2);
 			Config.setLastLevelPlay(1);
 
-			exAtlas nodeAtlas = Atlas("roll", "roll-snow", "000", "101");
-			GameObject letter = Prefab(Sprite("letter", null, Atlas("1", "2", "3")));
+			exAtlas nodeAtlas = Atlas(20, "roll", "roll-snow", "000", "101");
+			GameObject letter = Prefab(Sprite("letter", null, Atlas(20, "1", "2", "3")));
 			MapButton level1 = MapNode(1, 600, nodeAtlas, letter);
 			MapButton level2 = MapNode(2, 800, nodeAtlas, letter);
 			MapButton level3 = MapNode(3, 1000, nodeAtlas, letter);
@@ -587,7 +558,7 @@ namespace Game.Tests
 			Assert.True(shown.star3.renderer.enabled);
 			Assert.True(shown.star1.transform.parent.FindChild("back_for_numbers/coins-enabled").gameObject.activeSelf);
 			Assert.Equal(-100, Stars.levelNumber);
-			NoScriptErrors();
+			NoExceptions("Exception:");
 		}
 	}
 }

@@ -10,25 +10,6 @@ namespace Game.Tests
 	{
 		// ---- shared set-up: the settings scene's objects as the scene would give them ----
 
-		static int prefabCount;
-
-		// A template outside the scene, as a prefab is: Instantiate puts its clones into the world.
-		static GameObject Prefab(string name, params Type[] components)
-		{
-			GameObject p = (GameObject)Resources.Load("t6-prefab-" + name + "-" + (prefabCount++));
-			p.name = name;
-			foreach (Type c in components)
-				p.AddComponent(c);
-			return p;
-		}
-
-		static exAtlas Atlas(params string[] names)
-		{
-			exAtlas atlas = new exAtlas();
-			atlas.elements = names.Select(n => new exAtlas.Element { name = n, trimRect = new Rect(0, 0, 80, 80) }).ToArray();
-			return atlas;
-		}
-
 		static GameObject Child(string name, Transform parent, float x, float y, params Type[] components)
 		{
 			GameObject go = Make(name, components);
@@ -89,7 +70,7 @@ namespace Game.Tests
 			cam.tag = "MainCamera";
 			cam.AddComponent<Camera>();
 			Settings_cameraScript settings = cam.AddComponent<Settings_cameraScript>();
-			exAtlas atlas = Atlas(Langs.Select(l => "SettingsMenu_Ico-" + l).Concat(new[] { "SettingsMenu_ButReset", "SettingsMenu_ButResetFull" }).ToArray());
+			exAtlas atlas = Atlas(80, Langs.Select(l => "SettingsMenu_Ico-" + l).Concat(new[] { "SettingsMenu_ButReset", "SettingsMenu_ButResetFull" }).ToArray());
 
 			GameObject lang = Sprite("SpriteButtonLanguages", cam.transform, 0, 200);
 			Sprite("SpriteObject", lang.transform, 0, 200, atlas);
@@ -136,11 +117,11 @@ namespace Game.Tests
 
 			// a sprite with langHelper started after the switch shows the new language's picture
 			GameObject picture = Make("picture", typeof(exSprite), typeof(langHelper));
-			picture.GetComponent<exSprite>().atlas = Atlas("Title_en", "Title_ru");
+			picture.GetComponent<exSprite>().atlas = Atlas(80, "Title_en", "Title_ru");
 			picture.GetComponent<langHelper>().spriteName = "Title";
 			Host.Frame();
 			Assert.Equal(1, picture.GetComponent<exSprite>().index);
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+			NoExceptions();
 		}
 
 		[Fact]
@@ -167,7 +148,7 @@ namespace Game.Tests
 			Assert.True(music.isPlaying);
 			Assert.Same(bgMusicController.instance.mainMenuBGtheme, music.clip);
 			Assert.False(cross.activeSelf);
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+			NoExceptions();
 		}
 
 		[Fact]
@@ -196,7 +177,7 @@ namespace Game.Tests
 			Assert.True(reset.transform.FindChild("Text_Yes").gameObject.activeSelf);
 			ClickOn(reset.transform.FindChild("GameObject").gameObject);   // yes
 			Assert.False(reset.transform.FindChild("Text_Yes").gameObject.activeSelf);
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+			NoExceptions();
 
 			ResetStatics();                                            // the next start reads what was saved
 			Host.Reset();
@@ -259,7 +240,7 @@ namespace Game.Tests
 			Host.Run(1.5f);
 			Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(SettingsMenuEULA)));
 			Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(AboutUsController)));
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+			NoExceptions();
 		}
 
 		// ---- J39: the level's controls ----
@@ -289,7 +270,7 @@ namespace Game.Tests
 			panel.SetActive(false);
 			TopPanel top = panel.AddComponent<TopPanel>();
 			top.miniMapIndicator = Sprite("miniMapIndicator", panel.transform, 0, 300);
-			top.panelElements = Sprite("panelElements", panel.transform, 0, 300, Atlas("top-panel_with-controls"));
+			top.panelElements = Sprite("panelElements", panel.transform, 0, 300, Atlas(80, "top-panel_with-controls"));
 			top.lifeHeards = Enumerable.Range(0, Config.MAX_FOX_LIFES).Select(i => Sprite("heart" + i, panel.transform, 0, 300).GetComponent<exSprite>()).ToArray();
 			TopPanelAdditionalControls left = PanelControl("leftControl", panel.transform);
 			TopPanelAdditionalControls right = PanelControl("rightControl", panel.transform);
@@ -366,7 +347,7 @@ namespace Game.Tests
 				Assert.Equal(atTwo / 2, Drag(touch, middle, 5), 2);
 				Drag(touch, middle, -80);
 				Assert.Equal(-50f, touch.joystick.center.localPosition.x, 2);   // the knob stops at the rim
-				Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+				NoExceptions();
 			}
 			finally { Host.DeviceType = DeviceType.Handheld; }
 		}

@@ -63,13 +63,6 @@ namespace Game.Tests
 			return new ItemProperty { name = name, itemType = type, idPositionInShelf = pos };
 		}
 
-		static GameObject Child(GameObject parent, string name, params Type[] components)
-		{
-			GameObject go = Make(name, components);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
 		exSprite Sprite(GameObject parent, string name)
 		{
 			exSprite s = Child(parent, name, typeof(exSprite)).GetComponent<exSprite>();
@@ -153,11 +146,6 @@ namespace Game.Tests
 			return (NotMoneyPopUp_main)UnityEngine.Object.FindObjectOfType(typeof(NotMoneyPopUp_main));
 		}
 
-		void AssertNoExceptions()
-		{
-			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
-		}
-
 		[Fact]
 		public void J23_BuyingAWeaponTakesItsPriceAndEquipsIt_TooFewCoinsOpensTheNotMoneyPopup()
 		{
@@ -179,7 +167,7 @@ namespace Game.Tests
 			Assert.Equal(WEAPON_STATUS.NEED_BUY, Config.GetWeaponStatus(ShotGun));
 			Assert.Equal(100, Config.getFullCoinsCount());
 			Assert.Equal(Pistols, Config.GetWeaponInSlot(0));
-			AssertNoExceptions();
+			NoExceptions();
 		}
 
 		[Fact]
@@ -219,7 +207,7 @@ namespace Game.Tests
 			Assert.Equal("", Config.GetItemInSlot(0));
 			Assert.Equal(2, Config.GetItemBuyCount(Dinamite));
 			Assert.True(shelf.script_bonus_Slots[0].isSlotEmpty());
-			AssertNoExceptions();
+			NoExceptions();
 		}
 
 		[Fact]
@@ -239,7 +227,7 @@ namespace Game.Tests
 			Assert.Equal(150, NotMoneyPopup().needCoinsToBuy);
 			Assert.Equal(1, Config.GetLevelUpdate(Pistols));
 			Assert.Equal(50, Config.getFullCoinsCount());
-			AssertNoExceptions();
+			NoExceptions();
 		}
 
 		[Fact]
@@ -262,7 +250,7 @@ namespace Game.Tests
 			Assert.Equal(WEAPON_STATUS.BUY, Config.GetWeaponStatus(Wood));
 			Assert.Equal(0, Config.getFullCoinsCount());
 			Assert.Equal(Wood, Config.GetRobotInSlot());
-			AssertNoExceptions();
+			NoExceptions();
 		}
 
 		[Fact]
@@ -277,7 +265,7 @@ namespace Game.Tests
 			Assert.NotNull(popup);
 			Assert.DoesNotContain("POPUP_", popup.infoFont.text);
 			Assert.NotEqual("", popup.infoFont.text.Trim());
-			AssertNoExceptions();
+			NoExceptions();
 		}
 
 		[Fact]
@@ -297,7 +285,7 @@ namespace Game.Tests
 			typeof(Settings_cameraScript).GetMethod("OnRestorePurchase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(settings, null);
 			Assert.Equal(10, Config.getFullCoinsCount());
 			Assert.False(Config.isWeaponUnlock);
-			AssertNoExceptions();
+			NoExceptions();
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Game.Tests
 	{
 		GameObject prefabs;   // an inactive holder: what hangs under it stands for the scene's prefabs
 
-		GameObject Prefab(string name, params Type[] components)
+		new GameObject Prefab(string name, params Type[] components)
 		{
 			if (prefabs == null)
 			{
@@ -20,21 +20,6 @@ namespace Game.Tests
 			GameObject go = Make(name, components);
 			go.transform.parent = prefabs.transform;
 			return go;
-		}
-
-		static GameObject Child(GameObject parent, string name, params Type[] components)
-		{
-			GameObject go = Make(name, components);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
-		static GameObject MainCamera()
-		{
-			GameObject cam = Make("Main Camera", typeof(Camera));
-			cam.tag = "MainCamera";
-			cam.transform.position = new Vector3(0, 0, -10);
-			return cam;
 		}
 
 		/// <summary>The music object that every menu scene has (DontDestroyOnLoad, one clip a theme).</summary>
@@ -58,19 +43,13 @@ namespace Game.Tests
 			return Prefab("DarkPlane", typeof(DarkPlane));
 		}
 
-		static void NoExceptions()
-		{
-			string e = Host.Log.FirstOrDefault(l => l.StartsWith("Exception"));
-			Assert.True(e == null, e);
-		}
-
 		// ---------------------------------------------------------------- J3 daily reward
 
 		/// <summary>The menu scene: its camera with MenuAll_cameraScript and the prefabs it is given.</summary>
 		MenuAll_cameraScript MenuScene()
 		{
 			Music();
-			GameObject cam = MainCamera();
+			GameObject cam = MainCamera(-10);
 			MenuAll_cameraScript menu = cam.AddComponent<MenuAll_cameraScript>();
 
 			GameObject black = Prefab("BlackLayers", typeof(Animation));
@@ -179,7 +158,7 @@ namespace Game.Tests
 		/// <summary>The granny room: its camera with GrannyMenu_camScript and the quest card prefab.</summary>
 		GrannyMenu_camScript GrannyRoom()
 		{
-			GameObject cam = MainCamera();
+			GameObject cam = MainCamera(-10);
 			GameObject zone = Make("TapZone", typeof(BoxCollider));
 			Scroling scroll = cam.AddComponent<Scroling>();
 			scroll.tapRecogniceZone = zone;
@@ -333,7 +312,7 @@ namespace Game.Tests
 		MainScript Shop()
 		{
 			Music();
-			MainCamera();
+			MainCamera(-10);
 			Repairs();
 			GameObject shop = new GameObject("ShopMenu");
 			GameObject letter = Prefab("Letter", typeof(exSprite));
@@ -499,7 +478,7 @@ namespace Game.Tests
 		/// <summary>The level's bonus loadout: LevelShopScript with Scroller_controller and the bonus item prefab.</summary>
 		LevelShopScript LevelShop(params ItemProperty[] bonuses)
 		{
-			MainCamera();
+			MainCamera(-10);
 			GameObject go = new GameObject("LevelShop");
 			Child(go, "ItemsContainers", typeof(BoxCollider));
 			GameObject item = Prefab("BonusItem");

@@ -80,6 +80,63 @@ namespace Game.Tests
 			return go;
 		}
 
+		static int prefabCount;
+
+		/// <summary>A template outside the scene, as a prefab is: Instantiate puts its clones into the world. A new one each call.</summary>
+		protected static GameObject Prefab(string name, params Type[] components)
+		{
+			GameObject p = (GameObject)Resources.Load("prefab-" + name + "-" + prefabCount++);
+			p.name = name;
+			foreach (Type c in components)
+				p.AddComponent(c);
+			return p;
+		}
+
+		/// <summary>An object made with its scripts, then put under parent (none: it stays a root).</summary>
+		protected static GameObject Child(GameObject parent, string name, params Type[] components)
+		{
+			GameObject go = Make(name, components);
+			if (parent != null)
+				go.transform.parent = parent.transform;
+			return go;
+		}
+
+		/// <summary>A child placed under its parent before its scripts are added (so a prefab's child is not woken).</summary>
+		protected static GameObject Placed(GameObject parent, string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			foreach (Type c in components)
+				go.AddComponent(c);
+			return go;
+		}
+
+		/// <summary>An atlas of those elements, each size by size (100 unless said).</summary>
+		protected static exAtlas Atlas(params string[] names) { return Atlas(100, names); }
+		protected static exAtlas Atlas(int size, params string[] names)
+		{
+			exAtlas atlas = new exAtlas();
+			atlas.elements = names.Select(n => new exAtlas.Element { name = n, originalWidth = size, originalHeight = size, trimRect = new Rect(0, 0, size, size) }).ToArray();
+			return atlas;
+		}
+
+		/// <summary>The tagged main camera, at the origin or z in front of it.</summary>
+		protected static GameObject MainCamera(float z = 0)
+		{
+			GameObject cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			cam.transform.position = new Vector3(0, 0, z);
+			return cam;
+		}
+
+		/// <summary>No script threw: no log line starts with prefix (nor with "Error" where errors is asked).</summary>
+		protected static void NoExceptions(string prefix = "Exception", bool errors = false)
+		{
+			string bad = string.Join("\n", Host.Log.Where(l => l.StartsWith(prefix) || errors && l.StartsWith("Error")));
+			Assert.True(bad == "", bad);
+		}
+
 		static string FindRoot([CallerFilePath] string here = "")
 		{
 			return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
