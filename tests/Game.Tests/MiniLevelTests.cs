@@ -8,25 +8,6 @@ namespace Game.Tests
 {
 	public class MiniLevelTests : World
 	{
-		static exSpriteAnimClip Clip(string name, int frames)
-		{
-			exSpriteAnimClip clip = new exSpriteAnimClip();
-			clip.name = name;
-			for (int i = 0; i < frames; i++)
-				clip.frameInfos.Add(new exSpriteAnimClip.FrameInfo());
-			return clip;
-		}
-
-		// A text label drawn with letter sprites of an atlas.
-		static MapString Label(string name)
-		{
-			MapString label = Make(name).AddComponent<MapString>();
-			label._text = "";
-			label.spritePrefab = Prefab("letter", typeof(exSprite));
-			label.spritePrefab.GetComponent<exSprite>().atlas = new exAtlas();
-			return label;
-		}
-
 		// The music object the menu leaves alive (DontDestroyOnLoad), with its inspector lists.
 		static bgMusicController Music()
 		{

@@ -8,51 +8,9 @@ namespace Game.Tests
 {
 	public class MiniLevelTests2 : World
 	{
-		static int prefabCount;
-
-		// A template outside the scene, as a prefab is: Instantiate puts its clones into the world.
-		static GameObject Prefab(string name, params Type[] components)
-		{
-			GameObject p = (GameObject)Resources.Load("t9-prefab-" + name + "-" + (prefabCount++));
-			p.name = name;
-			foreach (Type c in components)
-				p.AddComponent(c);
-			return p;
-		}
-
-		static void NoExceptions()
-		{
-			Assert.False(Host.Log.Any(l => l.StartsWith("Exception")), string.Join("\n", Host.Log));
-		}
-
 		static T[] Live<T>() where T : UnityEngine.Object
 		{
 			return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-		}
-
-		static Camera MainCamera()
-		{
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			return cam.AddComponent<Camera>();
-		}
-
-		static exSpriteAnimClip Clip(string name, int frames)
-		{
-			exSpriteAnimClip clip = new exSpriteAnimClip();
-			clip.name = name;
-			for (int i = 0; i < frames; i++)
-				clip.frameInfos.Add(new exSpriteAnimClip.FrameInfo());
-			return clip;
-		}
-
-		static MapString Label(string name)
-		{
-			MapString label = Make(name).AddComponent<MapString>();
-			label._text = "";
-			label.spritePrefab = Prefab("letter", typeof(exSprite));
-			label.spritePrefab.GetComponent<exSprite>().atlas = new exAtlas();
-			return label;
 		}
 
 		static GameObject Sized(GameObject go, float width, float height)
@@ -384,7 +342,7 @@ namespace Game.Tests
 		[Fact]
 		public void J22d_CardsAreDealtAChosenCardIsComparedWithTheOpenOneUntilALossOrFourWinsThenTheMenu()
 		{
-			Camera cam = MainCamera();
+			Camera cam = MainCamera().GetComponent<Camera>();
 			TextMesh win = Make("winCoins").AddComponent<TextMesh>();
 			exAtlas atlas = new exAtlas();
 			GameObject[] cards = new GameObject[5];
@@ -424,7 +382,7 @@ namespace Game.Tests
 		[Fact]
 		public void J22d_AChosenCastleBoxPaysItsShareAndALosingOneEndsTheGame()
 		{
-			Camera cam = MainCamera();
+			Camera cam = MainCamera().GetComponent<Camera>();
 			TextMesh win = Make("winCoins").AddComponent<TextMesh>();
 			exAtlas atlas = new exAtlas();
 			boxPrefabScript[,] boxes = new boxPrefabScript[4, 5];

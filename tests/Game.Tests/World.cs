@@ -121,6 +121,25 @@ namespace Game.Tests
 		}
 
 		/// <summary>The tagged main camera, at the origin or z in front of it.</summary>
+		protected static exSpriteAnimClip Clip(string name, int frames)
+		{
+			exSpriteAnimClip clip = new exSpriteAnimClip();
+			clip.name = name;
+			for (int i = 0; i < frames; i++)
+				clip.frameInfos.Add(new exSpriteAnimClip.FrameInfo());
+			return clip;
+		}
+
+		// A text label drawn with letter sprites of an atlas.
+		protected static MapString Label(string name)
+		{
+			MapString label = Make(name).AddComponent<MapString>();
+			label._text = "";
+			label.spritePrefab = Prefab("letter", typeof(exSprite));
+			label.spritePrefab.GetComponent<exSprite>().atlas = new exAtlas();
+			return label;
+		}
+
 		protected static GameObject MainCamera(float z = 0)
 		{
 			GameObject cam = new GameObject("Main Camera");
