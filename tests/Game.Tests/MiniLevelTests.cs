@@ -6,87 +6,13 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class MiniLevelTests : World
+	public class MiniLevelTests : MiniLevelWorld
 	{
-		// The music object the menu leaves alive (DontDestroyOnLoad), with its inspector lists.
-		static bgMusicController Music()
-		{
-			bgMusicController music = Make("music").AddComponent<bgMusicController>();
-			music.farmMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.winterMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.spaceMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.audioEffects = new List<AudioEffectPairs>();
-			music.audioEffectsArray = new List<AudioEffectPairsArray>();
-			return music;
-		}
-
-		// The level-end popups of a level object: the result text, and the complete popup prefab
-		// (its own work is J14's; here it stays unstarted).
-		static PopupsInGame Popups(GameObject main)
-		{
-			PopupsInGame popups = main.AddComponent<PopupsInGame>();
-			popups.centerText = Make("centerText", typeof(exSpriteFont), typeof(Animation)).GetComponent<exSpriteFont>();
-			popups.levelCompletePrefab = Prefab("levelComplete");
-			popups.levelCompletePrefab.AddComponent<LevelComplite>().enabled = false;
-			return popups;
-		}
-
-		// A quest card of the level's panel.
-		static QuestInfo Quest(int number)
-		{
-			QuestInfo q = Make("quest" + number).AddComponent<QuestInfo>();
-			q.number = number;
-			q.count = Label("count" + number);
-			q.photo = Make("photo" + number, typeof(exSprite), typeof(MeshRenderer)).GetComponent<exSprite>();
-			q.okState = Make("ok" + number);
-			q.failState = Make("fail" + number);
-			q.progressContent = Make("progress" + number);
-			return q;
-		}
-
-		// A flight path: a straight cubic curve between two points.
-		static GameObject Track(string name, Vector3 from, Vector3 to)
-		{
-			Bezier b = Make(name).AddComponent<Bezier>();
-			b.P0 = from; b.P1 = from + (to - from) * (1f / 3); b.P2 = from + (to - from) * (2f / 3); b.P3 = to;
-			return b.gameObject;
-		}
-
-		// The farm level object as GameFerma.Initialize leaves it for the mini-level scripts: the
-		// top panel counting score, the status bar, the level's quests (kill `need` of anything).
-		static LevelProps FarmLevel(GameObject main, int need)
-		{
-			MainCamera();
-			Make("globalQuests", typeof(globalQuests));
-			LevelsConfig config = main.AddComponent<LevelsConfig>();
-			LevelProps props = new LevelProps();
-			LevelKillUnitsProps kill = new LevelKillUnitsProps();
-			kill.name = "kill"; kill.amount = need; kill.duck = new GameObject[0]; kill.andDontKill = new GameObject[0];
-			props.needKill = new List<LevelKillUnitsProps> { kill };
-			props.needCollect = new List<LevelCollectTask>();
-			props.needActivate = new List<LevelCollectTask>();
-			props.needOpenBox = new List<OpenBoxes>();
-			props.isQuestsComplete = new List<QuestCompletion> { new QuestCompletion { startName = "kill" } };
-			config.levels = new List<LevelProps> { props };
-			main.AddComponent<GameCompleteController>().Init();
-
-			StatusBar bar = main.AddComponent<StatusBar>();
-			bar.statusBarText = Make("status", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
-			GameFerma.statusBar = bar;
-			TopPanel top = Make("TopPanel").AddComponent<TopPanel>();
-			top.enabled = false;
-			top.scoreTf = Label("score").gameObject;
-			top.timeTf = Label("time").gameObject;
-			top.coinsTf = Label("coins").gameObject;
-			top.init(60f);
-			return props;
-		}
-
 		[Fact]
 		public void J16_FieldWindowsLetOutDucksAndAShotDuckScoresAndCountsForTheQuest()
 		{
 			GameObject main = Make("Main", typeof(mini_curLevel1));
-			LevelProps props = FarmLevel(main, 1);
+			LevelProps props = Level(main, 1, fullLives: false);
 			Assert.Equal(Config.SCENE_LEVEL_FERM_MINI_01, Config.currentLevel);
 
 			mini_itemDublicator dub = main.AddComponent<mini_itemDublicator>();
@@ -125,8 +51,7 @@ namespace Game.Tests
 		public void J17_ABeekeeperComesUpThrowsAtTheViewAndAShotOneScoresAndCounts()
 		{
 			GameObject main = Make("Main", typeof(mini_curLevel));
-			LevelProps props = FarmLevel(main, 1);
-			TopPanel.foxLifes = 3;
+			LevelProps props = Level(main, 1);
 			Assert.Equal(Config.SCENE_LEVEL_FERM_MINI_02, Config.currentLevel);
 
 			mini_DuckDublicator dub = main.AddComponent<mini_DuckDublicator>();
@@ -171,8 +96,7 @@ namespace Game.Tests
 		public void J18_ZikZaksPopUpAtVisiblePointsThrowAtTheViewAndAShotOneScores()
 		{
 			GameObject main = Make("Main", typeof(mini_curLevel2));
-			LevelProps props = FarmLevel(main, 1);
-			TopPanel.foxLifes = 3;
+			LevelProps props = Level(main, 1);
 			GameFerma.cameraWight3d = 1136f;          // set by GameFerma.Initialize from the camera
 			GameObject black = Make("black", typeof(Animation));
 			black.tag = "blackLayer";
@@ -279,8 +203,7 @@ namespace Game.Tests
 			Application.LoadLevel("winter_bonus-level-05");
 			Host.Frame();
 			GameObject main = Make("Main");
-			LevelProps props = FarmLevel(main, 1);
-			TopPanel.foxLifes = 3;
+			LevelProps props = Level(main, 1);
 			PopupsInGame popups = Popups(main);
 			GameObject plane = Make("Second_plane");
 			GameObject gift = Make("SpriteGift", typeof(exSprite), typeof(winterBL05_gift));

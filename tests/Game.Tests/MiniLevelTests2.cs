@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class MiniLevelTests2 : World
+	public class MiniLevelTests2 : MiniLevelWorld
 	{
 		static T[] Live<T>() where T : UnityEngine.Object
 		{
@@ -18,74 +18,6 @@ namespace Game.Tests
 			go.GetComponent<exSprite>().width = width;
 			go.GetComponent<exSprite>().height = height;
 			return go;
-		}
-
-		static void Music()
-		{
-			bgMusicController music = Make("music").AddComponent<bgMusicController>();
-			music.farmMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.winterMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.spaceMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.audioEffects = new List<AudioEffectPairs>();
-			music.audioEffectsArray = new List<AudioEffectPairsArray>();
-		}
-
-		// The level-end popups: the result text, and the complete popup prefab (J14's, unstarted here).
-		static PopupsInGame Popups(GameObject main)
-		{
-			PopupsInGame popups = main.AddComponent<PopupsInGame>();
-			popups.centerText = Make("centerText", typeof(exSpriteFont), typeof(Animation)).GetComponent<exSpriteFont>();
-			popups.levelCompletePrefab = Prefab("levelComplete");
-			popups.levelCompletePrefab.AddComponent<LevelComplite>().enabled = false;
-			return popups;
-		}
-
-		static QuestInfo Quest(int number)
-		{
-			QuestInfo q = Make("quest" + number).AddComponent<QuestInfo>();
-			q.number = number;
-			q.count = Label("count" + number);
-			q.photo = Make("photo" + number, typeof(exSprite), typeof(MeshRenderer)).GetComponent<exSprite>();
-			q.okState = Make("ok" + number);
-			q.failState = Make("fail" + number);
-			q.progressContent = Make("progress" + number);
-			return q;
-		}
-
-		static GameObject Track(string name, Vector3 from, Vector3 to)
-		{
-			Bezier b = Make(name).AddComponent<Bezier>();
-			b.P0 = from; b.P1 = from + (to - from) * (1f / 3); b.P2 = from + (to - from) * (2f / 3); b.P3 = to;
-			return b.gameObject;
-		}
-
-		// The level object as GameFerma.Initialize leaves it for a mini-level: the top panel counting
-		// score, the status bar, the quests (kill `need` of anything), the end popups.
-		static LevelProps Level(GameObject main, int need)
-		{
-			MainCamera();
-			Make("globalQuests", typeof(globalQuests));
-			LevelProps props = new LevelProps();
-			LevelKillUnitsProps kill = new LevelKillUnitsProps();
-			kill.name = "kill"; kill.amount = need; kill.duck = new GameObject[0]; kill.andDontKill = new GameObject[0];
-			props.needKill = new List<LevelKillUnitsProps> { kill };
-			props.needCollect = new List<LevelCollectTask>();
-			props.needActivate = new List<LevelCollectTask>();
-			props.needOpenBox = new List<OpenBoxes>();
-			props.isQuestsComplete = new List<QuestCompletion> { new QuestCompletion { startName = "kill" } };
-			main.AddComponent<LevelsConfig>().levels = new List<LevelProps> { props };
-			main.AddComponent<GameCompleteController>().Init();
-			StatusBar bar = main.AddComponent<StatusBar>();
-			bar.statusBarText = Make("status", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
-			GameFerma.statusBar = bar;
-			TopPanel top = Make("TopPanel").AddComponent<TopPanel>();
-			top.enabled = false;
-			top.scoreTf = Label("score").gameObject;
-			top.timeTf = Label("time").gameObject;
-			top.coinsTf = Label("coins").gameObject;
-			top.init(60f);
-			TopPanel.foxLifes = 3;
-			return props;
 		}
 
 		static void AssertWonAndPopupFollows(PopupsInGame popups)
