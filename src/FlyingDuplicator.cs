@@ -265,11 +265,10 @@ public class FlyingDuplicator : MonoBehaviour {
 	private bool once = false;
 
 	/// <summary>
-	/// Returns true only when a bird was created. The modulo uses Length - 1, so the last entry of
-	/// each table is never reached; with two entries, index 0 is always chosen.
+	/// Returns true only when a bird was created.
 	/// </summary>
 	bool smardAddDuck(int arrayIndex, string[] workingArray) {
-		String state = workingArray[arrayIndex % (workingArray.Length - 1)];
+		String state = workingArray[arrayIndex % workingArray.Length];
 
 		String pathLinkId = state.Substring(1, 2);
 

@@ -276,9 +276,8 @@ public class TouchScreenController : MonoBehaviour
                     }
                 }
 
-                // A touch with zero delta is skipped, so a press with no motion does not show the
-                // joystick.
-                if (!isFireButtonTouch && (Mathf.Abs(touch.deltaPosition.y) > 0 || Mathf.Abs(touch.deltaPosition.x) > 0))
+                // A Moved touch with zero delta is skipped.
+                if (!isFireButtonTouch && (touch.phase != TouchPhase.Moved || Mathf.Abs(touch.deltaPosition.y) > 0 || Mathf.Abs(touch.deltaPosition.x) > 0))
                 {
                     if (touch.phase == TouchPhase.Began)
                     {

@@ -197,7 +197,7 @@ namespace Game.Tests
 			BonusDuplicator bd = main.GetComponent<BonusDuplicator>();
 			bd.interval = 1000;
 			bd.pointsConteiner = Points("boxPoints", new Vector3(300, -350, 100));
-			bd.groundPointsConteiner = Points("groundPoints", Enumerable.Range(-6, 13).Select(i => new Vector3(i * 150, -400, 100)).ToArray());
+			bd.groundPointsConteiner = Points("groundPoints", Enumerable.Range(-6, 13).OrderBy(Math.Abs).Select(i => new Vector3(i * 150, -400, 100)).ToArray());
 			bd.activatedBonusesPointsConteiner = activeSlots;
 			bd.flyingBonuses = new GameObject[0];
 			bd.slots = s.bonusRoller.GetComponent<BonusRoller>();
@@ -249,10 +249,13 @@ namespace Game.Tests
 
 		static Vector2 Screen(Vector3 world) { Vector3 p = Camera.main.WorldToScreenPoint(world); return new Vector2(p.x, p.y); }
 
-		static void Touch(Vector2 at, TouchPhase phase, Vector2 delta = default(Vector2))
+		static Vector2 lastTouch;
+		/// <summary>A touch as a device gives it: a finger lands with no delta; later phases move by the distance from the last touch.</summary>
+		static void Touch(Vector2 at, TouchPhase phase)
 		{
 			Touch t = new Touch(at, phase);
-			t.deltaPosition = delta;
+			if (phase != TouchPhase.Began) t.deltaPosition = at - lastTouch;
+			lastTouch = at;
 			Host.SetTouches(t);
 			Host.Frame();
 		}
@@ -277,12 +280,22 @@ namespace Game.Tests
 		[Fact]
 		public void J8_TheSightMovesAndAHitBirdFallsCountingScoreAndKill()
 		{
-			Scene s = Level();
+			Scene s = Level(tune: sc => sc.props.flyingInterval = 0.001f);   // a bird a frame, in the spawn table's order
+			for (int i = 0; i < 100 && FlyingDuplicator.ducksInGame.Count < 62; i++) Host.Frame();
+			Assert.Equal("way_32", FlyingDuplicator.ducksInGame[61].pathId);   // the table's last entry
+			s.main.GetComponent<FlyingDuplicator>().interval = 1000;
+			foreach (Bird b in FlyingDuplicator.ducksInGame.Skip(1)) UnityEngine.Object.Destroy(b.gameObject);   // the first bird alone for the shot
 			Vector3 before = s.rear.transform.position;
-			Touch(new Vector2(400, 300), TouchPhase.Began, new Vector2(1, 1));
-			Touch(new Vector2(410, 305), TouchPhase.Moved, new Vector2(10, 5));
-			Touch(new Vector2(420, 310), TouchPhase.Moved, new Vector2(10, 5));
+			Touch(new Vector2(400, 300), TouchPhase.Began);
+			Assert.True(s.main.GetComponent<TouchScreenController>().joystick.bg.gameObject.activeSelf);
+			Touch(new Vector2(410, 305), TouchPhase.Moved);
+			Touch(new Vector2(420, 310), TouchPhase.Moved);
+			Touch(new Vector2(420, 310), TouchPhase.Ended);
 			Assert.True(s.rear.transform.position.x > before.x && s.rear.transform.position.y > before.y);
+			before = s.rear.transform.position;
+			Touch(new Vector2(400, 300), TouchPhase.Began);
+			Touch(new Vector2(410, 305), TouchPhase.Moved);
+			Assert.Equal(before, s.rear.transform.position);                   // a new finger's first move does not jump the sight
 
 			Bird bird = ShootABird(s);
 
@@ -353,7 +366,27 @@ namespace Game.Tests
 			float time = TopPanel.GetLastTime();
 			BonusTouch(s, 0);
 			Assert.True(TopPanel.GetLastTime() >= time + 9);
+
+			BonusDuplicator bd = s.main.GetComponent<BonusDuplicator>();
+			bd.flyingBonuses = new[] { BalloonBox() };
+			bd.interval = 1;
+			Host.RunFrames(2);                                 // the timer is long past: a balloon box comes
+			BallonsBonus box = BonusDuplicator._flyingBonusesInGame.Single().GetComponent<BallonsBonus>();
+			Assert.Equal(box.moveL2R ? -210f : 210f, GameObject.Find(box.name + "(Reflection)").transform.localPosition.x, 2f);   // its minimap dot at its edge
+			Host.Run(1f);
+			Assert.Equal(2, BonusDuplicator._flyingBonusesInGame.Count);   // the level's one box point serves the next box
+			Host.Run(13f);                                     // the first box flies off unopened
+			Assert.True(box == null);
 			NoExceptions();
+		}
+
+		static GameObject BalloonBox()
+		{
+			GameObject p = Prefab("BallonBonus", typeof(Animation), typeof(BallonsBonus));
+			Placed(p, "Ballons", typeof(Animation), typeof(exSprite), typeof(SpriteFadeInOut));
+			foreach (string part in new[] { "BoxFront", "BoxBack" })
+				Placed(p, part, typeof(exSprite), typeof(exSpriteAnimation), typeof(SpriteFadeInOut)).GetComponent<exSprite>().SetSprite(Atlas("none", part), 1, true);
+			return p;
 		}
 
 		[Fact]
@@ -370,10 +403,16 @@ namespace Game.Tests
 		[Fact]
 		public void J11_TheKillQuestCountsUpAndTurnsGreenAtItsGoal()
 		{
-			Scene s = Level();
+			Scene s = Level(tune: sc =>
+			{
+				sc.props.needKill.Add(new LevelKillUnitsProps { name = "spare", amount = 1, duck = new[] { sc.angryPrefab }, andDontKill = new[] { sc.duckPrefab } });
+				sc.props.isQuestsComplete[2].startName = "spare";
+			});
 			ShootABird(s);
 			Assert.Equal(1, s.quests[0].questValue);
 			Assert.False(s.quests[0].isDone);
+			Assert.True(s.quests[2].failState.activeSelf);       // a spared duck shot: the third quest turns red
+			Assert.False(s.quests[2].count.gameObject.activeSelf);
 			Bird second = ShootABird(s);
 			Assert.True(second == null);
 			Assert.True(s.quests[0].isDone, s.quests[0].questValue.ToString());
@@ -397,8 +436,8 @@ namespace Game.Tests
 		public void J12_AnAttackTakesALifeAShieldBlocksItAndTheLastLifeEndsTheLevel()
 		{
 			Config.SetItemInSlot(0, Config.ITEM_BONUS_SHIELD);
-			Scene s = Level(tune: sc => sc.props.angryInterval = 0.5f);
-			Host.Run(1f);
+			Scene s = Level(tune: sc => { sc.props.angryInterval = 0.5f; sc.props.needKill[0].amount = 1; });
+			ShootABird(s);                                     // the kill quest done
 			Attack();
 			Assert.Equal(2, TopPanel.foxLifes);
 
@@ -412,7 +451,8 @@ namespace Game.Tests
 			Attack();
 			Assert.Equal(0, TopPanel.foxLifes);
 			Assert.True(GameFerma.isPaused);
-			Assert.True(LevelComplite.TimeIsOut);
+			Assert.True(LevelComplite.TimeIsOut);              // lost, though a quest was done
+			Assert.Equal(0, Config.getLevelHightScore2(LevelNum));
 			NoExceptions();
 		}
 
@@ -533,9 +573,10 @@ namespace Game.Tests
 			helper.SetActive(false);
 			TutorialHelper th = helper.AddComponent<TutorialHelper>();
 			th.tutorial_prefab = TutorialPrefab();
-			th.tutorialObjects = new[] { new TutorialObjectContent { num = 100 }, new TutorialObjectContent { num = 101 } };
+			th.tutorialObjects = new[] { new TutorialObjectContent { num = 100 }, new TutorialObjectContent { num = 101 }, new TutorialObjectContent { num = 102 } };
 			helper.SetActive(true);
-			Level(level: 1, tutorialStep: 0);
+			new GameObject("gunPointer");
+			Scene s = Level(level: 1, tutorialStep: 0);
 
 			Host.Run(1.2f);
 			Assert.True(Config.IsTotorialWasShown(Config.TUTORIAL_RIFLE_OPEN_RACHET));
@@ -549,6 +590,15 @@ namespace Game.Tests
 			Assert.True(Config.IsTotorialWasShown(Config.TUTORIAL_RIFLE_LOOK_AT));
 			Assert.True(Tutorial.isShowing);
 			Assert.True(GunController._curentGun != null);      // the gun came with the chain
+
+			Host.Run(0.7f);
+			Host.Click(new Vector3(500, 300, 0));
+			Host.Run(4f);
+			Assert.True(Config.IsTotorialWasShown(Config.TUTORIAL_RIFLE_SHOT));
+			Host.Run(0.7f);
+			Host.Click(new Vector3(500, 300, 0));
+			Host.Run(1f);
+			Assert.True(ShootABird(s) == null);                 // hint 102's shot: the duck falls, no bonus set up yet
 			Assert.False(th.ShowTutorial(Config.TUTORIAL_RIFLE_OPEN_RACHET));
 			NoExceptions();
 		}
