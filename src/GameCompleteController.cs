@@ -223,7 +223,7 @@ public class GameCompleteController : MonoBehaviour {
         TopPanel.foxLifes--;
         if (!Config._DEBUG) {
 	        if (TopPanel.foxLifes <= 0)	{
-	            GameFerma.instance.GameOver();		
+	            GameFerma.instance.GameOver(true);		
 	            // On game over, every quest is forced to incomplete.
 	            updateQuestStatuses(true, false);
 	        }
