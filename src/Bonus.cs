@@ -287,6 +287,8 @@ public class Bonus : MonoBehaviour {
 
     void OnDestroy()
     {
+        // A box's bonus gets its props only when the box opens.
+        if (props == null) return;
         // A timed bonus leaves the top list and the rest are realigned before the shared effect
         // flags are checked.
         if (props.bonusActiveDuringSeconds > 0 && BonusDuplicator._bonusesOnTop != null)

@@ -311,6 +311,8 @@ public class BonusDuplicator : MonoBehaviour {
 			}
 			else if(parachudeBonus.name.Contains("BallonBonus"))
 			{
+				// A balloon box flies by and never lands, so its point is free for the next box.
+				point.isEnable = true;
 				BallonsBonus ballonBonus = parachudeBonus.GetComponent<BallonsBonus>();
 				
 				if (ballonBonus != null) {
@@ -887,10 +889,8 @@ public class BonusDuplicator : MonoBehaviour {
 			return null;
 		}
 		bool foundPoint = false;
-		// A point is only accepted when it is strictly closer than point 0. Otherwise the result
-		// is null, even if point 0 itself is valid.
-		PointForBonuses r = groundPoints[0];
-		float dist = (r.tr.position.x-x)*(r.tr.position.x-x) + (r.tr.position.y-y)*(r.tr.position.y-y);
+		PointForBonuses r = null;
+		float dist = float.MaxValue;
 
 	    foreach(PointForBonuses p in groundPoints)
 	    { 

@@ -304,9 +304,7 @@ public class TopPanel : MonoBehaviour {
 		reflObj.name = go.name + "(Reflection)";
 		reflObj.transform.parent = TopPanel._miniMapIndicator.transform.parent;
 		float perc = 0.1f;
-		// This maps x onto 0..1, while Update uses -1..1, so the reflection jumps on the first
-		// tick.
-		perc = (obl.objBase.transform.position.x + GameFerma.WORLD_WIDTH_3D / 2)  / GameFerma.WORLD_WIDTH_3D;
+		perc = obl.objBase.transform.position.x  / (GameFerma.WORLD_WIDTH_3D / 2);
 		reflObj.transform.localPosition = new Vector3(TopPanel.trackingObjectsDeltaX * (perc), TopPanel.trackingObjectsY, TopPanel.trackingObjectsZ);
 		exSprite exS = reflObj.AddComponent<exSprite>();
 		if (exS == null) {

@@ -372,9 +372,10 @@ namespace Game.Tests
 			bd.interval = 1;
 			Host.RunFrames(2);                                 // the timer is long past: a balloon box comes
 			BallonsBonus box = BonusDuplicator._flyingBonusesInGame.Single().GetComponent<BallonsBonus>();
-			Assert.Equal(box.moveL2R ? -210f : 210f, GameObject.Find(box.name + "(Reflection)").transform.localPosition.x, 2f);   // its minimap dot at its edge
 			Host.Run(1f);
 			Assert.Equal(2, BonusDuplicator._flyingBonusesInGame.Count);   // the level's one box point serves the next box
+			Transform dot = TopPanel.instance.panelElements.GetComponentsInChildren<Transform>().Last(t => t.name.EndsWith("(Reflection)"));
+			Assert.Equal(210 * BonusDuplicator._flyingBonusesInGame[1].transform.position.x / 1000, dot.localPosition.x, 2f);   // the new box's minimap dot, as Update maps it
 			Host.Run(13f);                                     // the first box flies off unopened
 			Assert.True(box == null);
 			NoExceptions();
