@@ -526,8 +526,8 @@ public class BonusDuplicator : MonoBehaviour {
 	
 	public static void MakeBonus(BonusProperties bonusProps, GameObject goDuck)
 	{
-		// Angry ducks never drop bonuses.
-		if(goDuck.GetComponent<AngryDuck>() != null)
+		// Angry ducks never drop bonuses, nor a kill with no bonus.
+		if(goDuck.GetComponent<AngryDuck>() != null || bonusProps == null)
 		{
 			return;
 		}
