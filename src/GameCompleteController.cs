@@ -76,6 +76,7 @@ public class UnitsCounter  {
     {
         completed = _completition.done;
     }
+    public bool isFail { get { return completed == _completition.fail; } }
 }
 
 public class GameCompleteController : MonoBehaviour {
@@ -334,7 +335,7 @@ public class GameCompleteController : MonoBehaviour {
 			var buff = GetByQuestName(questsCompletion[ i ].startName);
 			if (buff != null) {
 			    if (QuestStatusChanged != null) {
-                    QuestStatusChanged(i+1, buff.got, buff.need);
+                    QuestStatusChanged(i+1, buff.got, buff.need, buff.isFail);
                 }
 				if (!forceAll) {
 					questsCompletion[ i ].isComplete = (buff.got >= buff.need) ? true : false;

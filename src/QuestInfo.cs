@@ -190,6 +190,7 @@ public class QuestInfo : MonoBehaviour {
 		{
 			isDone = false;
 			questValue = 0;
+			UpdateStatus();
 			return;
 		}
 		
