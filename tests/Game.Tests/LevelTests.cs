@@ -197,7 +197,7 @@ namespace Game.Tests
 			BonusDuplicator bd = main.GetComponent<BonusDuplicator>();
 			bd.interval = 1000;
 			bd.pointsConteiner = Points("boxPoints", new Vector3(300, -350, 100));
-			bd.groundPointsConteiner = Points("groundPoints", Enumerable.Range(-6, 13).OrderBy(Math.Abs).Select(i => new Vector3(i * 150, -400, 100)).ToArray());
+			bd.groundPointsConteiner = Points("groundPoints", Enumerable.Range(-6, 13).OrderBy(Math.Abs).Select(i => new Vector3(i * 150, -400, 100)).ToArray());   // point 0 in the middle
 			bd.activatedBonusesPointsConteiner = activeSlots;
 			bd.flyingBonuses = new GameObject[0];
 			bd.slots = s.bonusRoller.GetComponent<BonusRoller>();
@@ -287,7 +287,7 @@ namespace Game.Tests
 			foreach (Bird b in FlyingDuplicator.ducksInGame.Skip(1)) UnityEngine.Object.Destroy(b.gameObject);   // the first bird alone for the shot
 			Vector3 before = s.rear.transform.position;
 			Touch(new Vector2(400, 300), TouchPhase.Began);
-			Assert.True(s.main.GetComponent<TouchScreenController>().joystick.bg.gameObject.activeSelf);
+			Assert.True(s.main.GetComponent<TouchScreenController>().joystick.bg.gameObject.activeSelf);   // the finger lands: the joystick shows
 			Touch(new Vector2(410, 305), TouchPhase.Moved);
 			Touch(new Vector2(420, 310), TouchPhase.Moved);
 			Touch(new Vector2(420, 310), TouchPhase.Ended);
