@@ -116,7 +116,7 @@ public class winterBL15_main:MonoBehaviour {
             index++;
         }
 
-        gameObject.GetComponent<PopupsInGame>().OpenLevelComplete(levelComplete);
+        gameObject.GetComponent<PopupsInGame>().OpenLevelComplete(levelComplete || foxLifes <= 0);
         isGameComplete = true;
     }
     public void GamePause(bool flag){

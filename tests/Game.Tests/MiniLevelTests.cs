@@ -134,8 +134,9 @@ namespace Game.Tests
 			NoExceptions();
 		}
 
-		[Fact]
-		public void J19_ShotCreaturesScoreAndTheRunEndsInTimeWithTheScoreAtThePopups()
+		// The snow-gun run's scene (level 25): its level object with the cabin, the panels, the quest
+		// cards and the hearts, a yeti prefab, and a scrolling platform named "platform" right of the view.
+		static winterBL15_main SnowGunRun()
 		{
 			Application.LoadLevel("winter_bonus-level-15");
 			Host.Frame();
@@ -174,7 +175,15 @@ namespace Game.Tests
 			point.transform.parent = platform.transform;
 			point.transform.localPosition = new Vector3(0, -150, 0);
 			platform.AddComponent<winterBL15_ObjectCreator>().objectCreatePoint = new List<GameObject> { point };
+			return bl;
+		}
 
+		[Fact]
+		public void J19_ShotCreaturesScoreAndTheRunEndsInTimeWithTheScoreAtThePopups()
+		{
+			winterBL15_main bl = SnowGunRun();
+			GameObject main = bl.gameObject, platform = GameObject.Find("platform");
+			MapString score = bl._textScoreGO.GetComponent<MapString>();
 			Host.Frame();
 			Assert.Equal(Config.SCENE_LEVEL_WINTER_MINI_03, Config.currentLevel);
 			platform.transform.position = new Vector3(0, 0, 0);   // scrolled into view
@@ -194,6 +203,22 @@ namespace Game.Tests
 			Assert.Equal(Localization.GetText("LEVEL_DONE_FAIL"), main.GetComponent<PopupsInGame>().centerText.text);
 			Host.Run(2f);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(LevelComplite)));
+			NoExceptions();
+		}
+
+		[Fact]
+		public void J19_ARunLostOnLivesEndsAsLostThoughAQuestIsDone()
+		{
+			winterBL15_main bl = SnowGunRun();
+			Host.Frame();
+			for (int i = 0; i < 3; i++)
+				bl.IncreaseTime(1);                  // the third clock picked up: its quest is done
+			Assert.True(bl.questInfos[1].isDone);
+			for (int i = 0; i < 3; i++)
+				bl.OnAngryKick();                    // the creatures' throws hit the cabin
+			Host.Frame();
+			Assert.True(LevelComplite.TimeIsOut);
+			Assert.Equal(Localization.GetText("LEVEL_DONE_FAIL"), bl.GetComponent<PopupsInGame>().centerText.text);
 			NoExceptions();
 		}
 
