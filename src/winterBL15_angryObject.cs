@@ -37,9 +37,8 @@ public class winterBL15_angryObject:MonoBehaviour {
     }
 
     public void OnWeaponStart(){
-        // Only fires while its x lies within half of camheight of the camera x; camheight, not
-        // camwidth, sets this window.
-        if(gameObject.transform.position.x < Camera.main.transform.position.x - camheight/2 || gameObject.transform.position.x > Camera.main.transform.position.x + camheight/2){
+        // Only fires while its x lies within half of camwidth of the camera x, in the view.
+        if(gameObject.transform.position.x < Camera.main.transform.position.x - camwidth/2 || gameObject.transform.position.x > Camera.main.transform.position.x + camwidth/2){
             return;
         }
         GameObject go = Instantiate(_prefab_Weapon) as GameObject;

@@ -74,7 +74,7 @@ namespace Game.Tests
 			unit.bundleName = "angry"; unit.AtlasName = "angryAtlas";
 			creator._unitTypeList = new List<winterBL05_unitStuct> { unit };
 			GameObject point = Make("point");
-			point.transform.position = new Vector3(300, -100, 0);
+			point.transform.position = new Vector3(450, -100, 0);   // in the view's outer part
 			creator._angreePointList = new List<GameObject> { point };
 			creator._angreePointTreeList = new List<GameObject>();
 			creator._prefab_Angry = Sized(Prefab("angry", typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer), typeof(winterBL15_angryObject)), 100, 200);
@@ -86,6 +86,8 @@ namespace Game.Tests
 			winterBL15_angryObject a = Assert.Single(Live<winterBL15_angryObject>());
 			Assert.Equal(point.transform.position, a.transform.position);
 			Assert.True(a.GetComponent<exSpriteAnimation>().IsPlaying("start"));   // its atlas is loaded, it comes out
+			a.gameObject.SendMessage("OnWeaponStart");   // the event of its attack
+			Assert.Single(Live<GameObject>(), g => g.name == "snowball(Clone)");
 
 			GunProperties gun = new GunProperties();
 			gun.isForOneTarget = true;
