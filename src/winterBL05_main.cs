@@ -174,9 +174,12 @@ public class winterBL05_main : MonoBehaviour {
         }
         else if (_levelNum == LEVEL_NUM.SCENE_LEVEL_WINTER_MINI_05)
         {
-            if ((obj.GetComponent<winterBL05_Objects>().UnitName == "green samolet") && globalQuests.instance != null)
+            // Only a shot one is a kill; one that reached its track's end still has life.
+            bool isShot = obj.GetComponent<winterBL05_Objects>().GetHealth() <= 0;
+            if (isShot && (obj.GetComponent<winterBL05_Objects>().UnitName == "green samolet") && globalQuests.instance != null)
                 globalQuests.instance.AddKill("SamoletGreen", 1);
-            GameCompleteController.DuckKilled((GameObject)_prefab_FlyObject, null, false);
+            if (isShot)
+                GameCompleteController.DuckKilled((GameObject)_prefab_FlyObject, null, false);
         }
         else
             CreateFlyObject();

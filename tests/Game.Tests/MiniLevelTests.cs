@@ -260,6 +260,16 @@ namespace Game.Tests
 			Host.Run(4.5f);                            // it has passed over the gift
 			Assert.Equal(2, TopPanel.foxLifes);
 			Assert.Equal(exPlane.Anchor.BotRight, gift.GetComponent<exSprite>().anchor);   // tipped the way it went
+			for (int i = 0; i < 600 && raider; i++)    // it reaches its track's end unshot: no kill
+				Host.Frame();
+			Assert.False(raider);
+			Assert.False(props.isQuestsComplete[0].isComplete);
+			for (int i = 0; i < 600 && raider == null; i++)   // the second wave
+			{
+				Host.Frame();
+				raider = (winterBL05_Objects)UnityEngine.Object.FindObjectOfType(typeof(winterBL05_Objects));
+			}
+			Host.Run(1f);
 
 			GunProperties gun = new GunProperties();
 			gun.isForOneTarget = true;
