@@ -117,12 +117,10 @@ public class winterBL05_main : MonoBehaviour {
                         // against etiMaxLife, so it carries over to the next run of the creature.
                         etiCurLife = scrpt.GetHealth();
                         scrpt.SetHealth(etiCurLife, etiMaxLife);
-                        // The score is added only when the shared life reaches zero, and the
-                        // object is not removed here.
+                        // The kill is reported only when the shared life reaches zero (SetDamage
+                        // adds the score), and the object is not removed here.
                         if (etiCurLife <= 0.0f) {
                             GameCompleteController.DuckKilled((GameObject)_prefab_FlyObject, null, false);
-
-                            IncreaseScore((int)scrpt.GetScore());
                         }
                         //объект не убиваем
                         if (prop.isForOneTarget) {
@@ -296,6 +294,11 @@ public class winterBL05_main : MonoBehaviour {
 
 
 
+        // Once the shared life is zero no new run starts.
+        if (_levelNum == LEVEL_NUM.SCENE_LEVEL_WINTER_MINI_10 && etiCurLife <= 0.0f) {
+            return;
+        }
+
         int randDist = Random.Range(0, _trajectoryList.Count);
 
         GameObject obj = Instantiate(_prefab_FlyObject) as GameObject;
@@ -328,13 +331,6 @@ public class winterBL05_main : MonoBehaviour {
         }
         else
             if (_levelNum == LEVEL_NUM.SCENE_LEVEL_WINTER_MINI_10) {
-                // Once the shared life is zero no new run starts; the instantiated object is left
-                // unused.
-                if (etiCurLife <= 0.0f) {
-
-                    return;
-                }
-
                 // On the first run any tree is chosen; after that the run starts from a track tied
                 // to the tree where the last run ended.
                 if (yetiTreeCount == -1) {

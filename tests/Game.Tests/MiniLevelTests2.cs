@@ -65,8 +65,13 @@ namespace Game.Tests
 			main.SetActive(false);                    // the scene's fields are in place before Awake
 			winterBL05_main bl = main.AddComponent<winterBL05_main>();
 			bl._levelNum = winterBL05_main.LEVEL_NUM.SCENE_LEVEL_WINTER_MINI_10;
-			bl._trajectoryList = new List<GameObject>();   // the yeti's runs are not part of this test
-			bl._unitTypeList = new List<winterBL05_unitStuct>();
+			bl._trajectoryList = new List<GameObject> { Track("yetiTrack", new Vector3(-600, 200, 0), new Vector3(-200, 200, 0)) };
+			winterBL05_unitStuct yeti = new winterBL05_unitStuct();
+			yeti.name = "yeti"; yeti._score = 30; yeti._speed = 0.5f; yeti._prefab_Bang = Prefab("bang");
+			bl._unitTypeList = new List<winterBL05_unitStuct> { yeti };
+			bl._prefab_FlyObject = Prefab("yeti", typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer), typeof(winterBL05_Objects));
+			bl.etiMaxLife = 1;
+			Make("Middle");
 			winterBL10_angreeCreator creator = main.AddComponent<winterBL10_angreeCreator>();
 			winterBL05_unitStuct unit = new winterBL05_unitStuct();
 			unit.name = "angry"; unit._score = 80; unit._exMove = Clip("start", 1000);
@@ -99,6 +104,13 @@ namespace Game.Tests
 
 			Host.Run(3f);                             // the next one 2 to 3 seconds after
 			a = Assert.Single(Live<winterBL15_angryObject>());
+			winterBL05_Objects y = Assert.Single(Live<winterBL05_Objects>());   // the yeti's run, 5 to 9 seconds after the start
+			bl.OnGunFire(y.transform.position, gun);
+			Host.Frame();
+			Assert.False(y);
+			Assert.Equal(80f + 30f, TopPanel.score);
+			Host.Run(4f);                             // its life is gone: no next run
+			Assert.Empty(Live<winterBL05_Objects>());
 			popups.OpenLevelComplete(false);          // the level's time is out
 			UnityEngine.Object.Destroy(a.gameObject);   // its clip ends, unshot
 			Host.Run(4f);
