@@ -323,9 +323,6 @@ public class spaceBL05_Main : MonoBehaviour
                 {
                     minDistanceZ = goTmp.GetComponent<spaceBL05_object>().transform.position.z;
                     goDuck = goTmp;
-                    // Stops at the first ship that beats the current minimum, not the overall
-                    // nearest ship; list order decides between overlapping ships.
-                    break;
                 }
             }
         }

@@ -187,6 +187,9 @@ namespace Game.Tests
 			iTweenPath lane = Make("lane").AddComponent<iTweenPath>();
 			lane.pathName = "lane0";
 			lane.nodes = new List<Vector3> { new Vector3(-1100, 0, 0), new Vector3(1100, 0, 0) };
+			iTweenPath lane1 = Make("lane1").AddComponent<iTweenPath>();
+			lane1.pathName = "lane1";
+			lane1.nodes = new List<Vector3> { new Vector3(-1100, -300, 0), new Vector3(1100, -300, 0) };
 
 			main.AddComponent<StatusBar>().statusBarText = Make("status", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
 			LevelProps props = new LevelProps();
@@ -204,7 +207,7 @@ namespace Game.Tests
 			bl.quentInfos = new QuestInfo[] { Quest(1), Quest(2), Quest(3) };
 			bl.QUEST_COUNT_01 = 1;
 			bl.GAME_MATCH_TIME = 5f;
-			bl.highwayListNew = new List<string> { "lane0" };
+			bl.highwayListNew = new List<string> { "lane0", "lane1" };
 			bl.asteroidHighwayListNew = new List<string>();
 			bl._asteroidList = new List<winterBL05_unitStuct>();
 			winterBL05_unitStuct unit = new winterBL05_unitStuct();
@@ -230,9 +233,18 @@ namespace Game.Tests
 			Assert.False(ship);
 			Assert.Equal("50", bl._textScoreGO.GetComponent<MapString>().text);
 			Assert.True(bl.quentInfos[0].isDone);
+			spaceBL05_object[] ships = Live<spaceBL05_object>();   // two ships overlap under the aim
+			spaceBL05_object far = ships[0], near = ships[ships.Length - 1];
+			iTween.Stop(far.gameObject); iTween.Stop(near.gameObject);
+			far.transform.position = new Vector3(0, 300, 5); near.transform.position = new Vector3(0, 300, 1);
+			bl._aimGO.transform.position = new Vector3(0, 300, 0);
+			bl.GunFire();
+			Host.Run(0.2f);
+			Assert.False(near);                        // the nearer one is hit
+			Assert.True(far);
 
-			Host.Run(4f);                              // the 5 seconds run out
-			Assert.Equal(50, Config.GetCurrentScorePlay());
+			Host.Run(3.8f);                            // the 5 seconds run out
+			Assert.Equal(100, Config.GetCurrentScorePlay());
 			Assert.True(props.isQuestsComplete[0].isComplete);
 			AssertWonAndPopupFollows(popups);
 			NoExceptions();
