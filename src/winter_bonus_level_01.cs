@@ -39,7 +39,7 @@ public class winter_bonus_level_01 : MonoBehaviour
     private GameObject goFox;
     /// <summary>
     /// Gates box taps: false until both tutorials 250 and 251 finish (when tutorial 250 has not
-    /// been shown) and again after the green box is chosen.
+    /// been shown) and again after a box is chosen.
     /// </summary>
     private bool bCanPsocessing;
 	private string selectedBox = "----";
@@ -167,6 +167,7 @@ public class winter_bonus_level_01 : MonoBehaviour
 				rcg1 = new Rect(goRedBox.GetComponent<BoxCollider>().center.x - goRedBox.GetComponent<BoxCollider>().size.x/2, goRedBox.GetComponent<BoxCollider>().center.y - goRedBox.GetComponent<BoxCollider>().size.y/2, goRedBox.GetComponent<BoxCollider>().size.x, goRedBox.GetComponent<BoxCollider>().size.y);
 				if(rcg1.Contains(testPos)) 
 				{
+					bCanPsocessing = false;
 					OnMouseProcessingRedBox();
 					return;
 				}
@@ -179,8 +180,7 @@ public class winter_bonus_level_01 : MonoBehaviour
 				rcg2 = new Rect(goGreenBox.GetComponent<BoxCollider>().center.x + 250 - goGreenBox.GetComponent<BoxCollider>().size.x/2, goGreenBox.GetComponent<BoxCollider>().center.y - goGreenBox.GetComponent<BoxCollider>().size.y/2, goGreenBox.GetComponent<BoxCollider>().size.x, goGreenBox.GetComponent<BoxCollider>().size.y);
 				if(rcg2.Contains(testPos)) 
 				{
-					// Only the green branch blocks further taps here; after a red pick taps are
-					// still processed.
+					// Either pick blocks further taps.
 					bCanPsocessing = false;
 					OnMouseProcessingGreenBox();
 					return;

@@ -353,6 +353,9 @@ namespace Game.Tests
 			Host.Run(3.5f);                              // counted one coin a tick
 			Assert.Equal(won ? "176" : "0", winCoins.text);
 			fox.SendMessage(won ? "OnEndFoxGetPig" : "OnEndFoxGetDog");
+			Host.Click(new Vector3(Screen.width / 2f, Screen.height / 2f, 0));   // a second tap: nothing
+			Host.Frame();
+			Assert.False(fox.GetComponent<exSpriteAnimation>().IsPlaying("FoxFirstBoxMoveAnimation"));
 			Host.Run(1.6f);
 
 			Assert.Equal(won ? 112 + 176 : 112, Config.getFullCoinsCount());
