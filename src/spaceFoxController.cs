@@ -76,7 +76,18 @@ public class spaceFoxController : MonoBehaviour
 	
 	void Update () 
 	{
-	
+		// A press on bucket DipperNN picks bucket NN, tested as the winter boxes are: the screen
+		// point at the bucket's depth against its BoxCollider's size around its position.
+		for(int i = 1; i <= 3 && Input.GetMouseButtonDown(0); i++)
+		{
+			GameObject goDipper = GameObject.Find(string.Format("Dipper{0:00}", i));
+			if(goDipper == null)
+				continue;
+			Vector3 testPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, goDipper.transform.position.z));
+			Vector3 size = goDipper.GetComponent<BoxCollider>().size;
+			if(new Rect(goDipper.transform.position.x - size.x/2, goDipper.transform.position.y - size.y/2, size.x, size.y).Contains(testPos))
+				dipperPressed(i);
+		}
 	}
 	
 	void OnFoxFoxBeginMove()
@@ -255,8 +266,8 @@ public class spaceFoxController : MonoBehaviour
 		if(iRandRes == 0)
 		{
 			// Step is the difference over 20, at least 1; for a stake of 99 and a win: 99/20 = 4
-			// coins per tick. The last step can pass the target, and the final shown value can
-			// differ from resultCoinsCount.
+			// coins per tick. The last step can pass the target; resizeOn then shows
+			// resultCoinsCount.
 			iCounter += Math.Max(1, Math.Abs(resultCoinsCount - iStartCoins) / iterationCount);
 			if(iCounter <= resultCoinsCount)
 			{
@@ -283,6 +294,7 @@ public class spaceFoxController : MonoBehaviour
 	
 	void resizeOn()
 	{
+		goCoins.text = resultCoinsCount.ToString();
 		// Scales the label up by fullProcessingTime (1.5) and back down after 0.3 s; fResizeScale
 		// is not used here.
 		iTween.ScaleBy(goCoins.gameObject, iTween.Hash("amount", Vector3.one * fullProcessingTime,

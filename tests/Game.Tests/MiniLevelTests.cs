@@ -372,7 +372,11 @@ namespace Game.Tests
 			Tutorials((int)TutorialMessageID.MSG_SPACE_START, (int)TutorialMessageID.MSG_SPACE_NEXT_BUTTONS);
 			MainCamera();
 			for (int i = 1; i <= 3; i++)
-				Make(string.Format("Dipper{0:00}", i)).transform.position = new Vector3(-400 + 400 * i, 0, 0);
+			{
+				GameObject dipper = Make(string.Format("Dipper{0:00}", i));
+				dipper.transform.position = new Vector3(-400 + 400 * i, 0, 0);
+				dipper.AddComponent<BoxCollider>().size = new Vector3(200, 200, 1);
+			}
 			GameObject fox = Make("fox", typeof(AudioSource), typeof(exSprite), typeof(exSpriteAnimation));
 			foreach (string clip in new[] { "FoxFirstMove", "FoxSecondMove", "FoxThirdMove", "DipperWin", "DipperStones", "DipperBlack" })
 				fox.GetComponent<exSpriteAnimation>().AddAnimation(Clip(clip, 30));
@@ -389,7 +393,8 @@ namespace Game.Tests
 			Assert.Equal(101, Config.getFullCoinsCount());   // the stake of 99 is taken
 			Assert.Equal("99", fox.goCoins.text);
 
-			fox.dipperPressed(2);                           // the middle bucket
+			Host.Click(Camera.main.WorldToScreenPoint(GameObject.Find("Dipper02").transform.position));   // the middle bucket
+			Host.Frame();
 			Assert.True(fox.GetComponent<exSpriteAnimation>().IsPlaying("FoxSecondMove"));
 			fox.gameObject.SendMessage("OnEndFoxSecondMove");         // the event at the end of the fox's move
 			Assert.False(GameObject.Find("Dipper02"));
@@ -398,6 +403,7 @@ namespace Game.Tests
 			fox.gameObject.SendMessage(got == 198 ? "OnEndDipperWin" : got == 0 ? "OnEndDipperStones" : "OnEndDipperBlack");
 			Host.Run(5f);                                   // the count runs, then the exit
 
+			Assert.Equal(got.ToString(), fox.goCoins.text);
 			Assert.Equal(101 + got, Config.getFullCoinsCount());
 			Assert.Equal("SceneLoader", Host.ScenesAsked.Last());
 			NoExceptions();
