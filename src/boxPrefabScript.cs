@@ -26,6 +26,8 @@ public class boxPrefabScript : MonoBehaviour {
 		get { return _colNumber; }
 		set { 
 			_colNumber = value;
+			// Looked up here too, since the castle's Start may set this before the box's Start.
+			_exSprite = gameObject.GetComponent<exSprite>();
 			
 			//left numeration
 			if(_colNumber > 3) {

@@ -343,6 +343,7 @@ namespace Game.Tests
 			Camera cam = MainCamera().GetComponent<Camera>();
 			TextMesh win = Make("winCoins").AddComponent<TextMesh>();
 			exAtlas atlas = new exAtlas();
+			castleCamScript castle = cam.gameObject.AddComponent<castleCamScript>();   // its Start runs before the boxes'
 			boxPrefabScript[,] boxes = new boxPrefabScript[4, 5];
 			for (int i = 0; i < 4; i++)
 				for (int j = 0; j < 5; j++)
@@ -353,7 +354,6 @@ namespace Game.Tests
 					box.transform.position = new Vector3(150 * (j - 2), 200 - 130 * i, 0);
 					boxes[i, j] = box.GetComponent<boxPrefabScript>();
 				}
-			castleCamScript castle = cam.gameObject.AddComponent<castleCamScript>();
 			castle.goMoneyAnimation = Make("moneyFall", typeof(exSpriteAnimation));
 			castle.goMoneyContaiber = Make("goldPile", typeof(exSprite));
 			castle.goMoneyContaiber.GetComponent<exSprite>().atlas = atlas;
