@@ -128,9 +128,8 @@ public class infoSheetProcessing : MonoBehaviour
                     float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
                     float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
                     moveSheet(frameVelocity * Time.deltaTime);
-                    // This compares t with inertiaDuration (0.7), not with 1. The velocity is
-                    // cleared at t = 0.7, which is about 0.49 s after release.
-                    if (t >= inertiaDuration)
+                    // The velocity is cleared at t = 1, inertiaDuration after release.
+                    if (t >= 1f)
                     {
                         scrollVelocity = 0f;
 

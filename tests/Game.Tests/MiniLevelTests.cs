@@ -307,13 +307,31 @@ namespace Game.Tests
 			well.txtCoinsCount = Label("coins");
 			well.txtWinCoinsCount = Label("win");
 			well.txtFinalCoinsCountText = Label("final");
-			Make("handle", typeof(handleProcessing));
-			Make("rate", typeof(rateProcessing));
+			Make("handle", typeof(BoxCollider), typeof(handleProcessing));
+			Make("rate", typeof(BoxCollider), typeof(rateProcessing));
 			GameObject exit = Make("exitButton", typeof(BoxCollider), typeof(exSpriteAnimation), typeof(exitButtonProcessing));
+			infoSheetProcessing sheet = Make("paperSheet", typeof(exSpriteAnimation)).AddComponent<infoSheetProcessing>();
+			sheet.goChilds = Enumerable.Range(0, 5).Select(i => Make("sheetPart" + i)).ToArray();
+			sheet.goObjForMove = sheet.goChilds[1];
+			sheet.goObjForClose = Make("close", typeof(BoxCollider));
+			sheet.goObjForClose.transform.position = new Vector3(500, 300, 0);
+			infoButtonClickProcessing info = Make("infoButton", typeof(BoxCollider)).AddComponent<infoButtonClickProcessing>();
+			info.goPaperSheet = sheet.gameObject;
+			info.transform.position = new Vector3(400, 0, 0);
 
 			Host.Frame();
 			Assert.Equal(123, Config.getFullCoinsCount());   // no coins won on the level before: a stake of 77
 			Assert.Equal("77", well.txtCoinsCount.text);
+
+			Host.Click(cam.WorldToScreenPoint(info.transform.position));   // on the info button: the sheet opens
+			Host.RunFrames(2);
+			Host.MousePosition = cam.WorldToScreenPoint(new Vector3(0, -100, 0)); Host.MouseDown(0); Host.Frame();
+			Host.MousePosition += new Vector3(0, 20, 0); Host.Frame();   // a drag up the sheet, let go moving
+			Host.MousePosition += new Vector3(0, 20, 0); Host.MouseUp(0); Host.Frame();
+			Host.Run(0.5f);
+			float y = sheet.goObjForMove.transform.position.y;
+			Host.Run(0.15f);
+			Assert.True(sheet.goObjForMove.transform.position.y > y);   // still coasting, slowing down
 
 			Host.PressKey(KeyCode.Escape);                   // back
 			Host.Frame();
