@@ -134,8 +134,9 @@ namespace Game.Tests
 			NoExceptions();
 		}
 
-		[Fact]
-		public void J19_ShotCreaturesScoreAndTheRunEndsInTimeWithTheScoreAtThePopups()
+		// The snow-gun run's scene (level 25): its level object with the cabin, the panels, the quest
+		// cards and the hearts, a yeti prefab, and a scrolling platform named "platform" right of the view.
+		static winterBL15_main SnowGunRun()
 		{
 			Application.LoadLevel("winter_bonus-level-15");
 			Host.Frame();
@@ -174,7 +175,15 @@ namespace Game.Tests
 			point.transform.parent = platform.transform;
 			point.transform.localPosition = new Vector3(0, -150, 0);
 			platform.AddComponent<winterBL15_ObjectCreator>().objectCreatePoint = new List<GameObject> { point };
+			return bl;
+		}
 
+		[Fact]
+		public void J19_ShotCreaturesScoreAndTheRunEndsInTimeWithTheScoreAtThePopups()
+		{
+			winterBL15_main bl = SnowGunRun();
+			GameObject main = bl.gameObject, platform = GameObject.Find("platform");
+			MapString score = bl._textScoreGO.GetComponent<MapString>();
 			Host.Frame();
 			Assert.Equal(Config.SCENE_LEVEL_WINTER_MINI_03, Config.currentLevel);
 			platform.transform.position = new Vector3(0, 0, 0);   // scrolled into view
@@ -194,6 +203,22 @@ namespace Game.Tests
 			Assert.Equal(Localization.GetText("LEVEL_DONE_FAIL"), main.GetComponent<PopupsInGame>().centerText.text);
 			Host.Run(2f);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(LevelComplite)));
+			NoExceptions();
+		}
+
+		[Fact]
+		public void J19_ARunLostOnLivesEndsAsLostThoughAQuestIsDone()
+		{
+			winterBL15_main bl = SnowGunRun();
+			Host.Frame();
+			for (int i = 0; i < 3; i++)
+				bl.IncreaseTime(1);                  // the third clock picked up: its quest is done
+			Assert.True(bl.questInfos[1].isDone);
+			for (int i = 0; i < 3; i++)
+				bl.OnAngryKick();                    // the creatures' throws hit the cabin
+			Host.Frame();
+			Assert.True(LevelComplite.TimeIsOut);
+			Assert.Equal(Localization.GetText("LEVEL_DONE_FAIL"), bl.GetComponent<PopupsInGame>().centerText.text);
 			NoExceptions();
 		}
 
@@ -235,6 +260,16 @@ namespace Game.Tests
 			Host.Run(4.5f);                            // it has passed over the gift
 			Assert.Equal(2, TopPanel.foxLifes);
 			Assert.Equal(exPlane.Anchor.BotRight, gift.GetComponent<exSprite>().anchor);   // tipped the way it went
+			for (int i = 0; i < 600 && raider; i++)    // it reaches its track's end unshot: no kill
+				Host.Frame();
+			Assert.False(raider);
+			Assert.False(props.isQuestsComplete[0].isComplete);
+			for (int i = 0; i < 600 && raider == null; i++)   // the second wave
+			{
+				Host.Frame();
+				raider = (winterBL05_Objects)UnityEngine.Object.FindObjectOfType(typeof(winterBL05_Objects));
+			}
+			Host.Run(1f);
 
 			GunProperties gun = new GunProperties();
 			gun.isForOneTarget = true;
@@ -272,13 +307,31 @@ namespace Game.Tests
 			well.txtCoinsCount = Label("coins");
 			well.txtWinCoinsCount = Label("win");
 			well.txtFinalCoinsCountText = Label("final");
-			Make("handle", typeof(handleProcessing));
-			Make("rate", typeof(rateProcessing));
+			Make("handle", typeof(BoxCollider), typeof(handleProcessing));
+			Make("rate", typeof(BoxCollider), typeof(rateProcessing));
 			GameObject exit = Make("exitButton", typeof(BoxCollider), typeof(exSpriteAnimation), typeof(exitButtonProcessing));
+			infoSheetProcessing sheet = Make("paperSheet", typeof(exSpriteAnimation)).AddComponent<infoSheetProcessing>();
+			sheet.goChilds = Enumerable.Range(0, 5).Select(i => Make("sheetPart" + i)).ToArray();
+			sheet.goObjForMove = sheet.goChilds[1];
+			sheet.goObjForClose = Make("close", typeof(BoxCollider));
+			sheet.goObjForClose.transform.position = new Vector3(500, 300, 0);
+			infoButtonClickProcessing info = Make("infoButton", typeof(BoxCollider)).AddComponent<infoButtonClickProcessing>();
+			info.goPaperSheet = sheet.gameObject;
+			info.transform.position = new Vector3(400, 0, 0);
 
 			Host.Frame();
 			Assert.Equal(123, Config.getFullCoinsCount());   // no coins won on the level before: a stake of 77
 			Assert.Equal("77", well.txtCoinsCount.text);
+
+			Host.Click(cam.WorldToScreenPoint(info.transform.position));   // on the info button: the sheet opens
+			Host.RunFrames(2);
+			Host.MousePosition = cam.WorldToScreenPoint(new Vector3(0, -100, 0)); Host.MouseDown(0); Host.Frame();
+			Host.MousePosition += new Vector3(0, 20, 0); Host.Frame();   // a drag up the sheet, let go moving
+			Host.MousePosition += new Vector3(0, 20, 0); Host.MouseUp(0); Host.Frame();
+			Host.Run(0.5f);
+			float y = sheet.goObjForMove.transform.position.y;
+			Host.Run(0.15f);
+			Assert.True(sheet.goObjForMove.transform.position.y > y);   // still coasting, slowing down
 
 			Host.PressKey(KeyCode.Escape);                   // back
 			Host.Frame();
@@ -318,6 +371,9 @@ namespace Game.Tests
 			Host.Run(3.5f);                              // counted one coin a tick
 			Assert.Equal(won ? "176" : "0", winCoins.text);
 			fox.SendMessage(won ? "OnEndFoxGetPig" : "OnEndFoxGetDog");
+			Host.Click(new Vector3(Screen.width / 2f, Screen.height / 2f, 0));   // a second tap: nothing
+			Host.Frame();
+			Assert.False(fox.GetComponent<exSpriteAnimation>().IsPlaying("FoxFirstBoxMoveAnimation"));
 			Host.Run(1.6f);
 
 			Assert.Equal(won ? 112 + 176 : 112, Config.getFullCoinsCount());
@@ -334,7 +390,11 @@ namespace Game.Tests
 			Tutorials((int)TutorialMessageID.MSG_SPACE_START, (int)TutorialMessageID.MSG_SPACE_NEXT_BUTTONS);
 			MainCamera();
 			for (int i = 1; i <= 3; i++)
-				Make(string.Format("Dipper{0:00}", i)).transform.position = new Vector3(-400 + 400 * i, 0, 0);
+			{
+				GameObject dipper = Make(string.Format("Dipper{0:00}", i));
+				dipper.transform.position = new Vector3(-400 + 400 * i, 0, 0);
+				dipper.AddComponent<BoxCollider>().size = new Vector3(200, 200, 1);
+			}
 			GameObject fox = Make("fox", typeof(AudioSource), typeof(exSprite), typeof(exSpriteAnimation));
 			foreach (string clip in new[] { "FoxFirstMove", "FoxSecondMove", "FoxThirdMove", "DipperWin", "DipperStones", "DipperBlack" })
 				fox.GetComponent<exSpriteAnimation>().AddAnimation(Clip(clip, 30));
@@ -351,7 +411,8 @@ namespace Game.Tests
 			Assert.Equal(101, Config.getFullCoinsCount());   // the stake of 99 is taken
 			Assert.Equal("99", fox.goCoins.text);
 
-			fox.dipperPressed(2);                           // the middle bucket
+			Host.Click(Camera.main.WorldToScreenPoint(GameObject.Find("Dipper02").transform.position));   // the middle bucket
+			Host.Frame();
 			Assert.True(fox.GetComponent<exSpriteAnimation>().IsPlaying("FoxSecondMove"));
 			fox.gameObject.SendMessage("OnEndFoxSecondMove");         // the event at the end of the fox's move
 			Assert.False(GameObject.Find("Dipper02"));
@@ -360,6 +421,7 @@ namespace Game.Tests
 			fox.gameObject.SendMessage(got == 198 ? "OnEndDipperWin" : got == 0 ? "OnEndDipperStones" : "OnEndDipperBlack");
 			Host.Run(5f);                                   // the count runs, then the exit
 
+			Assert.Equal(got.ToString(), fox.goCoins.text);
 			Assert.Equal(101 + got, Config.getFullCoinsCount());
 			Assert.Equal("SceneLoader", Host.ScenesAsked.Last());
 			NoExceptions();

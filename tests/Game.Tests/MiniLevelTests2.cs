@@ -65,8 +65,13 @@ namespace Game.Tests
 			main.SetActive(false);                    // the scene's fields are in place before Awake
 			winterBL05_main bl = main.AddComponent<winterBL05_main>();
 			bl._levelNum = winterBL05_main.LEVEL_NUM.SCENE_LEVEL_WINTER_MINI_10;
-			bl._trajectoryList = new List<GameObject>();   // the yeti's runs are not part of this test
-			bl._unitTypeList = new List<winterBL05_unitStuct>();
+			bl._trajectoryList = new List<GameObject> { Track("yetiTrack", new Vector3(-600, 200, 0), new Vector3(-200, 200, 0)) };
+			winterBL05_unitStuct yeti = new winterBL05_unitStuct();
+			yeti.name = "yeti"; yeti._score = 30; yeti._speed = 0.5f; yeti._prefab_Bang = Prefab("bang");
+			bl._unitTypeList = new List<winterBL05_unitStuct> { yeti };
+			bl._prefab_FlyObject = Prefab("yeti", typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer), typeof(winterBL05_Objects));
+			bl.etiMaxLife = 1;
+			Make("Middle");
 			winterBL10_angreeCreator creator = main.AddComponent<winterBL10_angreeCreator>();
 			winterBL05_unitStuct unit = new winterBL05_unitStuct();
 			unit.name = "angry"; unit._score = 80; unit._exMove = Clip("start", 1000);
@@ -74,7 +79,7 @@ namespace Game.Tests
 			unit.bundleName = "angry"; unit.AtlasName = "angryAtlas";
 			creator._unitTypeList = new List<winterBL05_unitStuct> { unit };
 			GameObject point = Make("point");
-			point.transform.position = new Vector3(300, -100, 0);
+			point.transform.position = new Vector3(450, -100, 0);   // in the view's outer part
 			creator._angreePointList = new List<GameObject> { point };
 			creator._angreePointTreeList = new List<GameObject>();
 			creator._prefab_Angry = Sized(Prefab("angry", typeof(exSprite), typeof(exSpriteAnimation), typeof(MeshRenderer), typeof(winterBL15_angryObject)), 100, 200);
@@ -86,6 +91,8 @@ namespace Game.Tests
 			winterBL15_angryObject a = Assert.Single(Live<winterBL15_angryObject>());
 			Assert.Equal(point.transform.position, a.transform.position);
 			Assert.True(a.GetComponent<exSpriteAnimation>().IsPlaying("start"));   // its atlas is loaded, it comes out
+			a.gameObject.SendMessage("OnWeaponStart");   // the event of its attack
+			Assert.Single(Live<GameObject>(), g => g.name == "snowball(Clone)");
 
 			GunProperties gun = new GunProperties();
 			gun.isForOneTarget = true;
@@ -97,6 +104,13 @@ namespace Game.Tests
 
 			Host.Run(3f);                             // the next one 2 to 3 seconds after
 			a = Assert.Single(Live<winterBL15_angryObject>());
+			winterBL05_Objects y = Assert.Single(Live<winterBL05_Objects>());   // the yeti's run, 5 to 9 seconds after the start
+			bl.OnGunFire(y.transform.position, gun);
+			Host.Frame();
+			Assert.False(y);
+			Assert.Equal(80f + 30f, TopPanel.score);
+			Host.Run(4f);                             // its life is gone: no next run
+			Assert.Empty(Live<winterBL05_Objects>());
 			popups.OpenLevelComplete(false);          // the level's time is out
 			UnityEngine.Object.Destroy(a.gameObject);   // its clip ends, unshot
 			Host.Run(4f);
@@ -173,6 +187,9 @@ namespace Game.Tests
 			iTweenPath lane = Make("lane").AddComponent<iTweenPath>();
 			lane.pathName = "lane0";
 			lane.nodes = new List<Vector3> { new Vector3(-1100, 0, 0), new Vector3(1100, 0, 0) };
+			iTweenPath lane1 = Make("lane1").AddComponent<iTweenPath>();
+			lane1.pathName = "lane1";
+			lane1.nodes = new List<Vector3> { new Vector3(-1100, -300, 0), new Vector3(1100, -300, 0) };
 
 			main.AddComponent<StatusBar>().statusBarText = Make("status", typeof(exSpriteFont)).GetComponent<exSpriteFont>();
 			LevelProps props = new LevelProps();
@@ -190,7 +207,7 @@ namespace Game.Tests
 			bl.quentInfos = new QuestInfo[] { Quest(1), Quest(2), Quest(3) };
 			bl.QUEST_COUNT_01 = 1;
 			bl.GAME_MATCH_TIME = 5f;
-			bl.highwayListNew = new List<string> { "lane0" };
+			bl.highwayListNew = new List<string> { "lane0", "lane1" };
 			bl.asteroidHighwayListNew = new List<string>();
 			bl._asteroidList = new List<winterBL05_unitStuct>();
 			winterBL05_unitStuct unit = new winterBL05_unitStuct();
@@ -216,9 +233,18 @@ namespace Game.Tests
 			Assert.False(ship);
 			Assert.Equal("50", bl._textScoreGO.GetComponent<MapString>().text);
 			Assert.True(bl.quentInfos[0].isDone);
+			spaceBL05_object[] ships = Live<spaceBL05_object>();   // two ships overlap under the aim
+			spaceBL05_object far = ships[0], near = ships[ships.Length - 1];
+			iTween.Stop(far.gameObject); iTween.Stop(near.gameObject);
+			far.transform.position = new Vector3(0, 300, 5); near.transform.position = new Vector3(0, 300, 1);
+			bl._aimGO.transform.position = new Vector3(0, 300, 0);
+			bl.GunFire();
+			Host.Run(0.2f);
+			Assert.False(near);                        // the nearer one is hit
+			Assert.True(far);
 
-			Host.Run(4f);                              // the 5 seconds run out
-			Assert.Equal(50, Config.GetCurrentScorePlay());
+			Host.Run(3.8f);                            // the 5 seconds run out
+			Assert.Equal(100, Config.GetCurrentScorePlay());
 			Assert.True(props.isQuestsComplete[0].isComplete);
 			AssertWonAndPopupFollows(popups);
 			NoExceptions();
@@ -317,6 +343,7 @@ namespace Game.Tests
 			Camera cam = MainCamera().GetComponent<Camera>();
 			TextMesh win = Make("winCoins").AddComponent<TextMesh>();
 			exAtlas atlas = new exAtlas();
+			castleCamScript castle = cam.gameObject.AddComponent<castleCamScript>();   // its Start runs before the boxes'
 			boxPrefabScript[,] boxes = new boxPrefabScript[4, 5];
 			for (int i = 0; i < 4; i++)
 				for (int j = 0; j < 5; j++)
@@ -327,7 +354,6 @@ namespace Game.Tests
 					box.transform.position = new Vector3(150 * (j - 2), 200 - 130 * i, 0);
 					boxes[i, j] = box.GetComponent<boxPrefabScript>();
 				}
-			castleCamScript castle = cam.gameObject.AddComponent<castleCamScript>();
 			castle.goMoneyAnimation = Make("moneyFall", typeof(exSpriteAnimation));
 			castle.goMoneyContaiber = Make("goldPile", typeof(exSprite));
 			castle.goMoneyContaiber.GetComponent<exSprite>().atlas = atlas;
