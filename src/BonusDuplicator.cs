@@ -311,7 +311,7 @@ public class BonusDuplicator : MonoBehaviour {
 			}
 			else if(parachudeBonus.name.Contains("BallonBonus"))
 			{
-				// A balloon box flies by and never lands, so its point is free for the next box.
+				// A balloon box flies across and does not keep its point, so the point is free for the next box.
 				point.isEnable = true;
 				BallonsBonus ballonBonus = parachudeBonus.GetComponent<BallonsBonus>();
 				

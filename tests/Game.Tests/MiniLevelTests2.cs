@@ -53,7 +53,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J20_Level35CreaturesComeOutAtThePointsAShotOneScoresCountsAndNoneComesAfterTheEnd()
+		public void J20_Level29CreaturesComeOutAtThePointsAShotOneScoresCountsAndNoneComesAfterTheEnd()
 		{
 			Application.LoadLevel("winter_bonus-level-10");
 			Host.Frame();
