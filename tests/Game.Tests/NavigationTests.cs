@@ -139,6 +139,14 @@ namespace Game.Tests
 			Host.Run(2.5f);                                   // the main menu is built and its buttons slide in
 			Assert.NotNull(GameObject.Find("MainMenu(Clone)"));
 			Assert.False(menus.GetisChangeScene());
+			Host.PressKey(KeyCode.Escape);                    // the exit dialog; the player answers No
+			Host.RunFrames(3);
+			Assert.Contains("ShowSelectDialog Exit: Are you sure you want to exit?", Host.Log);
+			Assert.False(Host.QuitAsked);
+			DialogManager.answer = true;                      // Yes: the app is asked to quit (the stand-in only records it)
+			Host.PressKey(KeyCode.Escape);
+			Host.RunFrames(3);
+			Assert.True(Host.QuitAsked);
 
 			Tap(GameObject.Find("button_trophy"));
 			Host.Run(3f);                                     // hide, fade in, then the room's own scene through the loader
@@ -153,6 +161,12 @@ namespace Game.Tests
 			Assert.Equal("SceneLoader", Host.ScenesAsked.Last());
 			Assert.Equal("MenusAll", SceneLoader.sceneNameToLoad);
 			Assert.Equal(_MenuScenes.mainMenu, Config.CURRENT_MENU_SCENE);
+
+			Host.ScenesAsked.Clear();
+			SettingsTests.SettingsScene();                    // the settings scene: Esc there goes back too
+			Host.PressKey(KeyCode.Escape);
+			Host.Run(1f);
+			Assert.Equal(new[] { "SceneLoader" }, Host.ScenesAsked);
 			NoExceptions(errors: true);
 		}
 

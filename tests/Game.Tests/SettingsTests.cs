@@ -63,7 +63,7 @@ namespace Game.Tests
 		static readonly string[] Langs = { "en", "ru", "ua", "fr", "de", "sp" };
 
 		/// <summary>The settings scene: the camera carrying Settings_cameraScript and its buttons as children.</summary>
-		static Settings_cameraScript SettingsScene(GameObject aboutMenuPrefab = null)
+		internal static Settings_cameraScript SettingsScene(GameObject aboutMenuPrefab = null)
 		{
 			Music();
 			GameObject cam = new GameObject("Main Camera");

@@ -62,6 +62,7 @@ namespace Game.Tests
 						f.SetValue(null, null);
 				}
 			}
+			DialogManager.answer = false;                            // the dialog's answer as the stand-in starts
 		}
 
 		/// <summary>Reads a data file of Assets/ as the TextAsset a scene would assign.</summary>
