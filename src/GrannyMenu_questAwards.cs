@@ -53,7 +53,7 @@ public class GrannyMenu_questAwards : MonoBehaviour {
 		}
 		if(curCount>0)
 		{
-			Config.SetItemBuyCount(curType,curCount);
+			Config.SetItemBuyCount(curType,Config.GetItemBuyCount(curType)+curCount);
 		}
 	}
 	

@@ -274,8 +274,7 @@ public class GrannyMenu_questDescription : MonoBehaviour {
 			SpriteTexturesController.ChangeTextures(questStarsInner[i]);
 		}
 		
-		// Skipped when count reaches the star total, so the last star is never animated.
-		if(isAnimLast && count<questStarsInner.Length)
+		if(isAnimLast && count<=questStarsInner.Length)
 		{
 			// Grow to 1.5 and return to 1 over 0.5s in total.
 			iTween.ScaleTo(questStarsInner[count-1],iTween.Hash( "x",1.5f, "y",1.5f, "time",0.25f,  "easetype", iTween.EaseType.easeStep));

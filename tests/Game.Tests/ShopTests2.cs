@@ -209,21 +209,35 @@ namespace Game.Tests
 			globalQuests.instance.AddKill("Duck-Simple", 10);
 			System.Threading.Thread.Sleep(300);   // AddKill saves on a thread of its own
 			Assert.Equal(1, Config.globalQuestsAwardsCount);
+			// quest 4 done too (its award: 2 pills, one owned), and quest 6 done up to its last (gold) level
+			Config.SetItemBuyCount("Bonus_Health1", 1);
+			globalQuests.instance.AddGathering(BonusType.bonus_healthSmall, 5);
+			for (int n = 3; n <= 12; n *= 2)
+			{
+				globalQuests.instance.GetGlobalQuest(6).TakeAward();
+				globalQuests.instance.AddUsage(BonusType.bonus_shield, n);
+			}
 
 			GrannyRoom();
 			Host.Frame();
 			GrannyMenu_questDescription card = Card(1);
 			Assert.True(card.buttonsGetAwardsGO.activeSelf);
 			Assert.Equal("10/10", card.script_GrannyMenu_questProgress.countText.text);
+			Action<GrannyMenu_questDescription> take = c => c.buttonsGetAwardsGO.GetComponent<buttons3>().doUpAction(c.buttonsGetAwardsGO.GetComponent<buttons3>());
 
-			card.buttonsGetAwardsGO.GetComponent<buttons3>().doUpAction(card.buttonsGetAwardsGO.GetComponent<buttons3>());
+			take(card);
 			Host.Frame();
 
 			Assert.Equal(100, Config.getFullCoinsCount());
 			Assert.Equal(1, card.QuestInfo.currLevel);
-			Assert.Equal(0, Config.globalQuestsAwardsCount);
 			Assert.False(card.buttonsGetAwardsGO.activeSelf);      // the next task (20 more) is open
 			Assert.Equal("0/20", card.script_GrannyMenu_questProgress.countText.text);
+
+			take(Card(4));
+			Assert.Equal(3, Config.GetItemBuyCount("Bonus_Health1"));   // added to the one owned
+			take(Card(6));
+			Assert.NotNull(Card(6).questStarsInner[2].GetComponent<iTween>());   // the gold star pulses
+			Assert.Equal(0, Config.globalQuestsAwardsCount);
 			NoExceptions();
 		}
 
