@@ -37,11 +37,12 @@ public class TrophyMenu_camScript : MonoBehaviour
     public MapString coinsCount;
     int iCCount = 0;
     /// <summary>
-    /// Only the local counter changes unless isSave is true. The startup call in Start passes
-    /// false, so loading the saved total never writes it back.
+    /// The saved total changes only when isSave is true. The startup call in Start passes false,
+    /// so loading the saved total never writes it back.
     /// </summary>
     void ChangeCoinsCountBy(int val, bool isSave = false, bool isAnim = false) {
         iCCount += val;
+        coinsCount.text = iCCount.ToString();
         
         if (isAnim) coinsCount.Blink();
         
@@ -49,8 +50,8 @@ public class TrophyMenu_camScript : MonoBehaviour
     }
     
     /// <summary>
-    /// Only the four duck entries read their counts from storage; every other entry keeps its
-    /// current count, 0 by default. The displayed text is refreshed for every entry either way.
+    /// The four ducks are found by name, the other trophies by the picName that OnSellItem matches;
+    /// any other entry keeps its current count, 0 by default.
     /// </summary>
     void LoadSettings() {
         for (int i = 0; i < buttonsList.Count; i++) {
@@ -60,6 +61,10 @@ public class TrophyMenu_camScript : MonoBehaviour
             else if (v.name == "Buttons_BlackDuck") v.iCurrentCount = Config.GetBonusCountInStorage(BonusType.bonus_nackedBlack);
             else if (v.name == "Buttons_HalfPluckedDuck") v.iCurrentCount = Config.GetBonusCountInStorage(BonusType.bonus_nackedHalfBald);
             else if (v.name == "Buttons_PluckedDuck") v.iCurrentCount = Config.GetBonusCountInStorage(BonusType.bonus_nackedBald);
+            else if (v.picName == "TrophyMenu_Fish") v.iCurrentCount = Config.GetBonusCountInStorage(BonusType.bonus_fish);
+            else if (v.picName == "TrophyMenu_Tomato") v.iCurrentCount = Config.GetBonusCountInStorage(BonusType.bonus_tomato);
+            else if (v.picName == "TrophyMenu_Honey") v.iCurrentCount = Config.GetBonusCountInStorage(BonusType.bonus_honeyPot);
+            else if (v.picName == "TrophyMenu_Bug") v.iCurrentCount = Config.GetBonusCountInStorage(BonusType.bonus_postmanBag);
             
             // Looks up the child labels by exact name, so a renamed child in the prefab fails
             // here.
@@ -179,8 +184,7 @@ public class TrophyMenu_camScript : MonoBehaviour
                         sText += Localization.GetText("TROFEY_NEED") + (buttonsList[i].countMax - buttonsList[i].iCurrentCount).ToString();
                     }
                     
-                    // The caption always uses the English header field.
-                    sCaption = buttonsList[i].itemHeaderTextEn;
+                    sCaption = sLanguageGame == "ru" ? buttonsList[i].itemHeaderTextRu : buttonsList[i].itemHeaderTextEn;
                     _messageBoxGO.GetComponent<MessageBox>().ShowMessageBox(sCaption,
                                                                             sText, 
                                                                             buttonsList[i].iVal,

@@ -68,24 +68,30 @@ namespace Game.Tests
 			return box;
 		}
 
-		/// <summary>The trophy menu scene: its camera with the back button and one trophy button (white ducks).</summary>
+		static GameObject TrophyButton(string name, float x)
+		{
+			GameObject button = Make(name, typeof(BoxCollider));
+			button.GetComponent<BoxCollider>().size = new Vector3(200, 200, 1);
+			button.transform.position = new Vector3(x, 0, 0);
+			Label("UpText_New", button);
+			Label("DownText_New", button);
+			return button;
+		}
+
+		/// <summary>The trophy menu scene: its camera with the back button and two trophy buttons (white ducks in the centre, fish).</summary>
 		static TrophyMenu_camScript TrophyMenu(int iVal, int countMax)
 		{
 			GameObject cam = MainCamera();
 			Child(cam, "buttonBack");
-			GameObject button = Make("Buttons_WhiteDuck", typeof(BoxCollider));
-			button.GetComponent<BoxCollider>().size = new Vector3(200, 200, 1);
-			Label("UpText_New", button);
-			Label("DownText_New", button);
-
 			TrophyMenu_camScript menu = cam.AddComponent<TrophyMenu_camScript>();
 			menu._prefab_MessageBox = MessageBoxPrefab();
 			menu.coinsCount = Label("coinsCount", cam);
 			menu.buttonsList = new List<TropphyMenu_itemDescription> {
 				new TropphyMenu_itemDescription {
-					name = "Buttons_WhiteDuck", buttonGO = button, iVal = iVal, countMax = countMax,
-					itemHeaderTextEn = "White duck", picName = "TrophyMenu_DuckWhite", picAtlas = Atlas("TrophyMenu_DuckWhite")
-				}
+					name = "Buttons_WhiteDuck", buttonGO = TrophyButton("Buttons_WhiteDuck", 0), iVal = iVal, countMax = countMax,
+					itemHeaderTextEn = "White duck", itemHeaderTextRu = "Белая утка", picName = "TrophyMenu_DuckWhite", picAtlas = Atlas("TrophyMenu_DuckWhite")
+				},
+				new TropphyMenu_itemDescription { name = "Buttons_Fish", buttonGO = TrophyButton("Buttons_Fish", 400), picName = "TrophyMenu_Fish" }
 			};
 			return menu;
 		}
@@ -101,16 +107,20 @@ namespace Game.Tests
 		[Fact]
 		public void J31_SellingAFullSetOfTrophiesPaysCoinsAndTakesTheSetFromStorage()
 		{
+			Config.setCurrentLang("ru");
 			Config.setFullCoinsCount(200);
 			Config.AddBonusToStorage(BonusType.bonus_nackedWhite, 130);
-			TrophyMenu(50, 100);
+			Config.AddBonusToStorage(BonusType.bonus_fish, 100);
+			TrophyMenu_camScript menu = TrophyMenu(50, 100);
 			Host.Frame();
+			Assert.Equal("200", menu.coinsCount.text);
+			Assert.Equal("100", menu.buttonsList[1].buttonGO.transform.FindChild("UpText_New").GetComponent<MapString>().text);
 
 			MessageBox box = OpenBox();
 			Assert.NotNull(box);
-			Assert.Equal("White duck", box.transform.FindChild("TextHeader_New").GetComponent<MapString>().text);
-			Assert.Equal("You have: 130\nSell the set?", box.transform.FindChild("TextDescription_New").GetComponent<MapString>().text);
-			Assert.Equal("Sell", box.transform.FindChild("TextSellBuy_New").GetComponent<MapString>().text);
+			Assert.Equal("Белая утка", box.transform.FindChild("TextHeader_New").GetComponent<MapString>().text);
+			Assert.Equal("У вас: 130\nПродать набор?", box.transform.FindChild("TextDescription_New").GetComponent<MapString>().text);
+			Assert.Equal("Продать", box.transform.FindChild("TextSellBuy_New").GetComponent<MapString>().text);
 
 			Host.Click(ScreenOf(box.transform.FindChild("SpriteButtonYes").gameObject));
 			Host.RunFrames(2);
@@ -120,6 +130,7 @@ namespace Game.Tests
 			NoMissingTexts();
 			Assert.Null((MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox)));
 			Assert.Equal(250, Config.getFullCoinsCount());
+			Assert.Equal("250", menu.coinsCount.text);
 			Assert.Equal(30, Config.GetBonusCountInStorage(BonusType.bonus_nackedWhite));
 		}
 
