@@ -58,9 +58,6 @@ public class VideoScene_pageSelectorPrefab : MonoBehaviour
     }
     
 	void Start () {
-        // Start runs after SetActivePage(0) has already selected dot 0 in the same frame it was
-        // created, so this reset can leave that dot's sprite and flag disagreeing.
-        isSelected = false;
 	}
 	
 	

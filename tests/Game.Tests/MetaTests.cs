@@ -397,6 +397,17 @@ namespace Game.Tests
 			NoMissingTexts();
 			Assert.Contains("PlayFullScreenMovie: " + Config.VIDEO_MOVIE_FARM_MAIN + ".mp4", Host.Log);
 			Assert.Contains(Host.Log, l => l.Contains("Unlock_video_FARM"));
+
+			Host.MousePosition = Centre;                         // a quick swipe to the left: the second page, and only its dot lit
+			Host.MouseDown(0);
+			Host.Frame();
+			Host.MousePosition = Centre - new Vector3(100, 0, 0);
+			Host.Frame();
+			Host.MouseUp(0);
+			Host.Run(1f);
+			IEnumerable<exSprite> dots = UnityEngine.Object.FindObjectsOfType(typeof(VideoScene_pageSelectorPrefab)).Cast<Component>()
+				.OrderBy(d => d.transform.position.x).Select(d => d.transform.FindChild("SpriteCur").GetComponent<exSprite>());
+			Assert.Equal(new[] { 1 }, dots.Select((d, page) => d.index == 1 ? page : -1).Where(p => p >= 0));   // 1: VideoMenu_CurSelect
 		}
 
 		[Fact]
