@@ -192,9 +192,6 @@ public class SettingsMenuSocial : SettingsNextLevelMenu {
     }
     #region TW methods
     void TWAutoShareClickProcess(buttons3 _button) {
-        // The toggle flips before the login check, so a tap made while logged out still changes
-        // the stored setting.
-        Config.isTWAutoShare = !Config.isTWAutoShare;
         bgMusicController.instance.PlayEffect(AudioEffect_.effect_settingButtonTap);
 
         if (!TwitterBinding.isLoggedIn()) {
@@ -203,6 +200,7 @@ public class SettingsMenuSocial : SettingsNextLevelMenu {
             prefab_socialConnectPopup.GetComponent<SocialNet_Main>().actionOnShowComplete = OnSocialMessageHide;
             return;
         } else {
+            Config.isTWAutoShare = !Config.isTWAutoShare;
             AutoShareProcess(_button, Config.isTWAutoShare);
         }
 

@@ -256,6 +256,10 @@ namespace Game.Tests
 			Assert.Equal(200, Config.getFullCoinsCount());
 			Assert.False(settings.ButtonFbLogout.gameObject.activeSelf);
 			Assert.Equal("POPUP_SOCIAL_CONNECT", settings.ButtonFBAutoShare.transform.FindChild("Text").GetComponent<buttonLang>().KEY);
+
+			Tap(settings.ButtonTWAutoShare);                     // Twitter, signed out too: the connect popup, the auto-share kept
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(SocialNet_Main)));
+			Assert.False(Config.isTWAutoShare);
 		}
 
 		// ---- J33 rate the app ----
