@@ -413,7 +413,8 @@ public class Settings_cameraScript : MonoBehaviour
 			Config.setLevelSubQuestStatus(3,i,false);						
 			Config.setLevelSubQuestStatus(4,i,false);
 			
-			Config.setLevelHightScore(i,0,0);
+			for (int l = 0; l <= 3; l++)
+				Config.setLevelHightScore(i,l,0);
 			Config.ResetLevelHightScore2(i);
 		}
 		

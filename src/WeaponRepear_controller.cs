@@ -387,6 +387,7 @@ public class WeaponRepear_controller : MonoBehaviour {
 
     public void LoadFromXML()
     {
+        weaponProp = new List<WeaponProperty>();
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.XmlResolver = null;
         xmlDoc.LoadXml(xmlFileitemDescription.text);

@@ -160,6 +160,8 @@ namespace Game.Tests
 			Config.teleportPlayCountWinter += 2;
 			Config.globalQuestsAwardsCount += 1;
 			Config.AwardsFB = Config.AwardsFB + 1;
+			Config.SetLevelUpdate(Config.ITEM_WEAPON_SHOTGUN, 2);
+			Config.setLevelHightScore(3, 2, 900);                     // a best score of location 2
 			Assert.Equal(1, Config.runCount);
 			ResetStatics();
 			Host.Reset();
@@ -169,6 +171,8 @@ namespace Game.Tests
 			WeaponRepear_controller repair = Make("weapons", typeof(WeaponRepear_controller)).GetComponent<WeaponRepear_controller>();
 			repair.xmlFileitemDescription = Data("Data/itemDescription.xml");
 			Settings_cameraScript settings = SettingsScene();
+			repair.CurWeapon = Config.ITEM_WEAPON_SHOTGUN;             // the shop has read the shotgun's upgrade
+			Assert.Equal(2, repair.CurLevelUpdate);
 			quests.GetGlobalQuest(1).IncreaseItemsCount(5);
 			quests.SaveStorage();
 
@@ -177,6 +181,7 @@ namespace Game.Tests
 			Assert.True(reset.transform.FindChild("Text_Yes").gameObject.activeSelf);
 			ClickOn(reset.transform.FindChild("GameObject").gameObject);   // yes
 			Assert.False(reset.transform.FindChild("Text_Yes").gameObject.activeSelf);
+			Assert.Equal(0, repair.CurLevelUpdate);
 			NoExceptions();
 
 			ResetStatics();                                            // the next start reads what was saved
@@ -186,6 +191,7 @@ namespace Game.Tests
 			Assert.Equal(0, Config.teleportPlayCountWinter);
 			Assert.Equal(0, Config.globalQuestsAwardsCount);
 			Assert.Equal(0, Config.AwardsFB);
+			Assert.Equal(0, Config.getLevelHightScore(3, 2));
 			Assert.Equal(1, Config.runCount);
 			Assert.Equal(Config.CONTROLS_GYRO, Config.GetGameControls());
 			Assert.Equal(Config.ITEM_WEAPON_ROGATKA, PlayerPrefs.GetString("WeaponInSlot_0", ""));
