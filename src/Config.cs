@@ -811,10 +811,10 @@ public class Config
 					Config.SetInt(string .Format("CurrentQuestComplete_{0:00}", qest), Convert.ToInt16(flag));
 				}
 				/// <summary>
-				/// A missing key reads as -1, which Convert.ToBoolean turns into true.
+				/// A missing key reads as 0: not complete.
 				/// </summary>
 				public static bool GetCurrentQuestCompletePlay(int qest) {
-					return Convert.ToBoolean(Config.GetInt(string.Format("CurrentQuestComplete_{0:00}", qest)));
+					return Convert.ToBoolean(Config.GetInt(string.Format("CurrentQuestComplete_{0:00}", qest), 0));
 				}
 				public static void SetGameControls(int type) {
 					Config.SetInt("GameControls", type);

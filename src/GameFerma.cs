@@ -1144,9 +1144,11 @@ public class GameFerma : MonoBehaviour
             RobotController.instance.RobotHide();
         BonusDuplicator.HideAllBonusBox();
 
-        // Coins and score are stored for every ending, win or lose.
+        // Coins, score and the first three quest results are stored for every ending, win or lose.
         Config.SetCurrentCoinsPlay(Mathf.RoundToInt(TopPanel.coins));
         Config.SetCurrentScorePlay(Mathf.RoundToInt(TopPanel.score));
+        for (int i = 0; i < 3; i++)
+            Config.SetCurrentQuestCompletePlay(i, GetComponent<LevelsConfig>().GetLevelProps().isQuestsComplete[i].isComplete);
 
         if (isLose == false && forceLose == false)
         {

@@ -91,8 +91,8 @@ public class LocationBoard_prefab : MonoBehaviour {
 			                                 gameObject.GetComponent<BoxCollider>().size.y);
 			
 			// Also requires the world origin inside the rect, so only the board that covers the
-			// origin reacts.
-			if ( rVisibleCollider.Contains( vPosition ) && rVisibleCollider.Contains( Vector3.zero ) )
+			// origin reacts, and a row neither dragged nor scrolling.
+			if ( rVisibleCollider.Contains( vPosition ) && rVisibleCollider.Contains( Vector3.zero ) && ((locationselect_camscript)FindObjectOfType(typeof(locationselect_camscript))).IsCanClick() )
 			{
 				if ( bLocationStatus == true )
 				{

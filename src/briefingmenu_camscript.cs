@@ -127,6 +127,7 @@ public class briefingmenu_camscript : MonoBehaviour
 		int I_NOW_LEVEL   = Config.getCurrenLevel();
 		int I_NOW_QUEST   = Config.getCurrentLocation();
 		string s_language = Config.getCurrentLang();
+		goHightscoreValue.GetComponent<TextMesh>().text = Mathf.Max(0, Config.getLevelHightScore(I_NOW_LEVEL)).ToString();
 		
 		_buttonBackGO = gameObject.transform.FindChild("button_back").gameObject;
 		_buttonShopGO = gameObject.transform.FindChild("button_shop").gameObject;

@@ -41,7 +41,7 @@ public class levelselect_one_level_prefab : MonoBehaviour
 	void Start ()
 	{
 
-		iLevelHiScore = Config.getLevelHightScore(iLevelNumber);
+		iLevelHiScore = Mathf.Max(0, Config.getLevelHightScore(iLevelNumber));
 		isLevelOpen = Config.getLevelIsOpen(iLevelNumber);
 		
 		if(goLevelHiScore == null)

@@ -507,6 +507,8 @@ namespace Game.Tests
 			Assert.True(GameFerma.isPaused);
 			Assert.False(LevelComplite.TimeIsOut);
 			Assert.Equal(20, Config.GetCurrentScorePlay());
+			Assert.True(Config.GetCurrentQuestCompletePlay(0));        // the play's quest results, beside its score
+			Assert.False(Config.GetCurrentQuestCompletePlay(2));
 			Assert.Equal(20, Config.getLevelHightScore2(LevelNum));
 			Assert.True(Config.getLevelSubQuestStatus(1, LevelNum));
 			Assert.False(Config.getLevelSubQuestStatus(3, LevelNum));

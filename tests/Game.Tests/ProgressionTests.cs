@@ -381,17 +381,38 @@ namespace Game.Tests
 			return menu;
 		}
 
+		/// <summary>Presses at the screen centre, drags the pointer by dx over three frames and lets go there.</summary>
+		static void Drag(float dx)
+		{
+			Vector3 centre = Camera.main.WorldToScreenPoint(Vector3.zero);
+			Host.MousePosition = centre;
+			Host.MouseDown(0);
+			for (int i = 1; i <= 3; i++)
+			{
+				Host.Frame();
+				Host.MousePosition = centre + new Vector3(dx * i / 3, 0, 0);
+			}
+			Host.Frame();
+			Host.MouseUp(0);
+			Host.Run(1f);
+		}
+
 		[Fact]
 		public void J40_LocationThenLevelThenBriefingShowTheSavedProgress()
 		{
 			QuestsDone(1, 1, 3);
 			QuestsDone(2, 2);
 			Config.setLevelHightScore(1, 1, 3500);      // as location complete saves it (level 1 of location 1)
+			Config.setLevelHightScore(2, 1, 1200);
 			MenuAll_cameraScript menu = LegacyMenuScene();
 			Host.Run(1f);
 
 			GameObject[] boards = Object.FindObjectsOfType(typeof(LocationBoard_prefab)).Select(b => ((LocationBoard_prefab)b).gameObject).ToArray();
 			Assert.Equal(5, boards.Length);
+			Drag(-30);                                        // a drag ending over a board opens none: the row snaps on to location 2
+			Assert.Equal(0f, boards[1].transform.position.x, 1);
+			Drag(30);                                         // and back
+			Assert.NotNull(GameObject.Find("LocationSelect(Clone)"));
 			Assert.Equal(0f, boards[0].transform.position.x, 1);      // location 1 in the middle
 			Host.Click(Camera.main.WorldToScreenPoint(Vector3.zero));
 			Host.Run(2.5f);                                   // hide, fade, build, fade back
@@ -402,6 +423,7 @@ namespace Game.Tests
 			Assert.Equal(Enumerable.Range(1, 15), tiles.Select(t => t.iLevelNumber));
 			levelselect_one_level_prefab level1 = tiles[0], level4 = tiles[3];
 			Assert.Equal("3500", level1.goLevelHiScore.GetComponent<TextMesh>().text);
+			Assert.Equal("0", tiles[2].goLevelHiScore.GetComponent<TextMesh>().text);   // open, never scored
 			Assert.Equal(new[] { true, false, true }, level1.goStars.Select(st => st.activeSelf));
 			Assert.False(level1.goLock.activeSelf);
 			Assert.True(level4.goLock.activeSelf);           // level 3 has no quest done yet
@@ -412,6 +434,7 @@ namespace Game.Tests
 			Assert.Equal(2, Config.getCurrenLevel());
 			briefingmenu_camscript briefing = (briefingmenu_camscript)Object.FindObjectOfType(typeof(briefingmenu_camscript));
 			Assert.NotNull(briefing);
+			Assert.Equal("1200", briefing.goHightscoreValue.GetComponent<TextMesh>().text);
 			Assert.Equal(new[] { "Quest 1 of level 2", "Quest 2 of level 2", "Quest 3 of level 2" },
 				briefing.goSubquestMission.Select(m => m.GetComponent<TextMesh>().text));
 			exSprite[] stars = briefing.goSubquestStar.Select(st => st.GetComponent<exSprite>()).ToArray();
@@ -429,8 +452,7 @@ namespace Game.Tests
 			Config.setFullCoinsCount(100);
 			Config.SetCurrentScorePlay(600);
 			Config.SetCurrentCoinsPlay(40);
-			Config.SetCurrentQuestCompletePlay(0, true);     // as the level leaves its three quest results
-			Config.SetCurrentQuestCompletePlay(1, false);
+			Config.SetCurrentQuestCompletePlay(0, true);     // as the level leaves its quest results (a missing one: not done)
 			Config.SetCurrentQuestCompletePlay(2, true);
 			MainCamera();
 			GameObject screen = MenuScreen("LevelComplete", typeof(locationComplete_camscript), "button_back", "button_shop", "button_forward", "button_replay");
