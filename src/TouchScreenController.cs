@@ -45,8 +45,8 @@ public class TouchScreenController : MonoBehaviour
     public float additionalJoistickSensetivityAndroid = 1;
 
     /// <summary>
-    /// Per-axis multipliers for the joystick delta. ChangeJoySensitivity scales them by half of the
-    /// chosen level.
+    /// Per-axis multipliers for the joystick delta. ChangeJoySensitivity scales them by the chosen
+    /// level and the additional factor.
     /// </summary>
     private Vector2 joyDefaultSensitivity = new Vector2(6, 4);
     private Vector2 joySensitivity = new Vector2(6, 4);
