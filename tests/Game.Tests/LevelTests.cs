@@ -302,6 +302,17 @@ namespace Game.Tests
 			Assert.True(bird == null);
 			Assert.Equal(TopPanel.scoreForFlying, TopPanel.score);
 			Assert.Equal(1, s.quests[0].questValue);
+
+			// the flyings become the two vehicles only: each vehicle group flies on its own path
+			FlyingDuplicator fd = s.main.GetComponent<FlyingDuplicator>();
+			fd.ducksGroup1 = fd.ducksGroup2 = fd.ducksGroup3 = fd.ducksGroup4 = fd.ducksGroup5 = new[] { new LevelFlyingDucks { duck = s.duckPrefab, isEnabled = false } };
+			GameObject Vehicle(string n) { GameObject p = Prefab(n, typeof(Bird), typeof(PrefabPath), typeof(exSpriteAnimation)); Sprite(p, "duck"); return p; }
+			fd.ducksGroup6_vehicle = new[] { new LevelFlyingDucks { duck = Vehicle("Tractor") } };
+			fd.ducksGroup7_vehicle = new[] { new LevelFlyingDucks { duck = Vehicle("Truck") } };
+			fd.interval = 0.001f;
+			for (int i = 0; i < 20; i++) Host.Frame();
+			Assert.Equal(new[] { "Tractor(Clone) way_66", "Truck(Clone) way_77" },
+				FlyingDuplicator.ducksInGame.Where(b => b != null && b.name != "Duck-Simple(Clone)").Select(b => b.name + " " + b.pathId).Distinct().OrderBy(x => x));
 			NoExceptions();
 		}
 		[Fact]
