@@ -8,9 +8,7 @@ namespace Game.Tests
 	{
 		static LoadController BootScene()
 		{
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
+			GameObject cam = MainCamera();
 			LoadController boot = cam.AddComponent<LoadController>();
 			boot.timeouts = new float[] { 1f, 1f };
 			return boot;

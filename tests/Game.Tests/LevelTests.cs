@@ -68,17 +68,9 @@ namespace Game.Tests
 			Config.SetWeaponInSlot(0, Config.ITEM_WEAPON_ROGATKA);
 			Config.SetRobotInSlot(Config.ITEM_ROBOT_WOOD);
 
-			s.cam = new GameObject("Main Camera");
-			s.cam.tag = "MainCamera";
-			s.cam.AddComponent<Camera>();
+			s.cam = MainCamera();
 			Make("globalQuestsHelper", typeof(globalQuests));
-			GameObject music = new GameObject("bgMusicController");
-			music.SetActive(false);
-			music.AddComponent<AudioSource>();
-			bgMusicController bg = music.AddComponent<bgMusicController>();
-			bg.farmMiniLevelsBGthemes = new AudioClip[3]; bg.winterMiniLevelsBGthemes = new AudioClip[3]; bg.spaceMiniLevelsBGthemes = new AudioClip[3];
-			bg.audioEffects = new List<AudioEffectPairs>(); bg.audioEffectsArray = new List<AudioEffectPairsArray>();
-			music.SetActive(true);
+			Music();
 			((GameObject)Resources.Load("bonus/bonusPile")).AddComponent<BonusPile>();
 
 			// prefabs

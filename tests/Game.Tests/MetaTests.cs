@@ -25,19 +25,6 @@ namespace Game.Tests
 			return label;
 		}
 
-		/// <summary>The music object of the boot scene, which every popup plays its effects through.</summary>
-		static void Music()
-		{
-			GameObject go = new GameObject("bgMusic");
-			go.AddComponent<AudioSource>();
-			bgMusicController m = go.AddComponent<bgMusicController>();
-			m.farmMiniLevelsBGthemes = new AudioClip[3];
-			m.winterMiniLevelsBGthemes = new AudioClip[3];
-			m.spaceMiniLevelsBGthemes = new AudioClip[3];
-			m.audioEffects = new List<AudioEffectPairs>();
-			m.audioEffectsArray = new List<AudioEffectPairsArray>();
-		}
-
 		static Vector3 ScreenOf(GameObject go)
 		{
 			return Camera.main.WorldToScreenPoint(go.transform.position);

@@ -6,18 +6,6 @@ namespace Game.Tests
 	// The set-up the mini-level tests share: the menu's music, a level object's popups, quests and flight paths.
 	public abstract class MiniLevelWorld : World
 	{
-		// The music object the menu leaves alive (DontDestroyOnLoad), with its inspector lists.
-		protected static bgMusicController Music()
-		{
-			bgMusicController music = Make("music").AddComponent<bgMusicController>();
-			music.farmMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.winterMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.spaceMiniLevelsBGthemes = new AudioClip[] { new AudioClip(), new AudioClip(), new AudioClip() };
-			music.audioEffects = new List<AudioEffectPairs>();
-			music.audioEffectsArray = new List<AudioEffectPairsArray>();
-			return music;
-		}
-
 		// The level-end popups of a level object: the result text, and the complete popup prefab
 		// (its own work is J14's; here it stays unstarted).
 		protected static PopupsInGame Popups(GameObject main)

@@ -18,21 +18,6 @@ namespace Game.Tests
 			return p;
 		}
 
-		/// <summary>The music object the boot scene leaves alive (DontDestroyOnLoad).</summary>
-		static bgMusicController Music()
-		{
-			GameObject go = new GameObject("bgMusic");
-			go.SetActive(false);
-			bgMusicController m = go.AddComponent<bgMusicController>();
-			m.farmMiniLevelsBGthemes = new AudioClip[3];
-			m.winterMiniLevelsBGthemes = new AudioClip[3];
-			m.spaceMiniLevelsBGthemes = new AudioClip[3];
-			m.audioEffects = new System.Collections.Generic.List<AudioEffectPairs>();
-			m.audioEffectsArray = new System.Collections.Generic.List<AudioEffectPairsArray>();
-			go.SetActive(true);
-			return m;
-		}
-
 		static GameObject BlackLayers() { return Prefab("BlackLayers", typeof(Animation)); }
 
 		/// <summary>Touch down on the object's place on screen, lift the next frame.</summary>

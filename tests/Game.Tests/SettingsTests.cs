@@ -40,35 +40,13 @@ namespace Game.Tests
 			Host.RunFrames(2);
 		}
 
-		static AudioClip[] Clips(int n)
-		{
-			return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray();
-		}
-
-		// The music object the boot scene leaves alive.
-		static bgMusicController Music()
-		{
-			bgMusicController m = Make("bgMusic", typeof(bgMusicController)).GetComponent<bgMusicController>();
-			m.mainMenuBGtheme = new AudioClip();
-			m.shopBGtheme = m.farmBGtheme = m.winterBGtheme = m.spaceBGtheme = new AudioClip();
-			m.farmBonusLevelBGtheme = m.winterBonusLevelBGtheme = m.spaceBonusLevelBGtheme = new AudioClip();
-			m.farmMiniLevelsBGthemes = Clips(3);
-			m.winterMiniLevelsBGthemes = Clips(3);
-			m.spaceMiniLevelsBGthemes = Clips(3);
-			m.audioEffects = new List<AudioEffectPairs>();
-			m.audioEffectsArray = new List<AudioEffectPairsArray>();
-			return m;
-		}
-
 		static readonly string[] Langs = { "en", "ru", "ua", "fr", "de", "sp" };
 
 		/// <summary>The settings scene: the camera carrying Settings_cameraScript and its buttons as children.</summary>
 		internal static Settings_cameraScript SettingsScene(GameObject aboutMenuPrefab = null)
 		{
 			Music();
-			GameObject cam = new GameObject("Main Camera");
-			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
+			GameObject cam = MainCamera();
 			Settings_cameraScript settings = cam.AddComponent<Settings_cameraScript>();
 			exAtlas atlas = Atlas(80, Langs.Select(l => "SettingsMenu_Ico-" + l).Concat(new[] { "SettingsMenu_ButReset", "SettingsMenu_ButResetFull" }).ToArray());
 

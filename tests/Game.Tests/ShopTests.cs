@@ -19,11 +19,7 @@ namespace Game.Tests
 		{
 			GameObject cam = Make("Main Camera", typeof(Camera));
 			cam.tag = "MainCamera";
-			GameObject music = Make("bgMusic", typeof(AudioSource));
-			bgMusicController bg = music.AddComponent<bgMusicController>();
-			bg.farmMiniLevelsBGthemes = bg.winterMiniLevelsBGthemes = bg.spaceMiniLevelsBGthemes = new AudioClip[3];
-			bg.audioEffects = new List<AudioEffectPairs>();
-			bg.audioEffectsArray = new List<AudioEffectPairsArray>();
+			Music();
 			Make("WeaponRepear", typeof(WeaponRepear_controller)).GetComponent<WeaponRepear_controller>().xmlFileitemDescription = Data("Data/itemDescription.xml");
 
 			atlas = new exAtlas();

@@ -22,22 +22,6 @@ namespace Game.Tests
 			return go;
 		}
 
-		/// <summary>The music object that every menu scene has (DontDestroyOnLoad, one clip a theme).</summary>
-		static bgMusicController Music()
-		{
-			GameObject go = new GameObject("bgMusic");
-			go.AddComponent<AudioSource>();
-			bgMusicController music = go.AddComponent<bgMusicController>();
-			music.shopBGtheme = new AudioClip();
-			music.shopBGtheme.name = "shopTheme";
-			music.farmMiniLevelsBGthemes = new AudioClip[3];
-			music.winterMiniLevelsBGthemes = new AudioClip[3];
-			music.spaceMiniLevelsBGthemes = new AudioClip[3];
-			music.audioEffects = new System.Collections.Generic.List<AudioEffectPairs>();
-			music.audioEffectsArray = new System.Collections.Generic.List<AudioEffectPairsArray>();
-			return music;
-		}
-
 		GameObject DarkPlanePrefab()
 		{
 			return Prefab("DarkPlane", typeof(DarkPlane));

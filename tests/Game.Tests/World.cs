@@ -121,7 +121,6 @@ namespace Game.Tests
 			return atlas;
 		}
 
-		/// <summary>The tagged main camera, at the origin or z in front of it.</summary>
 		protected static exSpriteAnimClip Clip(string name, int frames)
 		{
 			exSpriteAnimClip clip = new exSpriteAnimClip();
@@ -141,6 +140,7 @@ namespace Game.Tests
 			return label;
 		}
 
+		/// <summary>The tagged main camera, at the origin or z in front of it.</summary>
 		protected static GameObject MainCamera(float z = 0)
 		{
 			GameObject cam = new GameObject("Main Camera");
@@ -148,6 +148,26 @@ namespace Game.Tests
 			cam.AddComponent<Camera>();
 			cam.transform.position = new Vector3(0, 0, z);
 			return cam;
+		}
+
+		/// <summary>The music object the boot scene leaves alive (DontDestroyOnLoad), with a clip for each theme and its inspector lists.</summary>
+		protected static bgMusicController Music()
+		{
+			GameObject go = new GameObject("bgMusicController");
+			go.SetActive(false);                                   // its inspector fields are in place before it wakes
+			bgMusicController m = go.AddComponent<bgMusicController>();
+			m.mainMenuBGtheme = new AudioClip();
+			m.shopBGtheme = new AudioClip();
+			m.shopBGtheme.name = "shopTheme";
+			m.farmBGtheme = m.winterBGtheme = m.spaceBGtheme = new AudioClip();
+			m.farmBonusLevelBGtheme = m.winterBonusLevelBGtheme = m.spaceBonusLevelBGtheme = new AudioClip();
+			m.farmMiniLevelsBGthemes = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
+			m.winterMiniLevelsBGthemes = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
+			m.spaceMiniLevelsBGthemes = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
+			m.audioEffects = new System.Collections.Generic.List<AudioEffectPairs>();
+			m.audioEffectsArray = new System.Collections.Generic.List<AudioEffectPairsArray>();
+			go.SetActive(true);
+			return m;
 		}
 
 		/// <summary>No script threw: no log line starts with prefix (nor with "Error" where errors is asked).</summary>
