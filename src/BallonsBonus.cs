@@ -162,7 +162,7 @@ public class BallonsBonus : MonoBehaviour
 										Random.Range(GameFerma.WORLD_HEIGHT_3D * 0.3f, GameFerma.WORLD_HEIGHT_3D),
 										300);
 			
-			moveL2R = true;
+			moveL2R = false;
 		}
 		
 		// Zero speed and timeout are treated as unset and replaced with defaults.
