@@ -506,13 +506,13 @@ public class Bonus : MonoBehaviour {
     public bool DropItem2(Transform tr)
     {
         point = tr;
-        return DropItem();
+        return DropItem2();
     }
 
     public bool DropItem2(GameObject go)
     {
         point = go.transform;
-        return DropItem();
+        return DropItem2();
     }
 
     //Падение бонуса
