@@ -34,9 +34,9 @@ public class FastRepearPopUp_main : PopUp_SuperClass {
 	/// </summary>
 	void UpdateCoinsCount()
 	{
-		coinsToRepearRobot = robotItem.GetItemRemainingCost();
-		coinsToRepearWeapon = weaponItem.GetItemRemainingCost();
-		SetCoinsToRepear(coinsToRepearWeapon, coinsToRepearRobot);
+		int robotCost = robotItem.GetItemRemainingCost();
+		int weaponCost = weaponItem.GetItemRemainingCost();
+		SetCoinsToRepear(weaponCost, robotCost);
 
 		if (coinsToRepearRobot > 0 || coinsToRepearWeapon > 0)
 			Invoke("UpdateCoinsCount", 1.0f);
