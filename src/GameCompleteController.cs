@@ -227,6 +227,7 @@ public class GameCompleteController : MonoBehaviour {
 	            GameFerma.instance.GameOver(true);		
 	            // On game over, every quest is forced to incomplete.
 	            updateQuestStatuses(true, false);
+	            return;
 	        }
         }
 

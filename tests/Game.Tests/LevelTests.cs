@@ -456,6 +456,7 @@ namespace Game.Tests
 			Assert.Equal(0, TopPanel.foxLifes);
 			Assert.True(GameFerma.isPaused);
 			Assert.True(LevelComplite.TimeIsOut);              // lost, though a quest was done
+			Assert.False(s.props.isQuestsComplete[0].isComplete);   // the lost level's quests stay undone
 			Assert.Equal(0, Config.getLevelHightScore2(LevelNum));
 			NoExceptions();
 		}
