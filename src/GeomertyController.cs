@@ -84,7 +84,7 @@ public class GeomertyController : MonoBehaviour
 		// absolute value keeps the rect with positive width and height.
 		if (height < 0)
 		{
-			posY  = posY + height;
+			posY  = posY - height;
 			height = Mathf.Abs(height);
 		}
 
