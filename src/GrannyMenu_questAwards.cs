@@ -72,6 +72,7 @@ public class GrannyMenu_questAwards : MonoBehaviour {
 			awardsText.gameObject.SetActive(false);
 			return;
 		}
+		awardsText.gameObject.SetActive(true);
 		// Right-align the count 10 units to the left of the icon.
 		awardsText.gameObject.transform.position=new Vector3(
 			awardsIcoSprite.gameObject.transform.position.x-awardsIcoSprite.width-interval,
