@@ -140,9 +140,9 @@ public class Gun : MonoBehaviour {
 		isWeaponHide = true;
 		weaponXYZ = fistChild.transform.localPosition;
 		if(time == 0){
-			// Instant hide moves by (+300, -300, +300); the animated path below moves only x and
+			// Instant hide moves by (+300, -300, 0), like the animated path below that moves only x and
 			// y.
-			fistChild.transform.localPosition += Vector3.one*300f + Vector3.down*300f;
+			fistChild.transform.localPosition += new Vector3(300f, -300f, 0f);
 		}else{
 			iTween.MoveTo(fistChild, 
 						  iTween.Hash("x", weaponXYZ.x + 300f,
