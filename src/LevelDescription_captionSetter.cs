@@ -37,7 +37,7 @@ public class LevelDescription_captionSetter : MonoBehaviour
 		levelSprite.SetSprite(levelSprite.atlas, levelSprite.atlas.GetIndexByName(levelAtlasName));		
 		
 		levelAtlasName = "BriefingMenu_LevelText2_" + lang;
-		numberSprite.SetSprite(levelSprite.atlas, numberSprite.atlas.GetIndexByName(levelAtlasName));
+		numberSprite.SetSprite(numberSprite.atlas, numberSprite.atlas.GetIndexByName(levelAtlasName));
 		
 		levelAtlasName = "BriefingMenu_ArcticText_" + lang;
 		additionalSprite.SetSprite(additionalSprite.atlas, additionalSprite.atlas.GetIndexByName(levelAtlasName));
