@@ -215,10 +215,10 @@ public class LevelShopScript : MonoBehaviour
 			item.iCost[0] = Config.GetItemBuyCount(item.name);
 		}
 		// инициализация
-		iOpnenSlotsCount = Config.GetItemSlotCount();
+		iOpnenSlotsCount = Mathf.Min(Config.GetItemSlotCount(), slotList.Length);
 		arrayItems = new List<GameObject>();
-		// Slots past slotList.Length stay closed but still count here, so a larger saved slot
-		// count would overflow slotList when an item is placed.
+		// The open-slot count is capped at slotList.Length, so placing an item never indexes past
+		// slotList.
 		arraySlot = new GameObject[iOpnenSlotsCount];
 		clip = clippingObject.GetComponent<exClipping>();
 		mainClip = mainClippingObject.GetComponent<exClipping>();
@@ -402,6 +402,7 @@ public class LevelShopScript : MonoBehaviour
 					// numSlot was incremented before the null check, so numSlot - 1 is the index
 					// of this slot.
 					Config.SetItemInSlot(numSlot - 1, Config.ITEM_SLOT_EMPTY);
+					arraySlot[numSlot - 1] = null;
 				}
 			}
 		}
