@@ -36,14 +36,14 @@ public class Localization
 	public static string LEVEL_DONE = "LEVEL_DONE";
 	
 	/// <summary>
-	/// This field holds "LEVEL_DONE", the same value as LEVEL_DONE. Lookups go by the value, not by
-	/// the field name, so both fields resolve the same key.
+	/// This field holds "LEVEL_DONE_SUCSSES", the key of the success text added in Init. Lookups go
+	/// by the value, not by the field name.
 	/// </summary>
-	public static string LEVEL_DONE_SUCSSES = "LEVEL_DONE";
+	public static string LEVEL_DONE_SUCSSES = "LEVEL_DONE_SUCSSES";
 	/// <summary>
-	/// This is the same value again, so looking up TIME_IS_UP is the same as looking up LEVEL_DONE.
+	/// This holds "LEVEL_DONE_FAIL", so looking up TIME_IS_UP returns the fail text.
 	/// </summary>
-	public static string TIME_IS_UP = "LEVEL_DONE";
+	public static string TIME_IS_UP = "LEVEL_DONE_FAIL";
 		
 	public static string NO_FREE_SLOT = "NO_FREE_SLOT";
 	
@@ -115,8 +115,8 @@ public class Localization
 		hash.Add(SECONDS, new Text("seconds", "секунд", "секунд", "secondes", "Sekunden", "Segundos"));
 		hash.Add(LIFE, new Text("health", "к здоровью", "здоров'я", "santé", "Lebenspunkte", "Salud"));
 		
-		// These two entries use literal keys. The LEVEL_DONE_SUCSSES field holds "LEVEL_DONE", not
-		// this string, so it does not reach this entry. Callers get these texts only by passing
+		// These two entries use literal keys. The LEVEL_DONE_SUCSSES and TIME_IS_UP fields hold
+		// these same strings, so callers reach these texts through those fields or by passing
 		// "LEVEL_DONE_SUCSSES" or "LEVEL_DONE_FAIL" exactly as written here.
 		hash.Add("LEVEL_DONE_SUCSSES",  new Text("Well Done!","Уровень пройден!","Рівень завершено!", "Niveau passé!", "Gut gemacht!", "¡Nivel completado!"));
 		hash.Add("LEVEL_DONE_FAIL",  new Text("Fail!","Уровень провален!","Рівень провалено!", "Niveau est raté!", "Pech gehabt!", "¡Nivel fallado!"));
