@@ -195,17 +195,19 @@ public class MapString : MonoBehaviour
 		}
 		
 		
+		int firstLine = 0;
+		while (firstLine < lineCount && lettersInLine[firstLine] == 0) firstLine++;
 		float startX = 0;
 		if (leftCorner)
 		{
 			startX = 0;
 		} else if (rightCorner){
 			
-			startX = -length[0];
+			startX = -length[firstLine];
 		}else
 		{
 			// Default alignment centres each line on the object's origin.
-			startX = -length[0]/2;
+			startX = -length[firstLine]/2;
 		}
 		
 		
@@ -218,7 +220,7 @@ public class MapString : MonoBehaviour
 		}
 		
 		
-		l=0;
+		l=firstLine;
 		c=0;
 		int countInLine = 0;
 		for (;c<letters.Count; c++)
@@ -232,11 +234,11 @@ public class MapString : MonoBehaviour
 			
 			countInLine++;
 			
-			// Lines with zero letters are never reached by this check, so an empty line between
-			// two breaks throws off the later lines' layout.
+			// Lines with zero letters are skipped when moving to the next line.
 			if (countInLine == lettersInLine[l])
 			{
 				l++;
+				while (l < lineCount && lettersInLine[l] == 0) l++;
 				if (leftCorner)
 				{
 					startX = 0;
@@ -261,14 +263,18 @@ public class MapString : MonoBehaviour
 			// children count
 			
 			int tchildCount = 0;
-			// Only "\\" is skipped here, so "\n" and "&...;" sequences are counted as letters and
-			// surplus children may stay.
+			// Line breaks are skipped and each "&...;" sequence counts as one letter.
+			bool inFrame = false;
 			for (int i=0; i<_text.Length; i++)
 			{
 				char letter = text[i];
 				
-				
-				if (letter == '\\') {
+				if (inFrame) {
+					if (letter == ';') { inFrame = false; tchildCount++; }
+					continue;
+				}
+				if (letter == '&') { inFrame = true; continue; }
+				if (letter == '\\' || letter == '\n') {
 					continue;	
 				}
 				
