@@ -116,13 +116,15 @@ public class MenuAll_cameraScript : MonoBehaviour
 		}
 		else
 		{			
+			SceneIsChangedEnd();
+			
 			int currentLevel = Config.getCurrenLevel();
 			
 			// Level 15 is treated as the last level here, so there is no next briefing from it.
 			if(currentLevel == 15) return;
 			
-			// The flag set by SceneIsChangedBegin is not cleared on these early returns. MenuShow
-			// below also returns at once because the flag is still set.
+			// The flag set by SceneIsChangedBegin is cleared above, so these early returns leave no
+			// transition pending and MenuShow below can start its own.
 			if(!Config.getLevelIsOpen((int)currentLevel + 1)) return;
 			
 			Config.setCurrenLevel((int)currentLevel + 1);

@@ -124,6 +124,8 @@ namespace Game.Tests
 			Host.Run(2.5f);                                   // the main menu is built and its buttons slide in
 			Assert.NotNull(GameObject.Find("MainMenu(Clone)"));
 			Assert.False(menus.GetisChangeScene());
+			menus.ForvardBreifingMenuShow();                  // a replay button here, with level 2 still closed: no briefing
+			Assert.False(menus.GetisChangeScene());           // and the menus stay free to move
 			Host.PressKey(KeyCode.Escape);                    // the exit dialog; the player answers No
 			Host.RunFrames(3);
 			Assert.Contains("ShowSelectDialog Exit: Are you sure you want to exit?", Host.Log);
