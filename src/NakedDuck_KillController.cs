@@ -42,7 +42,7 @@ public class NakedDuck_KillController : NakedDuck_Parent {
 		exSpriteAnimState curState = this.parentAnimation.GetCurrentAnimation();
 		exSpriteAnimClip clip = curState.clip;
 		int index = this.parentAnimation.GetCurFrameIndex();
-		int elIndex = clip.frameInfos[1].index;
+		int elIndex = clip.frameInfos[index].index;
 		exAtlas atlas = this.parentAnimation.GetCurFrameInfo().atlas;
 		Rect rc = atlas.elements[elIndex].trimRect;
 		
