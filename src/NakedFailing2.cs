@@ -34,8 +34,7 @@ public class NakedFailing2 : MonoBehaviour {
         inst.transform.localScale = this.gameObject.transform.localScale;
         inst.transform.position = this.gameObject.transform.position;
 
-	    // Rests a little below the nearest ground point, 25 units lower; flourY is not read
-	    // anywhere else in this class.
+	    // Rests a little below the nearest ground point, 25 units lower.
 	    var groundPoint = BonusDuplicator.FindNearestGroundPoint(transform.position, false);
 	    flourY = groundPoint.position.y - 25;
 
@@ -55,9 +54,9 @@ public class NakedFailing2 : MonoBehaviour {
         // The rotation ends in about 0.46 s (0.6 / 1.3), before the fall ends, so the tilt is
         // finished before landing.
         iTween.RotateTo(this.gameObject, iTween.Hash("z", this.gameObject.transform.localScale.x > 0 ? 55:-55, "easetype", iTween.EaseType.linear, "time", failingTime/1.3));
-        // The container falls to y 0; OnStartComplete is sent to this sprite and must exist on it,
+        // The container falls to flourY; OnStartComplete is sent to this sprite and must exist on it,
         // or iTween reports a missing message.
-        iTween.MoveTo (nakedConteiner, iTween.Hash("y", 0, "easetype", iTween.EaseType.easeInCubic,"time", failingTime, "oncomplete", "OnStartComplete", "oncompletetarget", this.gameObject));
+        iTween.MoveTo (nakedConteiner, iTween.Hash("y", flourY, "easetype", iTween.EaseType.easeInCubic,"time", failingTime, "oncomplete", "OnStartComplete", "oncompletetarget", this.gameObject));
 
         // Runs at the same time as the MoveTo ends, and stops the horizontal drift in Update.
         Invoke("OnFailingComplete", failingTime);
