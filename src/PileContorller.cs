@@ -73,6 +73,8 @@ public class BonusPile : touchableItem
 		else
 			result += string.Format("-{0:00}", (bonusesInPile.Count > 3)?3:bonusesInPile.Count);
 		
+		if(tag == null)
+			return result;
 		if(tag.Contains("grass"))
 			result+="_on-grass";
 		else
@@ -250,7 +252,7 @@ public class PileContorller
 		if(withType != BonusType.bonus_none)
 			neededPiles = pilesInLevel.FindAll(delegate(BonusPile bp) { return bp.bonusType == withType; });
 		else
-			neededPiles = pilesInLevel;
+			neededPiles = new List<BonusPile>(pilesInLevel);
 		
 		if(neededPiles == null)
 			return 0;
@@ -260,6 +262,7 @@ public class PileContorller
 		int curNumberBonus = 1;
 		for(int i = 0;i < neededPiles.Count; i++)
 		{
+			int prevNumberBonus = int.MaxValue;
 			do{
 
 				if(result == 0)
@@ -271,6 +274,9 @@ public class PileContorller
 					curNumberBonus = neededPiles[i].touchDownOutside(false, true);
 				}
 				result++;
+				if(curNumberBonus >= prevNumberBonus)
+					break;
+				prevNumberBonus = curNumberBonus;
 			
 			}while(curNumberBonus > 0);
 		}
