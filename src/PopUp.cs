@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Base popup: slides in from above, dims the background, and checks its buttons on mouse-up.
@@ -81,7 +82,24 @@ public class PopUp : MonoBehaviour
 		iTween.MoveTo(gameObject, iTween.Hash("y",-720, "easetype",iTween.EaseType.easeInBack, "time", .5f, "islocal",true, "ignoretimescale", ignoreTimescale, "oncomplete", "CloseButtonClickedComplete"));
 		// Destroys the popup at 0.6 s, just after the 0.5 s slide-out, so the completion callback
 		// still runs.
-		Invoke("killMe", 0.6f);
+		if (ignoreTimescale)
+		{
+			StartCoroutine(killMeRealtime(0.6f));
+		}
+		else
+		{
+			Invoke("killMe", 0.6f);
+		}
+	}
+	
+	private IEnumerator killMeRealtime(float delay)
+	{
+		float end = Time.realtimeSinceStartup + delay;
+		while (Time.realtimeSinceStartup < end)
+		{
+			yield return null;
+		}
+		killMe();
 	}
 	
 	//Кнопка на нижней панельке PopUp'а - слева от "Duck Defence"
