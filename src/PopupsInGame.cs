@@ -30,8 +30,9 @@ public class PopupsInGame : MonoBehaviour {
 
     public void CloseLevelDesctiption()
     {
-        // This destroys the component and not its GameObject, and the field is not cleared.
-        Destroy(levelDesctiption);
+        // This destroys the popup's GameObject and clears the field.
+        if (levelDesctiption != null) Destroy(levelDesctiption.gameObject);
+        levelDesctiption = null;
     }
 
     public void OpenLevelComplete(bool isLose = true)
@@ -90,6 +91,7 @@ public class PopupsInGame : MonoBehaviour {
 
     public void CloseLevelComplete()
     {
-        Destroy(levelComplete);
+        if (levelComplete != null) Destroy(levelComplete.gameObject);
+        levelComplete = null;
     }
 }
