@@ -13,8 +13,11 @@ public class PulemetFerma : MonoBehaviour {
 	/// scale.
 	/// </summary>
 	public void StartFire(Vector3 pos,GunTargetProps targetPops){
+		if(particles==null && particlePrefab!=null){
+			particles = (GameObject)Instantiate(particlePrefab);
+		}
 		if(particles!=null){
-			// particles is never assigned here, so nothing plays unless something else sets it.
+			// particles is created from particlePrefab on first use.
 			particles.transform.position = new Vector3(pos.x,pos.y,-400);
 			if(targetPops!=null){
 				particles.particleSystem.startSize = 30*targetPops.scale;
