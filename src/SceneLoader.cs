@@ -123,7 +123,7 @@ public class SceneLoader : MonoBehaviour {
 	
 	IEnumerator loader() {
 		async = Application.LoadLevelAsync(sceneNameToLoad);
-		async.allowSceneActivation = true;
+		async.allowSceneActivation = false;
 		// Cleared once the load has started so a later loading screen does not reuse the old
 		// target.
 		sceneNameToLoad = null;
