@@ -241,7 +241,8 @@ public class Scroling : MonoBehaviour
 			bMousePressed = false;
 			// Turns the summed drag into units per second measured from the last pause; a pause in
 			// the drag resets timeTouchBegin, so only the final stroke counts.
-			scrollVelocity /= (Time.time - timeTouchBegin);
+			if(Time.time - timeTouchBegin > 0)
+				scrollVelocity /= (Time.time - timeTouchBegin);
 
 			// A drag with no net motion still glides one way, chosen by the last drag direction,
 			// so the list never rests between slots.
