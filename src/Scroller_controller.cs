@@ -101,10 +101,10 @@ public class Scroller_controller : MonoBehaviour {
 			
 			scrollContainer.transform.position = new Vector3(scrollContainer.transform.position.x + delta, scrollContainer.transform.position.y, scrollContainer.transform.position.z);
 		} else if (scrollType == _SCROLL_TYPE.vertical) {
-			if (pointTop.transform.localPosition.y < ls_rbty + delta) {
+			if (pointTop.transform.localPosition.y > ls_rbty + delta) {
 				delta = pointTop.transform.localPosition.y - ls_rbty;
 				result = true;
-			} else if (pointBottom.transform.localPosition.y > ls_lbty + delta) {
+			} else if (pointBottom.transform.localPosition.y < ls_lbty + delta) {
 				delta = pointBottom.transform.localPosition.y - ls_lbty;
 				result = true;
 			}
@@ -154,9 +154,9 @@ public class Scroller_controller : MonoBehaviour {
 					scrollVelocity.x = scrollVelocity.x / (Time.time - timeTouchBegin);
 				} else if (scrollType == _SCROLL_TYPE.vertical) {
 					scrollVelocity.y = scrollVelocity.y / (Time.time - timeTouchBegin);
-					// A vertical release with zero velocity falls back to ±750 based on the last
-					// drag direction.
-					if (scrollVelocity.y == 0) {
+					// A vertical release after a drag with zero velocity falls back to ±750 based
+					// on the last drag direction.
+					if ((scrollVelocity.y == 0) && isMoving) {
 						if (direction > 0) {
 							scrollVelocity.y = 750;
 						} else {
@@ -230,7 +230,7 @@ public class Scroller_controller : MonoBehaviour {
 				Scrolling((mousePos.y - v3OldPos.y) * Time.deltaTime * 60 * 0.75f);	
 			}
 			v3OldPos = mousePos;
-		} else if (scrollVelocity.x != 0) {
+		} else if ((scrollVelocity.x != 0) || (scrollVelocity.y != 0)) {
 			if ((scrollType == _SCROLL_TYPE.horisontal) && (scrollVelocity.x == 0)) {
 				return ;
 			} else if ((scrollType == _SCROLL_TYPE.vertical) && (scrollVelocity.y == 0)) {
