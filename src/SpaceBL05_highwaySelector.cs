@@ -277,6 +277,11 @@ public class spaceBL05_highwaySelector : MonoBehaviour
 			newDirection = spaceBL05_object.OBJECT_DIRECTION.toLeft;
 		
 		currentCount = GetMinDuckCountInHW(newDirection, -1, duckCountArray);
+		if (currentCount == -1)
+		{
+			newDirection = GetOpositeDirection(newDirection);
+			currentCount = GetMinDuckCountInHW(newDirection, -1, duckCountArray);
+		}
 		// An empty lane is taken first, trying the preferred direction and then the other.
 		if (currentCount == 0)
 		{
