@@ -325,6 +325,9 @@ public class TopPanel : MonoBehaviour {
 	/// Remove avoids changing the list during enumeration.
 	/// </summary>
 	public static bool removeObjectForTracking(GameObject go) {
+		if (TopPanel.objectsForTracking == null) {
+			return false;
+		}
 		foreach (ObjWithReflection item in TopPanel.objectsForTracking) {
 			if (item.objBase == go) {
 				GameObject.Destroy(item.objReflection);
