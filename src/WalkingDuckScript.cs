@@ -47,6 +47,7 @@ public class WalkingDuckScript : MonoBehaviour {
     public void tap(float firePower) {
         lifes-=firePower;
 		if (lifes <= 0 || isFreezed) {
+			lifes = 0;
 			bang(Gun.deathWKPrefab);
 		} else {
 			exAnimation.Play("tap");
