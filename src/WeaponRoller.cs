@@ -116,6 +116,16 @@ public class WeaponRoller : MonoBehaviour
     /// </summary>
     public void init(List<GunProperties> _gunsPropsList)
     {
+        if (icons != null)
+        {
+            foreach (var oldIcon in icons)
+            {
+                if (oldIcon.icon != null)
+                {
+                    Destroy(oldIcon.icon);
+                }
+            }
+        }
         icons = new List<RullerIconProperies>();
         gunsPropsList = _gunsPropsList;
         int i = 0;
@@ -175,6 +185,10 @@ public class WeaponRoller : MonoBehaviour
 
     void OnDestroy()
     {
+        if (instance != this)
+        {
+            return;
+        }
         instance = null;
         currectCircle = null;
     }
