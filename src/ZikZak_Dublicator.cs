@@ -43,10 +43,12 @@ public class ZikZak_Dublicator : MonoBehaviour
 	
 	void CreateZikZak()
 	{
-		// Returning here schedules no next Invoke, so spawning stops for good once a paused check
-		// hits.
+		// While paused, only the next check is scheduled, so spawning carries on after unpausing.
 		if(GameFerma.isPaused)
+		{
+			Invoke("CreateZikZak",timeBetween);
 			return;
+		}
 		
 		bool isCreate=true;
 		
@@ -115,16 +117,16 @@ public class ZikZak_Dublicator : MonoBehaviour
 		{
 			GameObject duck=ducks[i];
 			// Rect spans upward from the pivot, so its bottom edge sits at the sprite's position.
-			Rect rect=new Rect(duck.transform.position.x - duck.GetComponent<exSprite>().width/2,
+			Rect rect=new Rect(duck.transform.position.x - duck.GetComponent<exSprite>().width*duck.transform.localScale.x/2,
 							     duck.transform.position.y,
 							     duck.GetComponent<exSprite>().width*Mathf.Abs(duck.transform.localScale.x),
 							     duck.GetComponent<exSprite>().height*Mathf.Abs(duck.transform.localScale.y));
 			
 			if(duck.transform.localScale.x<0)
 			{
-				// A negative x scale gives a negative width; shifting x keeps the covered span
+				// A negative x scale puts x at the right edge; shifting x back keeps the covered span
 				// matching the flipped sprite.
-				rect.x += rect.width;
+				rect.x -= rect.width;
 			}
 			DrawRect(rect);
 			
