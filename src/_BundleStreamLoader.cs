@@ -121,12 +121,20 @@ public class BundleStreemLoader : MonoBehaviour {
 			// their own loaders, which hit the cached branch.
 			texturHashIsBusy[path] = false;
 			
-			texturHash.Add(path, www.assetBundle);
-			// The first holder starts the count at 1; unloadBundles frees the bundle when the
-			// count drops below 1.
-			texturHashCount.Add(path, 1);
+			AssetBundle loaded = string.IsNullOrEmpty(www.error) ? www.assetBundle : null;
+			if (loaded != null)
+			{
+				texturHash.Add(path, loaded);
+				// The first holder starts the count at 1; unloadBundles frees the bundle when the
+				// count drops below 1.
+				texturHashCount.Add(path, 1);
+			}
+			else
+			{
+				texturHashIsBusy.Remove(path);
+			}
 		
-			bundleAsset = www.assetBundle;
+			bundleAsset = loaded;
 
 		} else 
 		{

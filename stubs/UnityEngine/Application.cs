@@ -229,6 +229,8 @@ namespace UnityEngine
 		public bool isDone { get { return true; } }
 		public byte[] bytes { get { return data; } }
 		public AssetBundle assetBundle { get { return new AssetBundle(); } }
+		/// <summary>Always null: a bundle's missing art loads as a blank placeholder.</summary>
+		public string error { get { return null; } }
 		public ThreadPriority threadPriority { get; set; }
 	}
 
