@@ -9,8 +9,7 @@ public class _HITED_DUCKS {
 	public float zorder;
 	
 	/// <summary>
-	/// Null entries sort first; equal distances never return 0, so ties compare as -1 in either
-	/// order.
+	/// Null entries sort first; equal distances return 0.
 	/// </summary>
 	public static int CompareByDistance(_HITED_DUCKS x, _HITED_DUCKS y) {
 		
@@ -27,6 +26,6 @@ public class _HITED_DUCKS {
             return 1;
         }
 
-		return (x.distance > y.distance)? 1:-1;
+		return x.distance.CompareTo(y.distance);
 	}
 }
