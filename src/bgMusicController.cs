@@ -142,6 +142,8 @@ public class bgMusicController : MonoBehaviour {
 		// chosen.
 		if ( isFadeInProgress ) {
 				StopCoroutine("FadeAudio");
+				isFadeInProgress = false;
+				audio.volume = fadeTime;
 		}
 		currentAudioClip = storage[theme];
 		StartPlay();
