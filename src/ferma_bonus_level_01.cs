@@ -29,6 +29,8 @@ public class ferma_bonus_level_01 : MonoBehaviour
 
 	private Boolean isRotating;
 
+	private Boolean isExiting;
+
 	private Single timeout;
 	private Boolean[] isRotatingOnePart;
 
@@ -663,8 +665,10 @@ public class ferma_bonus_level_01 : MonoBehaviour
 			uCurrentCoins -= (UInt32)iRate;
 			txtCoinsCount.text = String.Format("{0}", uCurrentCoins);
 
-			// Advances to the next precomputed outcome. The list shrinks each spin, 192 spins at
-			// most.
+			// Advances to the next precomputed outcome. Used outcomes go to the end of the list,
+			// so it cycles after 192 spins.
+			if (pseodoRandomArray[0] != null)
+				pseodoRandomArray.Add(pseodoRandomArray[0]);
 			pseodoRandomArray.RemoveAt(0);
 
 			for (Int32 i = 0; i < isRotatingOnePart.Length; i++)
@@ -695,6 +699,12 @@ public class ferma_bonus_level_01 : MonoBehaviour
 
 	public void Exit()
 	{
+		if (isExiting)
+		{
+			return;
+		}
+		isExiting = true;
+
 		Config.SetTutorialWasShown(154, true);
 
 		// Pays back the unspent stake pool plus everything won; Initialisation took the start

@@ -337,6 +337,8 @@ namespace Game.Tests
 			Host.Frame();
 			exit.SendMessage("OnAnimationEnd");              // the event at the end of the button's animation
 			Assert.Equal(200, Config.getFullCoinsCount());
+			exit.SendMessage("OnAnimationEnd");              // pressed again before the scene changes: paid once
+			Assert.Equal(200, Config.getFullCoinsCount());
 			Host.Run(0.6f);
 			Assert.Equal("SceneLoader", Host.ScenesAsked.Last());
 			NoExceptions();
