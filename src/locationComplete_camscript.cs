@@ -328,7 +328,7 @@ public class locationComplete_camscript : MonoBehaviour {
 
             Vector2 pos = Input.mousePosition;
 
-            if (gameObject == null)
+            if (gameObject == null || _descriptionPhoto1 == null)
                 return;
 
             // This object's z is used as the depth, so the click lands in the photos' plane.
