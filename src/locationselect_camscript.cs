@@ -253,9 +253,9 @@ public class locationselect_camscript : MonoBehaviour {
 			
 		    if(isTouchMove) {
 				prevScrollPosition = worldPos;
-				// The per-frame pointer delta is scaled by deltaTime*60 so drag distance matches a
-				// 60 fps frame.
-				Scrolling(tempDirection * Time.deltaTime  * 60);
+				// The per-frame pointer delta is applied as is, so the row follows the finger
+				// distance exactly.
+				Scrolling(tempDirection);
 			}
 		}
 		
