@@ -43,8 +43,8 @@ public class mini_DuckDublicator : MonoBehaviour
 
     private void startBeekeeperAnim()
     {
-        // When paused, no new spawn is scheduled, so spawning stops for the rest of the scene.
-        if (GameFerma.isPaused) return;
+        // When paused, this spawn is skipped and the next one is scheduled as usual.
+        if (GameFerma.isPaused) { Invoke("startBeekeeperAnim", Random.Range(30, 50) / 10f); return; }
 
         int randomPoint = Random.Range(0, points.Length);
         GameObject go = (GameObject)Instantiate(beekeeperSprite, points[randomPoint].transform.position, new Quaternion(0.0f, 0.0f, 0.0f, 0.0f));
