@@ -46,9 +46,9 @@ public class parallaxController : MonoBehaviour {
 
         Gyroscope gyro = Input.gyro;
 
-        // When Input.gyro is non-null, the gyroscope drives the layers and mouse dragging is
+        // When the device supports a gyroscope, the gyroscope drives the layers and mouse dragging is
         // skipped for that frame.
-        if ( gyro != null )
+        if ( SystemInfo.supportsGyroscope )
         {
             // Rotation rates are multiplied by 100 to bring them up to the world-unit range of the
             // mouse deltas.
