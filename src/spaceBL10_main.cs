@@ -18,6 +18,7 @@ public class spaceBL10_main : MonoBehaviour
 	private float AIM_SIZE = 300f;
 
 	private GameObject _gameplayObjectGO;
+	private int currentPartNumber = -1;
 	
 	private float timer;
 	/// <summary>
@@ -89,10 +90,12 @@ public class spaceBL10_main : MonoBehaviour
 	/// </summary>
 	public void MachinePartTouch()
 	{
-		if(_gameplayObjectGO.GetComponent<spaceBL10_object>().GetDestroy())
+		if(isWeaponBizi || _gameplayObjectGO.GetComponent<spaceBL10_object>().GetDestroy())
 		{
 			return;
 		}
+		isWeaponBizi = true;
+		questComplete[currentPartNumber] = true;
 		
 		_gameplayObjectGO.transform.parent = TopPanel.instance.coinsTf.gameObject.transform;
 		// Cancels the timed expiry so the part is not removed mid-flight.
@@ -125,7 +128,7 @@ public class spaceBL10_main : MonoBehaviour
 	    	return null;
 	    }
 	
-		if(isWeaponBizi)
+		if(isWeaponBizi || _gameplayObjectGO.GetComponent<spaceBL10_object>().GetDestroy())
 		{
 			return null;
 		}
@@ -274,6 +277,7 @@ public class spaceBL10_main : MonoBehaviour
 					madePartNumber = Random.Range(0, machine.GetPartCount());
 				}while(questComplete[madePartNumber]);
 				machine.SetPartNumber (madePartNumber);
+				currentPartNumber = madePartNumber;
 				
 
 				// A zero-length tween is used as a timer that removes the part after 5.0 to 6.9
