@@ -131,6 +131,7 @@ public class verticalProgress : MonoBehaviour {
 			iTween.MoveTo(gameObject, iTween.Hash("time",0 ,"delay", delay * 0.25f ,"islocal", true, "oncomplete", "SetSegmentEnable", "oncompleteparams", i));
 			delay += 1;
 		}
+		segmentEnableCount = finishNum;
 		
 	}
 	
