@@ -14,8 +14,14 @@ public class wellOneItem
 
     public uint count
     {
-        get;
-        set;
+        get
+        {
+            return _count;
+        }
+        set
+        {
+            _count = value;
+        }
     }
 
     public uint factor
