@@ -200,10 +200,10 @@ public class winterBL05_Objects : MonoBehaviour
 		if(rect1.Contains(new Vector2(rect2.x - rect2.width/2, rect2.y + rect2.height/2))) return true;
 		if(rect1.Contains(new Vector2(rect2.x + rect2.width/2, rect2.y + rect2.height/2))) return true;
 		
-		if(rect2.Contains(new Vector2(rect1.x - rect2.width/2, rect1.y - rect1.height/2))) return true;
-		if(rect2.Contains(new Vector2(rect1.x + rect2.width/2, rect1.y - rect1.height/2))) return true;
-		if(rect2.Contains(new Vector2(rect1.x - rect2.width/2, rect1.y + rect1.height/2))) return true;
-		if(rect2.Contains(new Vector2(rect1.x + rect2.width/2, rect1.y + rect1.height/2))) return true;
+		if(rect2.Contains(new Vector2(rect1.x - rect1.width/2, rect1.y - rect1.height/2))) return true;
+		if(rect2.Contains(new Vector2(rect1.x + rect1.width/2, rect1.y - rect1.height/2))) return true;
+		if(rect2.Contains(new Vector2(rect1.x - rect1.width/2, rect1.y + rect1.height/2))) return true;
+		if(rect2.Contains(new Vector2(rect1.x + rect1.width/2, rect1.y + rect1.height/2))) return true;
 		
 		return false;
 	}
