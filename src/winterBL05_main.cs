@@ -146,7 +146,7 @@ public class winterBL05_main : MonoBehaviour {
                                 return null;
                             }
                             else {
-                                break;
+                                continue;
                             }
                         }
                     }
