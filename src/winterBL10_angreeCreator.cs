@@ -30,7 +30,7 @@ public class winterBL10_angreeCreator : MonoBehaviour {
     }
 
     public void SetTreeNum(int num) {
-        isTreeCreate = false;
+        isTreeCreate = true;
         treeNum = num;
     }
 
