@@ -321,10 +321,9 @@ public class Scroling : MonoBehaviour
 					direction = 1;
 			}
 			
-			// The raw pointer delta is scaled by deltaTime*60, so at the 60 fps target set in
-			// Awake it moves the list one-to-one; ScrollItems flips the sign back so the list
-			// follows the pointer.
-			Scrolling((v3OldPos.y - mousePosition.y)*Time.deltaTime*60*1);
+			// The raw pointer delta moves the list one-to-one at any frame rate; ScrollItems flips
+			// the sign back so the list follows the pointer.
+			Scrolling(v3OldPos.y - mousePosition.y);
 			
 			v3OldPos = mousePosition;
 			

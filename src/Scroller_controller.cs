@@ -205,9 +205,8 @@ public class Scroller_controller : MonoBehaviour {
 					}
 					isMoving = true;
 				}
-				// The drag step is scaled by deltaTime*60*0.75, about three quarters of the
-				// pointer motion at 60 fps.
-				Scrolling((mousePos.x - v3OldPos.x) * Time.deltaTime * 60 * 0.75f);
+				// The drag step is three quarters of the pointer motion at any frame rate.
+				Scrolling((mousePos.x - v3OldPos.x) * 0.75f);
 			} else {
 				if (((scrollVelocity.y > 0) && (mousePos.y - v3OldPos.y < 0)) ||
 					((scrollVelocity.y < 0) && (mousePos.y - v3OldPos.y > 0))) {
@@ -227,7 +226,7 @@ public class Scroller_controller : MonoBehaviour {
 					}
 					isMoving = true;
 				}
-				Scrolling((mousePos.y - v3OldPos.y) * Time.deltaTime * 60 * 0.75f);	
+				Scrolling((mousePos.y - v3OldPos.y) * 0.75f);	
 			}
 			v3OldPos = mousePos;
 		} else if ((scrollVelocity.x != 0) || (scrollVelocity.y != 0)) {

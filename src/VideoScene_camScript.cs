@@ -559,9 +559,9 @@ public class VideoScene_camScript : MonoBehaviour
             }
                 
             
-            // Scales the delta by frame time, where 60 fps gives a factor of 1.25, so drag speed
-            // does not depend on frame rate.
-            Scrolling((mousePos3D.x - v3OldPos.x) * Time.deltaTime * 60.0f * 1.25f);
+            // The drag step is 1.25 times the pointer motion, so drag speed does not depend on
+            // frame rate.
+            Scrolling((mousePos3D.x - v3OldPos.x) * 1.25f);
             v3OldPos = mousePos3D;
         }  else  {
             if (scrollVelocity == 0) return;
