@@ -61,7 +61,7 @@ public class spaceBL05_Main : MonoBehaviour
         iTween.MoveTo(bottomPanelGO, iTween.Hash("y", -260, "time", timeTween, "islocal", true,
             "easetype", iTween.EaseType.easeInBack, "ignoretimescale", true));
         ShowHideQuestInfo(false, timeTween);
-        bool isAllComplete = true;
+        bool noQuestDone = true;
         LevelProps levelProps = gameObject.GetComponent<LevelsConfig>().GetLevelProps();
         int i = 0;
         // Copies quest state by index, so quentInfos needs at least as many entries as
@@ -71,11 +71,11 @@ public class spaceBL05_Main : MonoBehaviour
             completion.isComplete = quentInfos[i].isDone;
             if (quentInfos[i].isDone)
             {
-                isAllComplete = false;
+                noQuestDone = false;
             }
             i++;
         }   
-        gameObject.GetComponent<PopupsInGame>().OpenLevelComplete(isAllComplete);
+        gameObject.GetComponent<PopupsInGame>().OpenLevelComplete(noQuestDone);
         isGameComplete = true;
         gameObject.GetComponent<spaceBL05_MoveController>().SetGameOver();
     }

@@ -103,7 +103,7 @@ public class winterBL15_main:MonoBehaviour {
         gameObject.GetComponent<spaceBL05_MoveController>().SetGameOver();
         gameObject.GetComponent<winterBL15_shake>().SetGameOver();
 
-        bool levelComplete = true;
+        bool noQuestDone = true;
         LevelProps lp = this.gameObject.GetComponent<LevelsConfig>().GetLevelProps();
 
         int index = 0;
@@ -111,12 +111,12 @@ public class winterBL15_main:MonoBehaviour {
         foreach (QuestCompletion quest in lp.isQuestsComplete){
             quest.isComplete = this.questInfos[index].isDone;
             if (this.questInfos[index].isDone){
-                levelComplete = false;
+                noQuestDone = false;
             }
             index++;
         }
 
-        gameObject.GetComponent<PopupsInGame>().OpenLevelComplete(levelComplete || foxLifes <= 0);
+        gameObject.GetComponent<PopupsInGame>().OpenLevelComplete(noQuestDone || foxLifes <= 0);
         isGameComplete = true;
     }
     public void GamePause(bool flag){
