@@ -530,8 +530,8 @@ public class MainScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Callback from the repair popup. A negative value means the player declined to pay, and play
-    /// continues without repair.
+    /// Callback from the repair popup. A negative value means the repair finished while the popup
+    /// was open, so play continues with nothing to pay.
     /// </summary>
     void OnPayRepearTap(int coinsVal)
     {
