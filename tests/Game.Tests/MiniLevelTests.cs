@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class MiniLevelTests : MiniLevelWorld
+	public partial class MiniLevelTests : MiniLevelWorld
 	{
 		[Fact]
 		public void J16_FieldWindowsLetOutDucksAndAShotDuckScoresAndCountsForTheQuest()

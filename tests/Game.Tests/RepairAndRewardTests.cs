@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>Repair, bonuses bought with coins, the offer wall, the daily reward and the granny room's quests.</summary>
-	public class ShopTests2 : World
+	public class RepairAndRewardTests : World
 	{
 		GameObject prefabs;   // an inactive holder: what hangs under it stands for the scene's prefabs
 

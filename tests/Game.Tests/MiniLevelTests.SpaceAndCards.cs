@@ -6,7 +6,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class MiniLevelTests2 : MiniLevelWorld
+	/// <summary>The hive, level 29, the space levels and the western bonus level.</summary>
+	public partial class MiniLevelTests
 	{
 		static T[] Live<T>() where T : UnityEngine.Object
 		{
