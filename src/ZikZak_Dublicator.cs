@@ -117,17 +117,11 @@ public class ZikZak_Dublicator : MonoBehaviour
 		{
 			GameObject duck=ducks[i];
 			// Rect spans upward from the pivot, so its bottom edge sits at the sprite's position.
-			Rect rect=new Rect(duck.transform.position.x - duck.GetComponent<exSprite>().width*duck.transform.localScale.x/2,
+			Rect rect=new Rect(duck.transform.position.x - duck.GetComponent<exSprite>().width*Mathf.Abs(duck.transform.localScale.x)/2,
 							     duck.transform.position.y,
 							     duck.GetComponent<exSprite>().width*Mathf.Abs(duck.transform.localScale.x),
 							     duck.GetComponent<exSprite>().height*Mathf.Abs(duck.transform.localScale.y));
 			
-			if(duck.transform.localScale.x<0)
-			{
-				// A negative x scale puts x at the right edge; shifting x back keeps the covered span
-				// matching the flipped sprite.
-				rect.x -= rect.width;
-			}
 			DrawRect(rect);
 			
 			if(rect.Contains(vec))
