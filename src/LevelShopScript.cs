@@ -225,16 +225,14 @@ public class LevelShopScript : MonoBehaviour
 		
 		// открываем слоты
 		for(int i = 0; i < iOpnenSlotsCount; i++) {
-			if (i <= slotList.Length - 1) {
-				exSprite closedSlot = slotList[i].GetComponent<exSprite>();
-				// Exceptions from the atlas lookup are ignored, which leaves that slot with its
-				// closed sprite.
-				try {
-					closedSlot.SetSprite(closedSlot.atlas, closedSlot.atlas.GetIndexByName("PopUp_Shop_SlotOpen"), false);
-				}
-				catch (System.Exception) {
-					
-				}
+			exSprite closedSlot = slotList[i].GetComponent<exSprite>();
+			// Exceptions from the atlas lookup are ignored, which leaves that slot with its
+			// closed sprite.
+			try {
+				closedSlot.SetSprite(closedSlot.atlas, closedSlot.atlas.GetIndexByName("PopUp_Shop_SlotOpen"), false);
+			}
+			catch (System.Exception) {
+				
 			}
 		}
 		// Shelf items must exist before the saved slots are filled, because restoring reads costs
