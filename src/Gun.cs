@@ -140,8 +140,8 @@ public class Gun : MonoBehaviour {
 		isWeaponHide = true;
 		weaponXYZ = fistChild.transform.localPosition;
 		if(time == 0){
-			// Instant hide moves by (+300, -300, 0), like the animated path below that moves only x and
-			// y.
+			// Instant hide moves by (+300, -300, 0), like the animated path below that moves only x
+			// and y.
 			fistChild.transform.localPosition += new Vector3(300f, -300f, 0f);
 		}else{
 			iTween.MoveTo(fistChild, 

@@ -54,8 +54,8 @@ public class NakedFailing2 : MonoBehaviour {
         // The rotation ends in about 0.46 s (0.6 / 1.3), before the fall ends, so the tilt is
         // finished before landing.
         iTween.RotateTo(this.gameObject, iTween.Hash("z", this.gameObject.transform.localScale.x > 0 ? 55:-55, "easetype", iTween.EaseType.linear, "time", failingTime/1.3));
-        // The container falls to flourY; OnStartComplete is sent to this sprite and must exist on it,
-        // or iTween reports a missing message.
+        // The container falls to flourY; OnStartComplete is sent to this sprite and must exist on
+        // it, or iTween reports a missing message.
         iTween.MoveTo (nakedConteiner, iTween.Hash("y", flourY, "easetype", iTween.EaseType.easeInCubic,"time", failingTime, "oncomplete", "OnStartComplete", "oncompletetarget", this.gameObject));
 
         // Runs at the same time as the MoveTo ends, and stops the horizontal drift in Update.

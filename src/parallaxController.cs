@@ -46,8 +46,8 @@ public class parallaxController : MonoBehaviour {
 
         Gyroscope gyro = Input.gyro;
 
-        // When the device supports a gyroscope, the gyroscope drives the layers and mouse dragging is
-        // skipped for that frame.
+        // When the device supports a gyroscope, the gyroscope drives the layers and mouse dragging
+        // is skipped for that frame.
         if ( SystemInfo.supportsGyroscope )
         {
             // Rotation rates are multiplied by 100 to bring them up to the world-unit range of the
