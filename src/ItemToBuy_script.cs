@@ -652,10 +652,10 @@ public class ItemToBuy_script : MonoBehaviour {
 				buttonPayTextGO.SetActive(true);
 				buttonPayGO.transform.FindChild("Ico").gameObject.SetActive(true);
 				
-				// A free item is marked as owned and the card is rebuilt. For WEAPON and ROBOT items
-				// the rebuild reads the new BUY status back from Config, so the break stops this
-				// pass from drawing the buy state over it.
-				if(countMoneyToBuy <= 0)
+				// A free WEAPON or ROBOT item is marked as owned and the card is rebuilt; the rebuild
+				// reads the new BUY status back from Config, so the break stops this pass from
+				// drawing the buy state over it. Other items always come back as NEED_BUY.
+				if(countMoneyToBuy <= 0 && (itemType == SHOP_ITEMTYPE.WEAPON || itemType == SHOP_ITEMTYPE.ROBOT))
 				{
 					Config.SetWeaponStatus(ItemName,WEAPON_STATUS.BUY);
 					CreateItem ();

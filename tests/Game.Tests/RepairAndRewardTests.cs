@@ -437,6 +437,10 @@ namespace Game.Tests
 			Assert.Equal(1, clock.IItemsCount);
 			Assert.Equal(950, Config.getFullCoinsCount());
 			Assert.True(clock.equipButtonGO.activeSelf);
+
+			clock.ItemsXMLdata.SelectSingleNode("cost[@type='countMoneyToBuy']").InnerText = "0";   // a free bonus
+			clock.CreateItem();
+			Assert.True(clock.buttonPayGO.activeSelf);
 			NoExceptions();
 		}
 
