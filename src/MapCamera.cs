@@ -119,13 +119,10 @@ public class MapCamera : MonoBehaviour {
 		{
 			int num = buttons[i].GetComponent<MapButton>().number;
 			
-			// Order matters: a current level that is open is overwritten below with
-			// TYPE_SOME_STARTS.
+			// The current level keeps TYPE_CURRENT; the others are closed or show their stars.
 			if (Config.getCurrenLevel() == num) {
 				buttons[i].GetComponent<MapButton>().buttonType = MapButton.MapButtonTypes.TYPE_CURRENT;
-			}
-			
-			if(!Config.getLevelIsOpen(num))
+			} else if(!Config.getLevelIsOpen(num))
 			{
 				buttons[i].GetComponent<MapButton>().buttonType = MapButton.MapButtonTypes.TYPE_CLOSED;
 			} else {

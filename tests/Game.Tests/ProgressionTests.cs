@@ -561,7 +561,7 @@ namespace Game.Tests
 			Assert.Equal(MapButton.MapButtonTypes.TYPE_SOME_STARTS, level1.buttonType);
 			Assert.Equal("101", level1.starsHash);
 			Assert.Equal(nodeAtlas.GetIndexByName("101"), level1.redButton.GetComponent<exSprite>().index);
-			Assert.Equal(MapButton.MapButtonTypes.TYPE_SOME_STARTS, level2.buttonType);
+			Assert.Equal(MapButton.MapButtonTypes.TYPE_CURRENT, level2.buttonType);      // the current level keeps its mark
 			Assert.Equal(MapButton.MapButtonTypes.TYPE_CLOSED, level3.buttonType);
 			Assert.False(level3.transform.FindChild("String").gameObject.activeSelf);
 			Assert.Equal(600f, cam.transform.position.x);     // centred on the last level played
