@@ -236,8 +236,7 @@ public class Config
 	/// </summary>
 	private static int _fullCoinsCount = -1;		// глобальное кол-во монет
 	/// <summary>
-	/// This start value is never read back. getFullPointsCount overwrites it from storage on every
-	/// call.
+	/// This start value is never read back. The points methods read the stored value first.
 	/// </summary>
 	private static int _fullPointsCount = 1000;		// глобальное кол-во очков
 	private static int _iCurrentLocation = 1;		// текущая локация
@@ -355,16 +354,15 @@ public class Config
 				return _fullPointsCount;
 			}
 			/// <summary>
-			/// This uses the cached value as it stands. Call getFullPointsCount first, or the sum
-			/// starts from 1000, or from whatever value was last loaded.
+			/// The sum starts from the stored points; a missing key counts as 0.
 			/// </summary>
 			public static int increaseFullPointsCount(int val) {
-				_fullPointsCount = _fullPointsCount + val;
+				_fullPointsCount = Config.GetInt("FullPointsCount", 0) + val;
 				Config.SetInt("FullPointsCount", _fullPointsCount);
 				return _fullPointsCount;
 			}
 			public static int decreaseFullPointsCount(int val) {
-				_fullPointsCount = _fullPointsCount - val;
+				_fullPointsCount = Config.GetInt("FullPointsCount", 0) - val;
 				Config.SetInt("FullPointsCount", _fullPointsCount);
 				return _fullPointsCount;
 			}
@@ -1084,11 +1082,9 @@ public class Config
 			return;
 		}	
 		
-		// Unlike the other mini levels, this one loads only when the weapon controller exists, and
-		// never starts the weapon.
+		// Unlike the other mini levels, this one never starts the weapon.
 		if(levelNumber == 29) {
-			if(WeaponRepear_controller.instance != null)	
-				Config.ReallyLoadScene(Config.SCENE_LEVEL_WINTER_MINI_02);
+			Config.ReallyLoadScene(Config.SCENE_LEVEL_WINTER_MINI_02);
 			
 			return;
 		}	

@@ -6,13 +6,15 @@ namespace Game.Tests
 	public class CoinStoreTests : World
 	{
 		[Fact]
-		public void CoinsRiseFallAndSurviveANewStart()
+		public void CoinsAndPointsRiseFallAndSurviveANewStart()
 		{
 			Config.setFullCoinsCount(100);
 			ResetStatics();                       // a new start of the program: only the prefs file remains
 			Host.Reset();
+			PlayerPrefs.SetInt("FullPointsCount", 50);
 			Assert.Equal(110, Config.increaseFullCoinsCount(10));
 			Assert.Equal(80, Config.decreaseFullCoinsCount(30));
+			Assert.Equal(60, Config.increaseFullPointsCount(10));
 			ResetStatics();
 			Host.Reset();
 			Assert.Equal(80, Config.getFullCoinsCount());

@@ -56,6 +56,8 @@ namespace Game.Tests
 		[Fact]
 		public void J20_Level29CreaturesComeOutAtThePointsAShotOneScoresCountsAndNoneComesAfterTheEnd()
 		{
+			Config.LoadLevel(29);                     // no weapon controller in this scene
+			Assert.Equal("winter_bonus-level-10", SceneLoader.sceneNameToLoad);
 			Application.LoadLevel("winter_bonus-level-10");
 			Host.Frame();
 			GameObject main = Make("Main");
