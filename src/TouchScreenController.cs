@@ -239,6 +239,7 @@ public class TouchScreenController : MonoBehaviour
             {
                 if (touch.phase == TouchPhase.Began)
                 {
+                    pressMousePosition = touch.position;
                     // The mouse position is checked here instead of the touch position, and
                     // nothing happens on a hit.
                     if (isHelpButtonPressed(Input.mousePosition))
@@ -259,7 +260,7 @@ public class TouchScreenController : MonoBehaviour
 
                 bool isFireButtonTouch = false;
                 // The fire button is the bottom-right rectangle. Touches inside it never move the
-                // sight.
+                // sight. The finger that pressed it stops the fire wherever it lifts.
                 if (touch.position.x > Screen.width - fireBtnSizeW * GameFerma.SIZE_K)
                 {
                     if (touch.position.y < fireBtnSizeH * GameFerma.SIZE_K)
@@ -267,13 +268,15 @@ public class TouchScreenController : MonoBehaviour
                         if (touch.phase == TouchPhase.Began)
                         {
                             gunControllerScript.StartFire();
-                        }
-                        else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
-                        {
-                            gunControllerScript.StopFire();
+                            fireFingerId = touch.fingerId;
                         }
                         isFireButtonTouch = true;
                     }
+                }
+                if (touch.fingerId == fireFingerId && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
+                {
+                    gunControllerScript.StopFire();
+                    fireFingerId = -1;
                 }
 
                 // A Moved touch with zero delta is skipped.
@@ -326,10 +329,10 @@ public class TouchScreenController : MonoBehaviour
 
                 if (IsBonusZone(touch.position))
                 {
-                    // Only a tap that moved less than 10 scaled pixels, ended in the bottom half
-                    // of the fire button height, activates a bonus.
-                    if (Mathf.Abs(touch.deltaPosition.x) < 10 * GameFerma.SIZE_K)
-                        if (Mathf.Abs(touch.deltaPosition.y) < 10 * GameFerma.SIZE_K)
+                    // Only a tap that moved less than 10 scaled pixels from where it began, ended
+                    // in the bottom half of the fire button height, activates a bonus.
+                    if (Mathf.Abs(touch.position.x - pressMousePosition.x) < 10 * GameFerma.SIZE_K)
+                        if (Mathf.Abs(touch.position.y - pressMousePosition.y) < 10 * GameFerma.SIZE_K)
                             if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                             {
                                 BonusDuplicator.tryActivateSelectedBonusInRoller(touch.position);
@@ -377,9 +380,8 @@ public class TouchScreenController : MonoBehaviour
 
     private bool IsWeaponSwitchZone(Vector3 val)
     {
-        // The && binds first: the right strip above the fire area, or the last mouse position
-        // inside the button left of fire.
-        return val.x > Screen.width - fireBtnSizeW / 2 * GameFerma.SIZE_K && val.y > fireBtnSizeH * GameFerma.SIZE_K || isPilesosBtnPressed(inputPosition);
+        // The && binds first: the right strip above the fire area, or the button left of fire.
+        return val.x > Screen.width - fireBtnSizeW / 2 * GameFerma.SIZE_K && val.y > fireBtnSizeH * GameFerma.SIZE_K || isPilesosBtnPressed(val);
     }
 
     private bool IsBonusZone(Vector3 val)
@@ -388,6 +390,7 @@ public class TouchScreenController : MonoBehaviour
     }
 
     private bool touchWasMoved;
+    private int fireFingerId = -1;
     private bool isMouseWasMovedAfterDown;
     private Vector2 pressMousePosition;
 

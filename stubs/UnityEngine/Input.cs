@@ -11,6 +11,7 @@ namespace UnityEngine
 	{
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
+		public int fingerId;
 		public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; deltaPosition = Vector2.zero; }
 	}
 

@@ -295,6 +295,13 @@ namespace Game.Tests
 			Assert.Equal(TopPanel.scoreForFlying, TopPanel.score);
 			Assert.Equal(1, s.quests[0].questValue);
 
+			Gun gun = GunController._curentGun.GetComponent<Gun>();
+			gun.props.isNonStopFire = true;                                    // a gun that fires while the button is held
+			Touch(new Vector2(UnityEngine.Screen.width - 20, 20), TouchPhase.Began);
+			Touch(new Vector2(400, 300), TouchPhase.Moved);                    // the finger slides off the button before it lifts
+			Touch(new Vector2(400, 300), TouchPhase.Ended);
+			Assert.False((bool)typeof(Gun).GetField("isFiring", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(gun));
+
 			// the flyings become the two vehicles only: each vehicle group flies on its own path
 			FlyingDuplicator fd = s.main.GetComponent<FlyingDuplicator>();
 			fd.ducksGroup1 = fd.ducksGroup2 = fd.ducksGroup3 = fd.ducksGroup4 = fd.ducksGroup5 = new[] { new LevelFlyingDucks { duck = s.duckPrefab, isEnabled = false } };
@@ -335,6 +342,13 @@ namespace Game.Tests
 			Assert.True(RobotController.instance == null);
 			Host.Run(2.2f);
 			Assert.Equal(4, charge.patrons);
+
+			// the vacuum button left of fire switches too: here to the robot, its icon moved level with the button
+			Transform robotIcon = s.roller.transform.FindChild("icon_robot(Clone)");
+			Vector2 button = new Vector2(UnityEngine.Screen.width - 300 * GameFerma.SIZE_K, 150 * GameFerma.SIZE_K);
+			s.roller.transform.position += new Vector3(0, Camera.main.ScreenToWorldPoint(button).y - robotIcon.position.y, 0);
+			Touch(button, TouchPhase.Began);
+			Assert.True(RobotController.instance != null);
 			NoExceptions();
 		}
 
@@ -367,6 +381,11 @@ namespace Game.Tests
 			Assert.True(s.quests[1].isDone);
 
 			float time = TopPanel.GetLastTime();
+			float x = Screen(s.bonusRoller.transform.FindChild("0").position).x;
+			Touch(new Vector2(x, 300), TouchPhase.Began);                      // a drag that slows down and ends on the slot
+			Touch(new Vector2(x, 35), TouchPhase.Moved);
+			Touch(new Vector2(x, 30), TouchPhase.Ended);
+			Assert.True(TopPanel.GetLastTime() < time + 9);                    // activates nothing
 			BonusTouch(s, 0);
 			Assert.True(TopPanel.GetLastTime() >= time + 9);
 
